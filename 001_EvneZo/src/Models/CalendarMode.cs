@@ -1,0 +1,9 @@
+namespace EvneZo.Models
+{
+    public enum CalendarMode
+    {
+        Month,
+        Year,
+        Decade
+    }
+}

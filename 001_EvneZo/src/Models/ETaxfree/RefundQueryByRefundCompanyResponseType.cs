@@ -1,0 +1,49 @@
+using System;
+using System.CodeDom.Compiler;
+using System.Diagnostics;
+using System.Xml.Schema;
+using System.Xml.Serialization;
+using System.ComponentModel;
+
+namespace EvneZo.Models.ETaxfree
+{
+    [Serializable()]
+    [GeneratedCode("xsd", "4.7.3081.0")]
+    [DebuggerStepThrough()]
+    [DesignerCategory("code")]
+    [XmlType(Namespace="http://servicos.portaldasfinancas.gov.pt/eTaxFree/TaxFreeService")]
+    [XmlRoot("RefundQueryByRefundCompanyResponse", Namespace="http://servicos.portaldasfinancas.gov.pt/eTaxFree/TaxFreeService", IsNullable=false)]
+    public partial class RefundQueryByRefundCompanyResponseType
+    {
+    
+        private ReturnInfoType returnInfoField;
+    
+        private RefundQueryResultsType refundQueryResultsField;
+    
+        [XmlElement(Form=XmlSchemaForm.Unqualified)]
+        public ReturnInfoType ReturnInfo
+        {
+            get
+            {
+                return this.returnInfoField;
+            }
+            set
+            {
+                this.returnInfoField = value;
+            }
+        }
+    
+        [XmlElement(Form=XmlSchemaForm.Unqualified)]
+        public RefundQueryResultsType RefundQueryResults
+        {
+            get
+            {
+                return this.refundQueryResultsField;
+            }
+            set
+            {
+                this.refundQueryResultsField = value;
+            }
+        }
+    }
+}

@@ -1,0 +1,23 @@
+namespace EvneZo.Models.ETaxfree.XML {
+    using System.Xml.Serialization;
+    
+    
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.7.3081.0")]
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://servicos.portaldasfinancas.gov.pt/eTaxFree/TaxFreeFileUpload")]
+    public enum RefundTypeTransactionType {
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlEnumAttribute("Com Pagamento de Caução")]
+        ComPagamentodeCaução,
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlEnumAttribute("Com Liquidação de IVA")]
+        ComLiquidaçãodeIVA,
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlEnumAttribute("Sem Pagamento de Caução nem Liquidação de IVA")]
+        SemPagamentodeCauçãonemLiquidaçãodeIVA,
+    }
+}

@@ -1,0 +1,8 @@
+namespace EvneZo.Models
+{
+    public enum PrinterType
+    {
+        Roll = 1,
+        Label = 2
+    }
+}

@@ -1,0 +1,8 @@
+namespace EvneZo.Models
+{
+    public enum ProductNavigationInfo
+    {
+      EXTERNAL,
+      INTERNAL 
+    }
+}

@@ -1,0 +1,13 @@
+using DevExpress.XtraReports.UI;
+
+namespace EvneZo.Reports.Definitions.Billing
+{
+    public partial class GC_report_A4 : DevExpress.XtraReports.UI.XtraReport
+    {
+        public GC_report_A4()
+        {
+            // Must run first so the layout's bands and controls exist before any data is bound.
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,13 @@
+namespace EvneZo.Reports.Entities
+{
+    /// <summary>
+    /// Gross, tax and net totals for one document type.
+    /// </summary>
+    public sealed class WorkingCashDeskTotalsByDoc
+    {
+        public string GrossTotal { get; set; }
+        public string TaxTotal { get; set; }
+        public string NetTotal { get; set; }
+        public string Name { get; set; }
+    }
+}
