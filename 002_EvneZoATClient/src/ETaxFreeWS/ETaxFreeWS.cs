@@ -108,6 +108,7 @@ namespace EvneZo.AT.Client.ETaxFreeWS {
         public TaxFreeServiceClient() {
         }
         
+#if NETFRAMEWORK // endpoints named in app.config: the .NET WCF client has no such constructors
         public TaxFreeServiceClient(string endpointConfigurationName) : 
                 base(endpointConfigurationName) {
         }
@@ -120,6 +121,7 @@ namespace EvneZo.AT.Client.ETaxFreeWS {
                 base(endpointConfigurationName, remoteAddress) {
         }
         
+#endif
         public TaxFreeServiceClient(System.ServiceModel.Channels.Binding binding, System.ServiceModel.EndpointAddress remoteAddress) : 
                 base(binding, remoteAddress) {
         }

@@ -6,6 +6,7 @@ namespace EvneZo.AT.Client.SeriesWS {
         public SeriesWSClient() {
         }
         
+#if NETFRAMEWORK // endpoints named in app.config: the .NET WCF client has no such constructors
         public SeriesWSClient(string endpointConfigurationName) : 
                 base(endpointConfigurationName) {
         }
@@ -18,6 +19,7 @@ namespace EvneZo.AT.Client.SeriesWS {
                 base(endpointConfigurationName, remoteAddress) {
         }
         
+#endif
         public SeriesWSClient(System.ServiceModel.Channels.Binding binding, System.ServiceModel.EndpointAddress remoteAddress) : 
                 base(binding, remoteAddress) {
         }
