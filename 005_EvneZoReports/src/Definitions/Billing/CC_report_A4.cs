@@ -1,7 +1,6 @@
 using DevExpress.XtraReports.Parameters;
 using DevExpress.XtraReports.UI;
 using EvneZo.Reports.Entities;
-using System.Windows.Forms;
 using DevExpress.XtraReports.UserDesigner;
 using System.Resources;
 

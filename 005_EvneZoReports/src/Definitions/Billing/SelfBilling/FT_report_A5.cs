@@ -2,9 +2,7 @@
 using DevExpress.XtraReports.UI;
 using DevExpress.DataAccess.Sql;
 using DevExpress.DataAccess.EntityFramework;
-using EvneZo.Reports.Definitions.Billing.Invoices.v3_0;
 using DevExpress.XtraReports.Parameters;
-using EvneZo.Reports.Dto.API;
 using DevExpress.Drawing;
 #endregion
 

@@ -109,7 +109,7 @@ namespace EvneZo.Reports.Definitions.Billing.SelfBilling
             xrLine2 = c.GetControl<DevExpress.XtraReports.UI.XRLine>("xrLine2");
             xrLine1 = c.GetControl<DevExpress.XtraReports.UI.XRLine>("xrLine1");
             documentTaxes = c.GetControl<DevExpress.XtraReports.UI.XRSubreport>("documentTaxes");
-            ((DevExpress.XtraReports.UI.SubreportBase)documentTaxes).ReportSource = (DevExpress.XtraReports.UI.XtraReport)new EvneZo.Reports.Definitions.Billing.SelfBilling.TaxesReportA4();
+            ((DevExpress.XtraReports.UI.SubreportBase)documentTaxes).ReportSource = (DevExpress.XtraReports.UI.XtraReport)new EvneZo.Reports.Definitions.Billing.TaxesReportA4();
             xrPanel1 = c.GetControl<DevExpress.XtraReports.UI.XRPanel>("xrPanel1");
             lbDocumentTotal = c.GetControl<DevExpress.XtraReports.UI.XRLabel>("lbDocumentTotal");
             lbDocumentTotalsTitle = c.GetControl<DevExpress.XtraReports.UI.XRLabel>("lbDocumentTotalsTitle");
