@@ -2,6 +2,11 @@ using EvneZo.AT.Client;
 using EvneZo.AT.Client.TransportWS;
 using EvneZo.Models;
 using EvneZo.Reports.Entities;
+// Data rows are the app's models; the report rows of the same names stay in EvneZo.Reports.Entities.
+using ETaxFree = EvneZo.Models.ETaxFree;
+using GiftCard = EvneZo.Models.GiftCard;
+using LoyaltyCustomer = EvneZo.Models.LoyaltyCustomer;
+using LoyaltyMovement = EvneZo.Models.LoyaltyMovement;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -441,17 +446,17 @@ namespace EvneZo.Interfaces
         IEnumerable<CurrentAccountPayment> GetCurrentAccountPayments(int supplierId, int supplierDeviceId);
 
         /// <summary>
-        /// sortColumn defaults to an empty string and sortDirection to NONE.
+        /// sortDirection NONE or an empty sortColumn keeps the default order.
         /// </summary>
-        Task<PaggedData<CurrentAccountPayment>> GetCurrentAccountPayment(int skip, int take, FilterDataGridCurrentAccountPayment filter, string sortColumn = "", SortDirection sortDirection = SortDirection.NONE);
+        Task<PaggedData<CurrentAccountPayment>> FetchCurrentAccountPayment(int skip, int take, FilterDataGridCurrentAccountPayment filter, SortDirection sortDirection, string sortColumn);
         #endregion
 
         #region  Internal Documents and Orders
 
         /// <summary>
-        /// Same paging and default sort arguments as GetCurrentAccountPayment.
+        /// Same paging and sort arguments as FetchCurrentAccountPayment.
         /// </summary>
-        Task<PaggedData<InternalDocumentHeader>> GetInternalDocumentHeaders(int skip, int take, FilterDataGridInternalDocument filter, string sortColumn = "", SortDirection sortDirection = SortDirection.NONE);
+        Task<PaggedData<InternalDocumentHeader>> FetchInternalDocument(int skip, int take, FilterDataGridInternalDocument filter, SortDirection sortDirection, string sortColumn);
 
         Task<InternalDocumentHeader> GetInternalDocumentHeader(int id, int deviceId);
 
@@ -606,7 +611,7 @@ namespace EvneZo.Interfaces
         #endregion
 
         #region BillingDocuments
-        (IEnumerable<DocumentHeader> Associated, IEnumerable<DocumentHeader> Associated_by) GetBillingAssociatedDocuments(int docId, int docDeviceId);
+        (IEnumerable<DocumentHeader> referencedDocs, IEnumerable<DocumentHeader> assocDocs) GetBillingAssociatedDocuments(int docId, int docDeviceId);
 
         IEnumerable<DocumentReferences> GetSupplierDocumentAssociatedDocuments(int docId, int docDeviceId);
 
@@ -1316,9 +1321,9 @@ namespace EvneZo.Interfaces
 
         Supplier GetSupplier(int id, int deviceId);
 
-        Task<IList<Supplier>> GetSuppliersRangeAsync(bool getOnlyActive, string search, int skip, int take, string sortColumn, SortDirection sortDirection, FilterDataGridSupplier filterDataGrid);
+        Task<IList<Supplier>> GetSuppliersPaggedAsync(int skip, int take, string search, bool getOnlyActive, FilterDataGridSupplier filterDataGrid, SortDirection sortDirection, string sortColumn);
 
-        Task<int> GetSuppliersCountAsync(bool getOnlyActive, string search, FilterDataGridSupplier filterDataGrid);
+        Task<int> GetSuppliersCountAsync(string search, bool getOnlyActive, FilterDataGridSupplier filterDataGrid);
 
         Task<IEnumerable<StockFileCounting>> GetStockCountingsRangeAsync(int skip, int take, string filter, ProductFilter filterType);
 
@@ -2461,12 +2466,12 @@ namespace EvneZo.Interfaces
         Task<bool> UpdateStockMovementLog(StockMovementResponse movement, int docId, int docDeviceId);
 
         /// <summary>
-        /// Tuple with a non-null Id. The changestatus variant below has a nullable Id, so it can
-        /// report no match.
+        /// Tuple with a non-null return code. The changestatus variant below has a nullable code,
+        /// so it can report no match.
         /// </summary>
-        Task<(int Id, bool BilledByTax, string Table, DateTime creation)> GetRegisterInvoiceResponse(int docId, int docDeviceId);
+        Task<(int returnCode, bool returnCodeOk, string returnMessage, DateTime returnDate)> GetRegisterInvoiceResponse(int docId, int docDeviceId);
 
-        Task<(int? Id, bool BilledByTax, string Table, DateTime creation)> GetRegisterInvoiceResponseChangestatus(int docId, int docDeviceId);
+        Task<(int? changeStatusReturnCode, bool changeStatusReturnCodeOk, string changeStatusReturnMessage, DateTime changeStatusReturnDate)> GetRegisterInvoiceResponseChangestatus(int docId, int docDeviceId);
 
         Task<IEnumerable<DocumentHeader>> GetBillingDocumentsToComunicate(FiscalComunication fiscalComunication);
 

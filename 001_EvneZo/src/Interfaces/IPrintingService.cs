@@ -4,6 +4,10 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using EvneZo.Models.SaftV4;
 using EvneZo.Reports.Entities;
+// Unqualified Customer/Supplier/Product are the app's own (EvneZo.Models), not the SAF-T ones.
+using Customer = EvneZo.Models.Customer;
+using Supplier = EvneZo.Models.Supplier;
+using Product = EvneZo.Models.Product;
 
 namespace EvneZo.Interfaces
 {

@@ -1,5 +1,8 @@
 using EvneZo.Models;
 using EvneZo.Models.SaftV4;
+// Unqualified Customer/Supplier are the app's own (EvneZo.Models), not the SAF-T ones.
+using Customer = EvneZo.Models.Customer;
+using Supplier = EvneZo.Models.Supplier;
 using System;
 using System.Collections.Generic;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Threading.Tasks;
 using EvneZo.Models;
-using EvneZo.Models.RIAService;
 using EvneZo.ViewModels;
 
 namespace EvneZo.Interfaces

@@ -1,9 +1,5 @@
 using Newtonsoft.Json;
-using EvneZo.Helpers;
-using EvneZo.helpersRules;
-using EvneZo.JSON;
 using EvneZo.Models.Ecommerce;
-using EvneZo.Models.ResourceModels;
 using EvneZo.Models.WebServiceAT;
 using System;
 using System.Collections.Generic;

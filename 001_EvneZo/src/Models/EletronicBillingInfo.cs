@@ -1,4 +1,3 @@
-using EvneZo.Reports.Memorandum;
 using System;
 
 namespace EvneZo.Models

@@ -2,6 +2,8 @@ namespace EvneZo.Models;
 
 public sealed class LineStockMovementType
 {
+    /// <summary>Id of "Gestão Completa", the type whose lines move stock.</summary>
+    public const int EntradaDeStock = 3;
     public int Id { get; set; }
 
     public string Name { get; set; }

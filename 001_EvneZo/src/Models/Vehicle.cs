@@ -1,6 +1,5 @@
 using System;
 using System.ComponentModel.DataAnnotations;
-using Validations;
 
 namespace EvneZo.Models;
 

@@ -7,7 +7,6 @@ using System.Security.Cryptography.X509Certificates;
 using System.Threading.Tasks;
 using Dapper;
 using Microsoft.Data.Sqlite;
-using EvneZo.Common;
 using EvneZo.Infrastructure;
 using EvneZo.Interfaces;
 using EvneZo.Models;
@@ -83,6 +82,16 @@ WHERE OrganizationId=@OrganizationId;", config)
         /// orgId is not used in the query. Every stored certificate is returned, and an empty table
         /// gives an empty list rather than null.
         /// </summary>
+        /// <summary>
+        /// Removes the organization's account row and its stored certificates.
+        /// </summary>
+        public async Task CancelAccount(int orgId)
+        {
+            using var connection = InitConnection();
+            await connection.ExecuteAsync("DELETE FROM SafeCertificates WHERE OrganizationId=@orgId;", new { orgId }).ConfigureAwait(false);
+            await connection.ExecuteAsync("DELETE FROM SafeConfig WHERE OrganizationId=@orgId;", new { orgId }).ConfigureAwait(false);
+        }
+
         public async Task<IList<X509Certificate2>?> ReadCertificates(int orgId)
         {
             using var connection = InitConnection();

@@ -1,7 +1,5 @@
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
-using EvneZo.Abstractions;
-using EvneZo.Lib;
 using EvneZo.Models;
 using EvneZo.MVVM;
 using EvneZo.Resources.Strings;

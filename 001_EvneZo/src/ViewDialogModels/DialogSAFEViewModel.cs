@@ -9,9 +9,7 @@ using EvneZo.Models;
 using EvneZo.MVVM;
 using CommunityToolkit.Mvvm.ComponentModel;
 using EvneZo.SAFE.Models;
-using EvneZo.Controllers;
 using EvneZo.Resources.Strings;
-using EvneZo.Structures;
 
 namespace EvneZo.ViewDialogModels
 {

@@ -1,12 +1,8 @@
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
-using EvneZo.API;
 using EvneZo.Icons;
 using EvneZo.Models;
-using EvneZo.Models.Exceptions;
 using EvneZo.MVVM;
-using EvneZo.Navigation;
-using EvneZo.Pubs;
 using EvneZo.Resources.Strings;
 using System;
 using System.Collections.Generic;

@@ -1,6 +1,4 @@
 using CommunityToolkit.Mvvm.Input;
-using EvneZo.Business.Services;
-using EvneZo.Enums.Billing;
 using EvneZo.Extensions;
 using EvneZo.Infrastructure;
 using EvneZo.Interfaces;

@@ -1,9 +1,7 @@
 using CommunityToolkit.Mvvm.Input;
-using EvneZo.API;
 using EvneZo.Icons;
 using EvneZo.Models;
 using EvneZo.MVVM;
-using EvneZo.Pubs;
 using EvneZo.Resources.Strings;
 using System;
 using System.Linq;

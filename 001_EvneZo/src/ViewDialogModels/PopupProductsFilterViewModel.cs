@@ -1,8 +1,6 @@
 using CommunityToolkit.Mvvm.Input;
-using EvneZo.API;
 using EvneZo.Models;
 using EvneZo.MVVM;
-using EvneZo.Pubs;
 using EvneZo.Resources.Strings;
 using System;
 using System.Collections.Generic;

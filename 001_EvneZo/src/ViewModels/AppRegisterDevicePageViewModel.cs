@@ -8,10 +8,8 @@ using EvneZo.Resources.Strings;
 using EvneZo.Services;
 using Strings = EvneZo.Resources.Strings.AppResources;
 using EvneZo.Models;
-using EvneZo.Utils;
 using EvneZo.Icons;
 using System.Resources;
-using EvneZo.Models.Sync;
 
 namespace EvneZo.ViewModels
 {

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using CommunityToolkit.Mvvm.Input;
-using EvneZo.Cache;
 using EvneZo.Extensions;
 using EvneZo.Icons;
 using EvneZo.Infrastructure;
@@ -802,7 +801,7 @@ public sealed partial class PosSellingPageViewModel : BasePageViewModel
         // With navigation buttons, some slots go to previous, next or add-product tiles, so fewer
         // products fit. Example with 12 slots and 30 products: page 0 shows 11 products starting
         // at 0, page 1 shows 10 starting at 11, and page 2 shows up to 11 starting at 21.
-        if (LocalDevice.ProductNavigationInfo != default(ProductNavAndInfo))
+        if (LocalDevice.ProductNavigationInfo != default(ProductNavigationInfo))
         {
             if (productPage > 0)
             {
@@ -898,13 +897,11 @@ public sealed partial class PosSellingPageViewModel : BasePageViewModel
             product.HideProductCode = LocalDevice.HideProductCode;
             // The price tier is applied only with a table whose UsePrice is not Default. A missing
             // tier price keeps UnitPrice.
-            if (Table != null && Table.UsePrice != ProductPrice.Default && productsFound != null
+            if (Table != null && Table.UsePrice != ProductPrice.UnitPrice && productsFound != null
                               && productsFound.Any())
             {
                 switch (Table.UsePrice)
                 {
-                    case ProductPrice.Default:
-                        break;
                     case ProductPrice.UnitPrice:
                         break;
                     case ProductPrice.PurchasePrice:
@@ -946,7 +943,7 @@ public sealed partial class PosSellingPageViewModel : BasePageViewModel
 
         // These conditions match the slot reservations in GetProductsPageAsync. Change both
         // together, or tiles and products will not fit the grid.
-        if (LocalDevice.ProductNavigationInfo != default(ProductNavAndInfo))
+        if (LocalDevice.ProductNavigationInfo != default(ProductNavigationInfo))
         {
             var pagEnd = LocalDevice.NumColumnsProductsPOS *
                          LocalDevice.NumRowsProductsPOS * (productPage + 1) - 2 * productPage;

@@ -1,4 +1,5 @@
 using System;
+using EvneZo.AT.Client; // ReturnInfoType, TaxFreeCommType, RefundQueryResultsType, IdentityDocType of the same TaxFreeService schema
 using System.CodeDom.Compiler;
 using System.Diagnostics;
 using System.Xml.Schema;

@@ -17,6 +17,9 @@ using System.Xml.Serialization;
 
 namespace EvneZo.Models.SaftV4
 {
+    // EvneZo.Models.TransportDocument (enclosing namespace) would hide the AT transport data the callers pass.
+    using TransportDocument = EvneZo.Models.WebServiceAT.TransportDocument;
+
     /// <summary>
     /// Classe para gerar o ficheiro SAFT-PT
     /// </summary>     

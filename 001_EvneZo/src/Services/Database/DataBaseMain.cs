@@ -433,7 +433,7 @@ namespace EvneZo.Services.Database
             }
             catch (Exception exc)
             {
-                _ = log.LogException(exc);
+                log.LogException(exc);
             }
             return backupFileName;
         }

@@ -35,7 +35,7 @@ namespace EvneZo.Services.Database
             return lines.ToList();
         }
         public Task<IList<DocumentLine>> GetBillingDocumentLinesAndProductsAsync(int documentId, int deviceId)
-            => Task.Run(() =>
+            => Task.Run<IList<DocumentLine>>(() =>
             {
                 using var connection = InitConnection(false);
                 var lines = connection.Query<DocumentLine>("SELECT * FROM DocumentLine WHERE DocumentId=@documentId AND DocumentDeviceId=@deviceId;",
@@ -117,7 +117,7 @@ namespace EvneZo.Services.Database
             return await connection.ExecuteScalarAsync<int>(sql, new { filter = "%" + filter + "%" }).ConfigureAwait(false);
         }
         public Task<IList<DocumentHeader>> GetBillingDocumentLinesToCorrectFilteredRangeAsync(int skip, int take, string filter)
-            => Task.Run(() =>
+            => Task.Run<IList<DocumentHeader>>(() =>
             {
                 using var connection = InitConnection(false);
                 // UNION removes duplicate headers, so a document matching on code, name and
@@ -285,7 +285,7 @@ namespace EvneZo.Services.Database
             return await connection.ExecuteScalarAsync<int>(sql, new { deviceId, filter = "%" + filter + "%" }).ConfigureAwait(false);
         }
         public Task<IList<BillingNumber>> GetBillingNumbersRangeAsync(int skip, int take, string filter)
-            => Task.Run(() =>
+            => Task.Run<IList<BillingNumber>>(() =>
             {
                 using var connection = InitConnection(false);
                 var deviceId = GetDeviceId();

@@ -522,7 +522,7 @@ LEFT OUTER JOIN Address a ON a.Id = c.AddressId AND a.DeviceId = c.AddressDevice
             // The sort column is put directly into the SQL text, so it is accepted only when it
             // contains nothing but letters, digits and underscores. Any other value falls back to
             // the default order.
-            if (sortDirection != SortDirection.Default && !string.IsNullOrWhiteSpace(sortColumn) && sortColumn.All(ch => char.IsLetterOrDigit(ch) || ch == '_'))
+            if (sortDirection != SortDirection.NONE && !string.IsNullOrWhiteSpace(sortColumn) && sortColumn.All(ch => char.IsLetterOrDigit(ch) || ch == '_'))
             {
                 // Casting to INT sorts numeric customer numbers by value, so that 9 comes before
                 // 10 instead of after it as in a text sort.

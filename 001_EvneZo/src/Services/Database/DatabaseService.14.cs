@@ -243,7 +243,7 @@ namespace EvneZo.Services.Database
         {
             using (var connection = InitConnection())
             {
-                UpdateFiscalComunication(fiscal, connection);
+                UpdateFiscalComunication(fiscal, connection, null);
             }
         }
 

@@ -6,6 +6,7 @@ using EvneZo.Http;
 using EvneZo.Interfaces;
 using EvneZo.Models;
 using EvneZo.Reports.Entities;
+using ETaxFree = EvneZo.Models.ETaxFree;
 using EvneZo.SAFE;
 using EvneZo.SAFE.Models;
 using EvneZo.Services.PaymentTerminalService;

@@ -363,7 +363,7 @@ WHERE Id=@AssociatedDocId AND DeviceId=@AssociatedDocDeviceId;",
                                         cnn.Execute("UPDATE DocumentHeader SET \r\n    Status=@cancelStatus,SystemModifiedDate=@SystemModifiedDate,RevokeReason='Criado novo orçamento' \r\nWHERE Status<>@status AND Id=@AssociatedDocumentId AND DeviceId=@AssociatedDocumentDeviceId;",
                                                      new
                                                      {
-                                                         status = (int)DocumentStatus.Cancel,
+                                                         status = (int)DocumentStatus.Canceled,
                                                          cancelStatus = (int)DocumentStatus.Archive,
                                                          document.AssociatedDocumentId,
                                                          document.AssociatedDocumentDeviceId,
@@ -378,7 +378,7 @@ WHERE Id=@AssociatedDocId AND DeviceId=@AssociatedDocDeviceId;",
                                         cnn.Execute("UPDATE DocumentHeader SET Status=@cancelStatus,SystemModifiedDate=@SystemModifiedDate,RevokeReason='Criado nova encomenda' \r\nWHERE Status<>@status AND Id=@AssociatedDocumentId AND DeviceId=@AssociatedDocumentDeviceId;",
                                                      new
                                                      {
-                                                         status = (int)DocumentStatus.Cancel,
+                                                         status = (int)DocumentStatus.Canceled,
                                                          cancelStatus = (int)DocumentStatus.Archive,
                                                          document.AssociatedDocumentId,
                                                          document.AssociatedDocumentDeviceId,
@@ -393,7 +393,7 @@ WHERE Id=@AssociatedDocId AND DeviceId=@AssociatedDocDeviceId;",
                                         cnn.Execute("UPDATE DocumentHeader SET MarkToUpdate=1,Status=@newStatus,SystemModifiedDate=@SystemModifiedDate \r\nWHERE Id=@AssociatedDocumentId AND DeviceId=@AssociatedDocumentDeviceId;",
                                                      new
                                                      {
-                                                         newStatus = (int)DocumentStatus.Invoiced,
+                                                         newStatus = (int)DocumentStatus.Billed,
                                                          document.AssociatedDocumentId,
                                                          document.AssociatedDocumentDeviceId,
                                                          document.SystemModifiedDate
@@ -408,7 +408,7 @@ WHERE Id=@AssociatedDocId AND DeviceId=@AssociatedDocDeviceId;",
                                         cnn.Execute("UPDATE DocumentHeader SET MarkToUpdate=1,Status=@newStatus,SystemModifiedDate=@SystemModifiedDate \r\nWHERE Id=@AssociatedDocumentId AND DeviceId=@AssociatedDocumentDeviceId;",
                                                      new
                                                      {
-                                                         newStatus = (int)DocumentStatus.Invoiced,
+                                                         newStatus = (int)DocumentStatus.Billed,
                                                          document.AssociatedDocumentId,
                                                          document.AssociatedDocumentDeviceId,
                                                          document.SystemModifiedDate

@@ -68,7 +68,7 @@ namespace EvneZo.Services.Database
                 parameters.Add("@search", $"{search}*");
             }
 
-            string condFilter = GetConditionFilterSupplier(filterDataGrid);
+            string condFilter = GetConditionFilterSupplier(filterDataGrid, parameters);
 
             // Condition order matters: each fragment ends with a space so that the next AND clause
             // joins cleanly.
@@ -88,8 +88,8 @@ namespace EvneZo.Services.Database
             DynamicParameters parameters = new DynamicParameters();
             // The activation and search fragments come back through out parameters, so the search
             // parameter is bound only when a search fragment was produced.
-            string query = GetQuerySelectSuppliers(out string condActivation, out string condSearch);
-            string condFilter = GetConditionFilterSupplier(filterDataGrid);
+            string query = GetQuerySelectSuppliers(getOnlyActive, search, out string condActivation, out string condSearch);
+            string condFilter = GetConditionFilterSupplier(filterDataGrid, parameters);
 
             parameters.Add("@skip", skip);
             parameters.Add("@take", take);
@@ -103,7 +103,7 @@ namespace EvneZo.Services.Database
             using DbConnection connection = InitConnection();
             var result = (await connection.QueryAsync<Supplier>(query, parameters).ConfigureAwait(false)).AsList();
             // Decrypts the suppliers in the list after they are read.
-            DecryptSupplier(result);
+            result.ForEach(s => DecryptSupplier(s));
 
             return result;
         }

@@ -9,6 +9,7 @@ using EvneZo.Infrastructure;
 using EvneZo.Interfaces;
 using EvneZo.Models;
 using EvneZo.Models.WebServiceAT;
+using TransportDocument = EvneZo.Models.WebServiceAT.TransportDocument;
 
 namespace EvneZo.Services.Database
 {

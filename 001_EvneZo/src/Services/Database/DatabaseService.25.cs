@@ -116,18 +116,17 @@ namespace EvneZo.Services.Database
 			decimal balance = 0;
 			if (workingCashDesk != null)
 			{
-				balance = workingCashDesk.InitialBalance;
+				balance = workingCashDesk.OpeningBalance;
 				// Sales are summed by user and date window, not by desk, so the balance counts
 				// documents issued since StartDate up to now.
 				balance += this.GetWorkingCashDeskSellingTotal(workingCashDesk);
-				WorkingCashDeskMovements[] movements = workingCashDesk.Movements;
+				WorkingCashDeskMovements[] movements = workingCashDesk.Movements.ToArray();
 				for (int i = 0; i < movements.Length; i++)
 				{
 					WorkingCashDeskMovements movement = movements[i];
-					// MovementType 0 adds the cash amount and any other type subtracts it; a null
-					// amount counts as zero. Example: initial 100, sales 50, type 0 of 20 and type
-					// 1 of 30 give 140.
-					balance += movement.CashAmount.GetValueOrDefault() * (movement.MovementType == 0 ? 1 : -1);
+					// An In movement adds the cash amount and an Out movement (0) subtracts it. Example:
+					// initial 100, sales 50, In of 30 and Out of 20 give 160.
+					balance += movement.Quantity * (movement.MovementType == WorkingCashDeskMovenentType.In ? 1 : -1);
 				}
 			}
 			return balance;
@@ -199,7 +198,7 @@ WHERE dh.IssuerUserId = @UserId AND dh.TypeId <= 3 AND dh.Status = 1 AND dh.Docu
 		#endregion
 		public Task<string> InitDatabaseTrainingModeAsync(string username)
 		{
-			return base.InitDataBaseDemoAsync(username);
+			return InitDemoDb(username);
 		}
 		public bool InitDbDevices(IEnumerable<ApiDevice> devices)
 		{

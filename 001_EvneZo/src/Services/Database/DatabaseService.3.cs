@@ -218,11 +218,11 @@ VALUES
 
                 // A pending document that is being promoted gets a new id. The old row is kept and
                 // marked closed below.
-                newdoc.Id = await GetNextTableIdAsync(connection, localDeviceId, tableName: "PendingDocumentHeader").ConfigureAwait(false);
+                newdoc.Id = await GetNextTableIdAsync(connection, localDeviceId, table: "PendingDocumentHeader").ConfigureAwait(false);
 
                 // This is a base value. Each line takes ++lineId, so with a base of 10 the lines
                 // get 11, 12 and so on.
-                int lineId = await GetNextTableIdAsync(connection, localDeviceId, tableName: "PendingDocumentLine").ConfigureAwait(false);
+                int lineId = await GetNextTableIdAsync(connection, localDeviceId, table: "PendingDocumentLine").ConfigureAwait(false);
 
                 // The connection must be open before BeginTransaction can be called.
                 if (connection.State == System.Data.ConnectionState.Closed)

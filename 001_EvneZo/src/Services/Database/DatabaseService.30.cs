@@ -7,6 +7,7 @@ using Dapper;
 using EvneZo.Interfaces;
 using EvneZo.Models;
 using EvneZo.Models.WebServiceAT;
+using TransportDocument = EvneZo.Models.TransportDocument;
 
 
 namespace EvneZo.Services.Database

@@ -389,8 +389,8 @@ WHERE p.Id IS NULL AND l.DocumentId=@Id AND l.DocumentDeviceId=@DeviceId;",
                                                 Stock = line.Quantity,
                                                 SystemDate = DateTime.Now,
                                                 MovementType = doc.TypeId == DocumentType.FT
-                                                    ? StockMovementType.Entry
-                                                    : StockMovementType.Exit
+                                                    ? StockMovementType.In
+                                                    : StockMovementType.Out
                                             });
                                         }
 
@@ -469,8 +469,8 @@ VALUES
                                                 Stock = stock,
                                                 SystemDate = DateTime.Now,
                                                 MovementType = doc.TypeId == DocumentType.FT
-                                                    ? StockMovementType.Entry
-                                                    : StockMovementType.Exit
+                                                    ? StockMovementType.In
+                                                    : StockMovementType.Out
                                             });
                                         }
                                     }

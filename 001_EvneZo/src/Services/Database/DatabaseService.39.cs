@@ -13,9 +13,8 @@ using System.Linq;
 
 namespace EvneZo.Services.Database
 {
-	public sealed class DatabaseService : DataBaseMain, IDatabaseRepository, ISaftRepository
+	public sealed partial class DatabaseService : DataBaseMain, IDatabaseRepository, ISaftRepository
 	{
-		private readonly ILoggerService log = null;
 
 		/// <summary>
 		/// Encrypts every row still holding plain personal data, batch by batch, and returns true

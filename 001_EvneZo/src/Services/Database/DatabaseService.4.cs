@@ -246,7 +246,7 @@ public sealed partial class DatabaseService : DataBaseMain, IDatabaseRepository,
             if (movement.MovementType != StockMovementType.Counting)
             {
                 const string sqlQuery = "SELECT Date FROM ProductStockMovement \r\nWHERE ProductId=@ProductId AND ProductDeviceId=@ProductDeviceId AND MovementType=@closingMovement \r\nORDER BY Date DESC LIMIT 1;";
-                ProductStockMovement lastMov = conn.QueryFirstOrDefault<ProductStockMovement>(sqlQuery, new { movement.ProductId, movement.ProductDeviceId, closingMovement = (int)StockMovementType.Closing });
+                ProductStockMovement lastMov = conn.QueryFirstOrDefault<ProductStockMovement>(sqlQuery, new { movement.ProductId, movement.ProductDeviceId, closingMovement = (int)StockMovementType.ClosingYear });
                 // Movements other than a count are refused when they fall on or before the latest
                 // closing of the same product. A closing dated equal to the movement also refuses
                 // it, so nothing can be added at the exact time of a closing.
@@ -258,7 +258,7 @@ public sealed partial class DatabaseService : DataBaseMain, IDatabaseRepository,
                 // DeviceId. The save below then becomes an UPDATE that overwrites the closing row,
                 // because MovementType is rewritten, instead of inserting a second row.
                 const string sqlQuery = "SELECT Id,DeviceId FROM ProductStockMovement \r\nWHERE ProductId=@ProductId AND ProductDeviceId=@ProductDeviceId AND MovementType=@closingMovement AND Date=@Date \r\nORDER BY Date DESC LIMIT 1;";
-                ProductStockMovement lastMov = conn.QueryFirstOrDefault<ProductStockMovement>(sqlQuery, new { movement.ProductId, movement.ProductDeviceId, movement.Date, closingMovement = (int)StockMovementType.Closing });
+                ProductStockMovement lastMov = conn.QueryFirstOrDefault<ProductStockMovement>(sqlQuery, new { movement.ProductId, movement.ProductDeviceId, movement.Date, closingMovement = (int)StockMovementType.ClosingYear });
                 if (lastMov != null)
                 {
                     movement.Id = lastMov.Id;

@@ -12,7 +12,7 @@ namespace EvneZo.Services.Database
 {
     public sealed partial class DatabaseService : DataBaseMain, IDatabaseRepository, ISaftRepository
     {
-        public IEnumerable<DocumentHeader> DecryptDocuments(IEnumerable<DocumentHeader> documents, bool logDataAccess)
+        public IEnumerable<DocumentHeader> DecryptDocuments(IEnumerable<DocumentHeader> documents, bool logDataAccess = false)
         {
             if (documents == null)
             {
@@ -80,7 +80,7 @@ VALUES
         /// Single-item form of the list overload. It returns null for null input, and the same
         /// instance whether or not its device key was found.
         /// </summary>
-        public DocumentHeader DecryptDocuments(DocumentHeader document, bool logDataAccess)
+        public DocumentHeader DecryptDocuments(DocumentHeader document, bool logDataAccess = false)
         {
             if (document == null)
             {

@@ -6,6 +6,7 @@ using Dapper;
 using EvneZo.Models;
 using EvneZo.Interfaces;
 using EvneZo.Infrastructure;
+using SaftV4 = EvneZo.Models.SaftV4;
 
 #nullable disable
 

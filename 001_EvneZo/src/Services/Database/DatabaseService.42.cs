@@ -17,6 +17,10 @@ using EvneZo.Models.Password;
 using EvneZo.Models.Settings;
 using EvneZo.SAFE;
 using EvneZo.Models.SaftV4;
+// SaftV4.X names the SAF-T classes; unqualified Customer/Supplier are the app's own.
+using SaftV4 = EvneZo.Models.SaftV4;
+using Customer = EvneZo.Models.Customer;
+using Supplier = EvneZo.Models.Supplier;
 
 namespace EvneZo.Services.Database;
 
@@ -217,9 +221,9 @@ public sealed partial class DatabaseService : DataBaseMain, IDatabaseRepository,
         // Payment lines reuse the invoice line query. Only the document type changes between the
         // two calls.
         string commandPayament = GetSqlCommand("SaftInvoicesDocumentLinesV4");
-        var paymentLines = connection.Query<SaftV4.SourceDocumentsPaymentsPaymentLine>(commandPayament, new { start, end, deviceId, invoiceType = (int)DocumentType.RE });
-        var pagamentoFatRelRecibo = connection.Query<SaftV4.SourceDocumentsPaymentsPaymentLine>(commandPayament, new { start, end, deviceId, invoiceType = (int)DocumentType.REC });
-        // REC lines come first and RE lines after. Any consumer that relies on order will see them
+        var paymentLines = connection.Query<SaftV4.SourceDocumentsPaymentsPaymentLine>(commandPayament, new { start, end, deviceId, invoiceType = (int)DocumentType.RG });
+        var pagamentoFatRelRecibo = connection.Query<SaftV4.SourceDocumentsPaymentsPaymentLine>(commandPayament, new { start, end, deviceId, invoiceType = (int)DocumentType.RC });
+        // RC lines come first and RG lines after. Any consumer that relies on order will see them
         // in that sequence.
         return pagamentoFatRelRecibo.Concat(paymentLines);
     }
@@ -300,12 +304,12 @@ public sealed partial class DatabaseService : DataBaseMain, IDatabaseRepository,
         // types.
         string command = GetSqlCommand("SaftInvoicesDocumentLinesV4");
         var gtCM = connection.Query<SaftV4.SourceDocumentsMovementOfGoodsStockMovementLine>(command, new { start, end, deviceId, invoiceType = (int)DocumentType.GT });
-        var gtEC = connection.Query<SaftV4.SourceDocumentsMovementOfGoodsStockMovementLine>(command, new { start, end, deviceId, invoiceType = (int)DocumentType.GF });
+        var gtEC = connection.Query<SaftV4.SourceDocumentsMovementOfGoodsStockMovementLine>(command, new { start, end, deviceId, invoiceType = (int)DocumentType.GR });
         var gtEM = connection.Query<SaftV4.SourceDocumentsMovementOfGoodsStockMovementLine>(command, new { start, end, deviceId, invoiceType = (int)DocumentType.GC });
         var gtEG = connection.Query<SaftV4.SourceDocumentsMovementOfGoodsStockMovementLine>(command, new { start, end, deviceId, invoiceType = (int)DocumentType.GD });
-        var gtEP = connection.Query<SaftV4.SourceDocumentsMovementOfGoodsStockMovementLine>(command, new { start, end, deviceId, invoiceType = (int)DocumentType.GI });
+        var gtEP = connection.Query<SaftV4.SourceDocumentsMovementOfGoodsStockMovementLine>(command, new { start, end, deviceId, invoiceType = (int)DocumentType.GA });
 
-        // The lines are appended in the order GT, GF, GC, GD, GI. The variable names do not match
+        // The lines are appended in the order GT, GR, GC, GD, GA. The variable names do not match
         // the types they hold.
         var docs = new List<SaftV4.SourceDocumentsMovementOfGoodsStockMovementLine>();
         if (gtCM != null && gtCM.Any())
@@ -434,8 +438,8 @@ public sealed partial class DatabaseService : DataBaseMain, IDatabaseRepository,
     {
         using DbConnection connection = InitConnection(true, false);
         string command = GetSqlCommand("SaftPaymentDocumentTotalsV4");
-        // Payment totals take no document type parameter, so this one query covers both RE and
-        // REC, unlike the line query.
+        // Payment totals take no document type parameter, so this one query covers both RG and
+        // RC, unlike the line query.
         var totals = connection.Query<SaftV4.SourceDocumentsPaymentsPaymentDocumentTotals>(command, new { start, end, deviceId }).ToArray();
         return totals;
     }

@@ -103,7 +103,7 @@ namespace EvneZo.Services.Database
                     // every character is a letter, digit or underscore; anything else, or a
                     // direction of None, falls back to the default order instead of reaching the
                     // query.
-                    if (sortDirection != SortDirection.None && !string.IsNullOrWhiteSpace(sortColumn) && sortColumn.All(ch => char.IsLetterOrDigit(ch) || ch == '_'))
+                    if (sortDirection != SortDirection.NONE && !string.IsNullOrWhiteSpace(sortColumn) && sortColumn.All(ch => char.IsLetterOrDigit(ch) || ch == '_'))
                         queryOrder = $"ORDER BY `{sortColumn}` {sortDirection} ";
                     else
                         queryOrder = $"ORDER BY DocumentDate ";
@@ -198,7 +198,7 @@ namespace EvneZo.Services.Database
 
                     // Same column whitelist as the payments query; the default here lists the
                     // newest documents first.
-                    if (sortDirection != SortDirection.None && !string.IsNullOrWhiteSpace(sortColumn) && sortColumn.All(ch => char.IsLetterOrDigit(ch) || ch == '_'))
+                    if (sortDirection != SortDirection.NONE && !string.IsNullOrWhiteSpace(sortColumn) && sortColumn.All(ch => char.IsLetterOrDigit(ch) || ch == '_'))
                         queryOrder = $"ORDER BY `{sortColumn}` {sortDirection} ";
                     else
                         queryOrder = $"ORDER BY DocumentDate DESC ";

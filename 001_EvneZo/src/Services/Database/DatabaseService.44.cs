@@ -124,35 +124,35 @@ namespace EvneZo.Services.Database
                             string[] commands = null;
                             if (isRestaurant)
                             {
-                                commands = Resources.restaurante.Split(';');
+                                commands = Properties.Resources.restaurante.Split(';');
                             }
                             else if (isBar)
                             {
-                                commands = Resources.bar.Split(';');
+                                commands = Properties.Resources.bar.Split(';');
                             }
                             else if (isStore)
                             {
-                                commands = Resources.loja.Split(';');
+                                commands = Properties.Resources.loja.Split(';');
                             }
                             else if (isFrutaria)
                             {
-                                commands = Resources.frutaria.Split(';');
+                                commands = Properties.Resources.frutaria.Split(';');
                             }
                             else if (isPadaria)
                             {
-                                commands = Resources.padaria.Split(';');
+                                commands = Properties.Resources.padaria.Split(';');
                             }
                             else if (isPeixaria)
                             {
-                                commands = Resources.peixaria.Split(';');
+                                commands = Properties.Resources.peixaria.Split(';');
                             }
                             else if (isTalho)
                             {
-                                commands = Resources.talho.Split(';');
+                                commands = Properties.Resources.talho.Split(';');
                             }
                             else if (isServices)
                             {
-                                commands = Resources.servicos.Split(';');
+                                commands = Properties.Resources.servicos.Split(';');
                             }                       
                             // The business data runs after the base tables and inside the same
                             // transaction, so it can reference rows created by InitialTables, and
@@ -270,11 +270,11 @@ namespace EvneZo.Services.Database
                 {
                     switch (filterDataGrid.TaxRegistrationNumberFilter)
                     {
-                        case FilterTypeString.StartWidth: sql += "AND TaxRegistrationNumber LIKE CONCAT(@TaxRegistrationNumber, '%') "; break;
-                        case FilterTypeString.EndWidth: sql += "AND TaxRegistrationNumber LIKE CONCAT('%', @TaxRegistrationNumber) "; break;
-                        case FilterTypeString.Contains: sql += "AND TaxRegistrationNumber LIKE CONCAT('%', @TaxRegistrationNumber, '%') "; break;
-                        case FilterTypeString.Equal: sql += "AND TaxRegistrationNumber=@TaxRegistrationNumber "; break;
-                        case FilterTypeString.NotEqual: sql += "AND TaxRegistrationNumber<>@TaxRegistrationNumber "; break;
+                        case FilterTypeString.StartWidth: sql += "AND SupplierTaxID LIKE CONCAT(@TaxRegistrationNumber, '%') "; break;
+                        case FilterTypeString.EndWidth: sql += "AND SupplierTaxID LIKE CONCAT('%', @TaxRegistrationNumber) "; break;
+                        case FilterTypeString.Contains: sql += "AND SupplierTaxID LIKE CONCAT('%', @TaxRegistrationNumber, '%') "; break;
+                        case FilterTypeString.Equal: sql += "AND SupplierTaxID=@TaxRegistrationNumber "; break;
+                        case FilterTypeString.NotEqual: sql += "AND SupplierTaxID<>@TaxRegistrationNumber "; break;
                     }
                     parameters.Add("@TaxRegistrationNumber", filterDataGrid.TaxRegistrationNumber);
                 }
@@ -291,6 +291,8 @@ namespace EvneZo.Services.Database
                     }
                     parameters.Add("@Number", filterDataGrid.Number);
                 }
+                // Suppliers are searched in the decrypted in-memory cache, built here if not yet.
+                InitCache(true, cacheService.LocalDevice.CacheProducts);
                 return await cacheConnection.QueryFirstOrDefaultAsync<int>(sql, parameters).ConfigureAwait(false);
             }
         }
@@ -347,11 +349,11 @@ namespace EvneZo.Services.Database
                 {
                     switch (filterDataGrid.TaxRegistrationNumberFilter)
                     {
-                        case FilterTypeString.StartWidth: sql += "AND TaxRegistrationNumber LIKE CONCAT(@TaxRegistrationNumber, '%') "; break;
-                        case FilterTypeString.EndWidth: sql += "AND TaxRegistrationNumber LIKE CONCAT('%', @TaxRegistrationNumber) "; break;
-                        case FilterTypeString.Contains: sql += "AND TaxRegistrationNumber LIKE CONCAT('%', @TaxRegistrationNumber, '%') "; break;
-                        case FilterTypeString.Equal: sql += "AND TaxRegistrationNumber=@TaxRegistrationNumber "; break;
-                        case FilterTypeString.NotEqual: sql += "AND TaxRegistrationNumber<>@TaxRegistrationNumber "; break;
+                        case FilterTypeString.StartWidth: sql += "AND SupplierTaxID LIKE CONCAT(@TaxRegistrationNumber, '%') "; break;
+                        case FilterTypeString.EndWidth: sql += "AND SupplierTaxID LIKE CONCAT('%', @TaxRegistrationNumber) "; break;
+                        case FilterTypeString.Contains: sql += "AND SupplierTaxID LIKE CONCAT('%', @TaxRegistrationNumber, '%') "; break;
+                        case FilterTypeString.Equal: sql += "AND SupplierTaxID=@TaxRegistrationNumber "; break;
+                        case FilterTypeString.NotEqual: sql += "AND SupplierTaxID<>@TaxRegistrationNumber "; break;
                     }
                     parameters.Add("@TaxRegistrationNumber", filterDataGrid.TaxRegistrationNumber);
                 }
@@ -371,7 +373,7 @@ namespace EvneZo.Services.Database
                 // The sort column is spliced into the SQL text because column names cannot be
                 // bound as parameters, so only letters, digits and underscores are accepted;
                 // anything else falls back to the default order.
-                if (sortDirection != SortDirection.None && !string.IsNullOrWhiteSpace(sortColumn)
+                if (sortDirection != SortDirection.NONE && !string.IsNullOrWhiteSpace(sortColumn)
                     && sortColumn.All(ch => char.IsLetterOrDigit(ch) || ch == '_'))
                 {
                     sql = sql + "ORDER BY " + sortColumn + " ";
@@ -391,6 +393,7 @@ namespace EvneZo.Services.Database
                 // is why @skip comes before @take.
                 sql += "LIMIT @skip,@take;";
 
+                InitCache(true, cacheService.LocalDevice.CacheProducts);
                 var erg = await cacheConnection.QueryAsync<Supplier>(sql, parameters).ConfigureAwait(false);
                 if (erg is not null && erg.Any())
                 {
@@ -432,7 +435,7 @@ namespace EvneZo.Services.Database
             using (var _connection = InitConnection(asyncConnection: false))
             {
                 // Only the first open desk for the user is used if more than one is open.
-                const string sql = @"SELECT * FROM WorkingCashDesk WHERE IsOpen=1 AND UserId=@userId;";
+                const string sql = @"SELECT * FROM WorkingCashDesk WHERE EndDate IS NULL AND UserId=@userId;";
 
                 var _parameters = new DynamicParameters();
                 _parameters.Add("@userId", userId);
@@ -445,10 +448,10 @@ namespace EvneZo.Services.Database
 
                 // Sums documents from the desk's start until now, limited to the desk's device, to
                 // normal or blank status, and to the document types listed in DocumentNotTender.
-                var sql3 = "SELECT TotalOnProcessing AS Total FROM DocumentHeader";
-                sql3 += @" WHERE DeviceId=@deviceId AND (DocumentStatusStatus = 'N' OR DocumentStatusStatus = '')
-                     AND CAST(@workingCashDeskStartDate AS DATETIME) <= OrderDate AND CAST(@workingCashDeskClosingDate AS DATETIME) >= OrderDate
-                     AND DocumentTypeId IN (select value from string_split(@notTender, ','))";
+                var sql3 = "SELECT COALESCE(SUM(Total), 0) AS Total FROM DocumentHeader";
+                sql3 += @" WHERE DeviceId=@deviceId AND (Status = 1 OR Status IS NULL)
+                     AND @workingCashDeskStartDate <= DocumentDate AND @workingCashDeskClosingDate >= DocumentDate
+                     AND TypeId IN @notTender";
 
                 // The closing bound is the current time because the desk is still open and has no
                 // closing date yet.
@@ -463,7 +466,7 @@ namespace EvneZo.Services.Database
 
                 // Balance is opening value plus cash recorded, plus adjustments, plus the document
                 // total, for example 100 + 250 + -20 + 80 = 410.
-                return (decimal)(workingCashDesk?.StartValue + workingCashDesk?.TotalCashDB + workingCashDesk?.TotalAdjustmentToCashDesk + decToReturn);
+                return (decimal)(workingCashDesk?.OpeningBalance + workingCashDesk?.TotalCashDB + workingCashDesk?.TotalAdjustmentToCashDesk + decToReturn);
             }
         }
     }

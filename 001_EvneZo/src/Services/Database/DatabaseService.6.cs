@@ -306,7 +306,7 @@ WHERE DocumentId=@Id AND DocumentDeviceId=@DeviceId;", new BaseEntity {
 
                     // Only the moved lines are inserted; the lines already on the target order
                     // stay as they are.
-                    await AddPendingDocumentLine(doc, connection).ConfigureAwait(false); // add lines to the new table
+                    await AddPendingDocumentLine(doc, connection, null).ConfigureAwait(false); // add lines to the new table
 
                     // update pending document header
                     await connection.ExecuteAsync(@"UPDATE PendingDocumentHeader SET Total=@Total,VATValue=@VATValue,AffectedValue=@AffectedValue WHERE Id=@Id AND DeviceId=@DeviceId;", 
@@ -335,7 +335,7 @@ WHERE Id=@documentId AND DeviceId=@documentDeviceId;", new {
 
         public IEnumerable<LicenseModule> GetLicenseModules() {
             using var connection = InitConnection();
-            return connection.Query<LicenseModule>("SELECT * FROM LicenseModule;", null, null, true);
+            return connection.Query<LicenseModule>("SELECT * FROM LicenseModule;");
         }
 
         public LicenseStatus CheckLicenseModule(LicenceModuleType moduleType) {
@@ -390,7 +390,7 @@ WHERE Id=@documentId AND DeviceId=@documentDeviceId;", new {
         public  Task<string> CheckBillingRequirementsAsync(int numMaxDoc) {
             return Task.Run(() => {
                 using var connection = InitConnection();
-                var organization = connection.Query<Organization>("SELECT * FROM Organization;", null, null, true);
+                var organization = connection.Query<Organization>("SELECT * FROM Organization;");
                 if(organization == null) {
                     return "InvalidOrgnization";
                 }
@@ -411,7 +411,7 @@ WHERE Id=@documentId AND DeviceId=@documentDeviceId;", new {
                 // numbers do not count.
                 if (!IntrainingMode) {
                     // check active national billing numbers
-                    var billingNos = connection.Query<BillingNumber>(@"SELECT * FROM BillingNumber bn WHERE COALESCE(bn.DemoMode, 0) = 0 AND bn.IsActive = 1;", null, null, true);
+                    var billingNos = connection.Query<BillingNumber>(@"SELECT * FROM BillingNumber bn WHERE COALESCE(bn.DemoMode, 0) = 0 AND bn.IsActive = 1;");
                     if (billingNos == null || !billingNos.Any()) {
                         return "MissingBillingNumbers";
                     }

@@ -39,12 +39,12 @@ namespace EvneZo.Services.Database
                 if (supplierId > 0)
                     query += "AND SupplierId = @supplierId AND SupplierDeviceId=@supplierDeviceId ";
                 if (!string.IsNullOrWhiteSpace(number))
-                    query += "AND Number = @number ";
+                    query += "AND Code = @number ";
 
                 // The column name cannot be a query parameter, so it is quoted with backticks and
                 // any backtick inside it is doubled to keep it a single identifier. The direction
                 // is written as the enum's name.
-                if (sortDirection != SortDirection.None && !string.IsNullOrWhiteSpace(sortColumn))
+                if (sortDirection != SortDirection.NONE && !string.IsNullOrWhiteSpace(sortColumn))
                     query += $"ORDER BY `{sortColumn.Replace("`", "``")}` {sortDirection} ";
                 else
                     query += "ORDER BY SystemEntryDate ";
@@ -71,7 +71,7 @@ namespace EvneZo.Services.Database
                 #region Supplier
                 foreach (var group in result.GroupBy(x => x.DeviceId))
                 {
-                    var supplierGroup = cacheConnection.Query<Supplier>("SELECT * FROM Supplier WHERE DeviceId"
+                    var supplierGroup = cacheConnection.Query<Supplier>("SELECT * FROM Supplier WHERE DeviceId=@device AND Id IN @ids"
                         , new { device = group.Key, ids = group.Select(x => x.SupplierId).ToArray() });
 
                     foreach (var doc in result.Where(x => x.DeviceId == group.Key))
@@ -96,7 +96,7 @@ namespace EvneZo.Services.Database
                 if (customerId > 0)
                     query += "AND SupplierId = @supplierId AND SupplierDeviceId=@supplierDeviceId ";
                 if (!string.IsNullOrWhiteSpace(number))
-                    query += "AND Number = @number ";
+                    query += "AND Code = @number ";
 
                 return cn.ExecuteScalar<int>(query, new { number, docStatus, supplierId = customerId, supplierDeviceId = customerDeviceId });
             }

@@ -206,7 +206,7 @@ WHERE (PaymentDate BETWEEN @DateFrom AND @DateTo)
                     CreateOrderByBlock(sortDirection), CreateSortBlock(sortColumn, sortDirection), CreateLimitOffsetBlock(take, skip));
                 var payments = connection.Query<CurrentAccountPayment>(sql, parms);
 
-                return new PaggedData<CurrentAccountPayment>(total, payments);
+                return new PaggedData<CurrentAccountPayment> { NumberOfRows = total, Data = payments.ToList() };
             });
         }
 
@@ -281,7 +281,7 @@ WHERE 1=1 {{0}}
                     CreateOrderByBlock(sortDirection), CreateSortBlock(sortColumn, sortDirection), CreateLimitOffsetBlock(take, skip));
                 System.Diagnostics.Debug.WriteLine(sql);
 
-                return new PaggedData<InternalDocumentHeader>(total, connection.Query<InternalDocumentHeader>(sql, parms));
+                return new PaggedData<InternalDocumentHeader> { NumberOfRows = total, Data = connection.Query<InternalDocumentHeader>(sql, parms).ToList() };
             });
         }
 

@@ -1,6 +1,7 @@
 using Dapper;
 using EvneZo.Models;
 using EvneZo.Reports.Entities;
+using ETaxFree = EvneZo.Models.ETaxFree;
 using System;
 using System.Collections.Generic;
 using System.Data.Common;
@@ -476,7 +477,7 @@ ORDER BY e.RegistryDate DESC LIMIT @skip,@take;";
             return Task.Run(() =>
             {
                 using DbConnection connection = InitConnection(false);
-                UpdateETaxFree(eTaxFree, connection);
+                UpdateETaxFree(eTaxFree, connection, null);
             });
         }
     }

@@ -42,8 +42,8 @@ namespace EvneZo.Services.Database
                 {
                     // The referenced document is taken from the first line that carries an
                     // association. Every line is then assumed to point into that same document.
-                    var associatedDocInfo = document.DocumentLines.Where(p => p.AssociatedDocumentId.HasValue)
-                                                                  .Select(p => new { p.AssociatedDocumentId, p.AssociatedDocumentDeviceId })
+                    var associatedDocInfo = document.DocumentLines.Where(p => p.AssociatedDocId.HasValue)
+                                                                  .Select(p => new { AssociatedDocumentId = p.AssociatedDocId, AssociatedDocumentDeviceId = p.AssociatedDocDeviceId })
                                                                   .FirstOrDefault();
                     // A credit note with no associated line has nothing to correct, so nothing is
                     // written.
@@ -89,8 +89,8 @@ namespace EvneZo.Services.Database
                     var updatedLines = document.DocumentLines.Select(d => new
                     {
                         UnitPrice = d.UnitPrice,
-                        AssociatedDocId = d.AssociatedDocumentId,
-                        AssociatedDocDeviceId = d.AssociatedDocumentDeviceId,
+                        AssociatedDocId = d.AssociatedDocId,
+                        AssociatedDocDeviceId = d.AssociatedDocDeviceId,
                         UnitPriceSecondCurrency = d.UnitPrice * (docExtraProperties?.GetSignal() ?? 1)
                     });
                     connection.Execute(

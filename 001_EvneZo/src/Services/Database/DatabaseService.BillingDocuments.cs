@@ -200,7 +200,7 @@ ORDER BY DocumentDate DESC; ";
             // The sort column is pasted into the SQL text because it cannot be bound as a
             // parameter. Only letters, digits, '_' and '.' are let through. Anything else, or no
             // direction, falls back to newest entry first.
-            if (sortDirection != SortDirection.None && !string.IsNullOrWhiteSpace(sortColumn)
+            if (sortDirection != SortDirection.NONE && !string.IsNullOrWhiteSpace(sortColumn)
                 && sortColumn.All(ch => char.IsLetterOrDigit(ch) || ch == '_' || ch == '.'))
             {
                 query += "ORDER BY " + sortColumn + " ";

@@ -228,7 +228,7 @@ VALUES
                     // inserted, with whatever the view model's select joins in, so the cache holds
                     // the same shape that InitCache loads.
                     CustomerViewModel customer = connection.QueryFirstOrDefault<CustomerViewModel>(CustomerViewModel.SqlSelect(true), new BaseEntity { Id = newCustomer.Id, DeviceId = newCustomer.DeviceId }, transaction: transaction);
-                    _ = DecryptCustomers(new[] { customer });
+                    DecryptCustomers(new[] { customer });
 
                     // The cache row is written with the already decrypted view model on the
                     // separate in-memory connection, before the commit on the main connection, so
@@ -292,7 +292,7 @@ VALUES
             cacheConnection = new SqliteConnection("Data Source=:memory:");
             // Custom SQL functions have to be registered on each new connection before queries
             // that use them run against the cache.
-            _ = BindFunction(cacheConnection as SqliteConnection);
+            BindFunction(cacheConnection as SqliteConnection);
 
             _ = cacheConnection.Execute(CustomerViewModel.Sql());
             //create the tables
@@ -308,7 +308,7 @@ VALUES
             if (customers1 != null && customers1.Any())
             {
                 mainNotificationService.SetStatusMessage("A colocar {0} cliente(s) em cache".FormatWith(customers1.Count()));
-                _ = DecryptCustomers(customers1.ToArray());
+                DecryptCustomers(customers1.ToArray());
                 _ = cacheConnection.Execute(CustomerViewModel.SqlInsert(), customers1);
                 mainNotificationService.SetStatusMessage("Cache dos clientes terminada");
             }

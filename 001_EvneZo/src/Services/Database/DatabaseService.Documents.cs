@@ -21,10 +21,10 @@ namespace EvneZo.Services.Database
             var sql = GetSqlCommand("SaftWorkingDocumentTotalsV4");
             // The same SQL text runs four times and only the type parameter changes. A new
             // working-document type needs its own query here and its own merge block below.
-            var detailsListCm = conn.Query<SourceDocumentsWorkingDocumentsWorkDocumentDocumentTotals>(sql, new { start, end, deviceId, type = DocumentType.CM });
-            var detailsListOr = conn.Query<SourceDocumentsWorkingDocumentsWorkDocumentDocumentTotals>(sql, new { start, end, deviceId, type = DocumentType.OR });
-            var detailsListFc = conn.Query<SourceDocumentsWorkingDocumentsWorkDocumentDocumentTotals>(sql, new { start, end, deviceId, type = DocumentType.FC });
-            var detailsListCc = conn.Query<SourceDocumentsWorkingDocumentsWorkDocumentDocumentTotals>(sql, new { start, end, deviceId, type = DocumentType.CC });
+            var detailsListCm = conn.Query<SourceDocumentsWorkingDocumentsWorkDocumentDocumentTotals>(sql, new { start, end, deviceId, documentType = DocumentType.CM });
+            var detailsListOr = conn.Query<SourceDocumentsWorkingDocumentsWorkDocumentDocumentTotals>(sql, new { start, end, deviceId, documentType = DocumentType.OR });
+            var detailsListFc = conn.Query<SourceDocumentsWorkingDocumentsWorkDocumentDocumentTotals>(sql, new { start, end, deviceId, documentType = DocumentType.FC });
+            var detailsListCc = conn.Query<SourceDocumentsWorkingDocumentsWorkDocumentDocumentTotals>(sql, new { start, end, deviceId, documentType = DocumentType.CC });
             var mergeList = new List<SourceDocumentsWorkingDocumentsWorkDocumentDocumentTotals>();
             // The order of these blocks is the order of the rows in the result.
             if (detailsListCm != null && detailsListCm.Any())

@@ -67,9 +67,13 @@ namespace EvneZo.Services.Database
 
         }
 
-        private DbConnection InitConnection(bool bindFunctions = false, bool loadExtensions = false)
+        // Callers also name the flags readOnly, withForeignKeys and, for the first flag, older names
+        // (attach, isAttachedInternalDB, transactionInvolved...): the SQL of every call that sets
+        // one of those to true uses CONCAT/ROUND_ACCOUNTING, so it gets the bound functions.
+        private DbConnection InitConnection(bool bindFunctions = false, bool loadExtensions = false, bool readOnly = false, bool withForeignKeys = false, bool attach = false, bool transaction = false, bool useConnectionWithTriggers = false, bool openPendingInvoices = false, bool openReadOnly = false, bool transactionInvolved = false, bool logQuery = false, bool isAttachedInternalDB = false, bool asyncConnection = false)
         {
-            SqliteConnection connection = new SqliteConnection(localConnectionString);
+            bindFunctions |= readOnly || attach || transactionInvolved || isAttachedInternalDB;
+            SqliteConnection connection = new SqliteConnection(new SqliteConnectionStringBuilder(localConnectionString) { Mode = readOnly || openReadOnly ? SqliteOpenMode.ReadOnly : SqliteOpenMode.ReadWriteCreate, ForeignKeys = withForeignKeys ? true : null }.ToString());
             if (bindFunctions)
             {
                 BindFunction(connection);
@@ -105,9 +109,10 @@ namespace EvneZo.Services.Database
                 connection.Open();
             }
             // The JSON extension is loaded from the x86 native runtime folder under the current
-            // directory, so running from another working directory makes this load fail.
+            // directory when it is there; elsewhere the JSON functions are built into the SQLite
+            // that Microsoft.Data.Sqlite ships.
             string path = Path.Combine(Environment.CurrentDirectory, "runtimes", "win-x86", "e_sqlite3.dll");
-            connection.LoadExtension(path, "sqlite3_json_init");
+            if (File.Exists(path)) connection.LoadExtension(path, "sqlite3_json_init");
         }
         public int DatabaseVersion()
         {

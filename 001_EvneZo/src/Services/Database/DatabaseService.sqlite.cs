@@ -19,6 +19,8 @@ using EvneZo.Main.Dto;
 using EvneZo.Models;
 using EvneZo.Models.Data;
 using EvneZo.Models.Ecommerce;
+// Product in this file is always the e-commerce one.
+using Product = EvneZo.Models.Ecommerce.Product;
 using EvneZo.Models.Messenger;
 using EvneZo.Models.Options;
 using EvneZo.Models.Website;

@@ -48,7 +48,7 @@ namespace EvneZo.Services.Database
                 sql += "AND CustomerId=@CustomerId AND CustomerDeviceId=@CustomerDeviceId ";
             }
 
-            if (sortDirection != SortDirection.None && !string.IsNullOrWhiteSpace(sortColumn))
+            if (sortDirection != SortDirection.NONE && !string.IsNullOrWhiteSpace(sortColumn))
             {
                 // The sort column is placed inside backticks with any backtick doubled. The
                 // direction is written from the enum's name.

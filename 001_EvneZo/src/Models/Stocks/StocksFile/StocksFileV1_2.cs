@@ -70,7 +70,7 @@ namespace EvneZo.Models.Stocks.StocksFile
             // ValidationsErrors and do not block the write.
             if (validateXML && !ErrorFound)
             {
-                ValidateXml(stockFile, Resources.Stock_1_2);
+                ValidateXml(stockFile, Properties.Resources.Stock_1_2);
             }
             if (!ErrorFound)
             {
@@ -110,7 +110,7 @@ namespace EvneZo.Models.Stocks.StocksFile
             StockFile stockFile = new StockFile() { StockHeader = GetHeader(org), Stock = GetStocks(products) };
             if (validateXML && !ErrorFound)
             {
-                ValidateXml(stockFile, Resources.Stock_1_2);
+                ValidateXml(stockFile, Properties.Resources.Stock_1_2);
             }
             if (!ErrorFound && stockFile.Stock != null && stockFile.Stock.Count() > 0)
             {

@@ -1,0 +1,9 @@
+namespace EvneZo.Models
+{
+    public sealed class StocksMovementsCategories
+    {
+        public int Id { get; set; }
+        public string Code { get; set; }
+        public string Name { get; set; }
+    }
+}
