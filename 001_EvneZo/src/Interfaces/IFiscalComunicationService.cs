@@ -1,6 +1,7 @@
 using EvneZo.AT.Client;
 using EvneZo.Models;
 using EvneZo.Models.WebServiceAT;
+using TransportDocument = EvneZo.Models.WebServiceAT.TransportDocument;
 using System;
 using System.Threading.Tasks;
 

@@ -12,12 +12,12 @@ namespace EvneZo.Interfaces
         bool CheckForCustomer(DocumentHeader document);
         bool CheckDocumentTotal(DocumentHeader document, decimal fs_MaxTotal);
         Task<bool> CheckMaxCurrentAccount(DocumentHeader document, Customer customer);
-        Task<(bool Result, SaftViewPayload Payload)> RevokeDocument(DocumentHeader document);
+        Task<(bool result, SaftViewPayload saftViewPayload)> RevokeDocument(DocumentHeader document);
         /// <summary>
         /// The transport document comes back with the result, so callers should keep the returned
         /// instance rather than the one passed in.
         /// </summary>
-        Task<(TransportDocument, bool Result)> CheckForTransport(DocumentHeader document, TransportDocument transport, Customer customer);
-        Task<(TransportDocument, bool Result)> ShowTransportDialog(TransportDocument transport, Customer customer);
+        Task<(TransportDocument transportDocument, bool transportCanceled)> CheckForTransport(DocumentHeader document, TransportDocument transport, Customer customer);
+        Task<(TransportDocument transportDocument, bool transportCanceled)> ShowTransportDialog(TransportDocument transport, Customer customer);
     }
 }

@@ -132,7 +132,7 @@ namespace ServiceVies {
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
-    public partial class checkVatPortTypeClient : System.ServiceModel.ClientBase<ServiceVies.checkVatPortType>, ServiceVies.checkVatPortType, System.IDisposable {
+    public partial class checkVatPortTypeClient : System.ServiceModel.ClientBase<ServiceVies.checkVatPortType>, ServiceVies.checkVatPortType {
         
         /// <summary>
         /// Calls the address in ViesSettings.CheckVatAddress (TLS when it is https).
@@ -147,15 +147,6 @@ namespace ServiceVies {
         
         public System.Threading.Tasks.Task<ServiceVies.checkVatApproxResponse> checkVatApproxAsync(ServiceVies.checkVatApproxRequest request) {
             return base.Channel.checkVatApproxAsync(request);
-        }
-        
-        void System.IDisposable.Dispose() {
-            if (this.State == System.ServiceModel.CommunicationState.Faulted) {
-                this.Abort();
-            }
-            else {
-                this.Close();
-            }
         }
         
         private static System.ServiceModel.Channels.Binding GetBindingForEndpoint(string address) {

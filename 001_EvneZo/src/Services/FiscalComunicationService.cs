@@ -8,6 +8,7 @@ namespace EvneZo.Services
     using EvneZo.Interfaces;
     using EvneZo.Models;
     using EvneZo.Models.WebServiceAT;
+    using TransportDocument = EvneZo.Models.WebServiceAT.TransportDocument;
     using System;
     using System.Collections.Generic;
     using System.Globalization;

@@ -1,7 +1,6 @@
 using CommunityToolkit.Mvvm.Input;
 using EvneZo.Extensions;
 using EvneZo.Infrastructure;
-using EvneZo.Infrastructure.Helpers;
 using EvneZo.Interfaces;
 using EvneZo.Reports;
 using CommunityToolkit.Mvvm.ComponentModel;

@@ -6,6 +6,7 @@ using EvneZo.Models.Ecommerce;
 using EvneZo.MVVM;
 using EvneZo.Resources.Strings;
 using EvneZo.ViewDialogModels;
+using Product = EvneZo.Models.Ecommerce.Product;
 
 namespace EvneZo.ViewModels;
 

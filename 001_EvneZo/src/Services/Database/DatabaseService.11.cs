@@ -8,7 +8,6 @@ using Dapper;
 using EvneZo.Resources.Strings;
 using EvneZo.Interfaces;
 using EvneZo.Models;
-using static EvneZo.Services.Database.DataBase;
 
 namespace EvneZo.Services.Database
 {

@@ -262,7 +262,8 @@ AND h.DocumentDate BETWEEN @start AND @end;", new { start, end }, buffered: true
             IEnumerable<CsvSupplierLine> res = await connection.QueryAsync<CsvSupplierLine>(@"SELECT c.DeviceId, c.AddressDeviceId, c.Number, c.Name, c.SupplierTaxID AS 'TaxID',
 a.DetailAddress AS 'Address', ct.Telephone, ct.Mobilephone AS 'MobilePhone', ct.Fax, ct.Email 
 FROM Supplier c 
-LEFT OUTER JOIN Address a ON a.Id = c.AddressId AND a.DeviceId = c.AddressDeviceId; ").ConfigureAwait(false);
+LEFT OUTER JOIN Address a ON a.Id = c.AddressId AND a.DeviceId = c.AddressDeviceId 
+LEFT OUTER JOIN Contact ct ON ct.Id = c.ContactId AND ct.DeviceId = c.ContactDeviceId; ").ConfigureAwait(false);
             if (res != null && res.Any())
             {
                 LocalSettings localSettings = GetLocalSettings();

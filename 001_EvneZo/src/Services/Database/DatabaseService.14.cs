@@ -10,7 +10,6 @@ using Newtonsoft.Json;
 using EvneZo.Infrastructure;
 using EvneZo.Interfaces;
 using EvneZo.Models;
-using EvneZo.Models.SAFT;
 
 namespace EvneZo.Services.Database
 {

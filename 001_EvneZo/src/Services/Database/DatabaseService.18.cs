@@ -4,7 +4,6 @@ using System.Data.Common;
 using System.Threading.Tasks;
 using Dapper;
 using Humanizer;
-using EvneZo.Exceptions;
 using EvneZo.Interfaces;
 using EvneZo.Models;
 using EvneZo.Reports.Entities;

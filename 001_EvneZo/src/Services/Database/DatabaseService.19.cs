@@ -1,15 +1,12 @@
 using Dapper;
-using LiveChartsCore.Defaults;
 using EvneZo.AT;
 using EvneZo.Extensions;
-using EvneZo.Http;
 using EvneZo.Interfaces;
 using EvneZo.Models;
 using EvneZo.Reports.Entities;
 using ETaxFree = EvneZo.Models.ETaxFree;
 using EvneZo.SAFE;
 using EvneZo.SAFE.Models;
-using EvneZo.Services.PaymentTerminalService;
 using System;
 using System.Collections;
 using System.Collections.Concurrent;

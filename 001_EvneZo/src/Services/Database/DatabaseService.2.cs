@@ -1,6 +1,5 @@
 using Dapper;
 using DevExpress.XtraReports.UI;
-using InTheHand.Net.Bluetooth;
 using Microsoft.Data.Sqlite;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Http;

@@ -120,7 +120,7 @@ WHERE dl.DocumentId=@documentId AND dl.DocumentDeviceId=@documentDeviceId;";
                     // A supplier tax number that is present but fails validation is replaced by
                     // the generic final-consumer number, and the name is changed to match. An
                     // empty tax number is left empty.
-                    if (!string.IsNullOrWhiteSpace(movement.SupplierTaxID) && !this.ValidateTaxRegistrationNumber(movement.SupplierTaxID))
+                    if (!string.IsNullOrWhiteSpace(movement.SupplierTaxID) && !this.ValidateTaxRegistrationNumber(movement.SupplierTaxID, 175))
                     {
                         movement.SupplierTaxID = "999999990";
                         movement.CustomerName = "Consumidor Final";

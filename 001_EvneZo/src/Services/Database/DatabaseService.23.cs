@@ -1,17 +1,10 @@
 using CommunityToolkit.Mvvm.Messaging;
 using Dapper;
 using Newtonsoft.Json;
-using EvneZo.Constants;
 using EvneZo.Extensions;
 using EvneZo.Infrastructure;
 using EvneZo.Interfaces;
-using EvneZo.Interfaces.Entities;
-using EvneZo.Logic;
 using EvneZo.Models;
-using EvneZo.Models.CashModule;
-using EvneZo.Models.PackageModule;
-using EvneZo.Models.SignatureModule.Filters;
-using EvneZo.Models.SignatureModule.Pages;
 using EvneZo.Reports.Entities;
 using System;
 using System.Collections.Generic;

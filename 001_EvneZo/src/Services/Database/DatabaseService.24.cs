@@ -1,5 +1,4 @@
 using Dapper;
-using EvneZo.Extenders;
 using EvneZo.Interfaces;
 using EvneZo.Models;
 using EvneZo.Reports.Entities;

@@ -7,13 +7,11 @@ using System.Threading.Tasks;
 using System.Linq;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json;
-using EvneZo.Models.Financial.Payments;
 using EvneZo.Models;
 using System.Runtime.CompilerServices;
 using System.ComponentModel.DataAnnotations;
 using EvneZo.Interfaces;
 
-using static EvneZo.Services.Database.Definitions;
 
 namespace EvneZo.Services.Database
 {

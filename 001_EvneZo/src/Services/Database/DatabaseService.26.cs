@@ -1,11 +1,8 @@
 using CommunityToolkit.Mvvm.Messaging;
 using Dapper;
 using Humanizer;
-using EvneZo.Enums;
 using EvneZo.Extensions;
-using EvneZo.Helpers;
 using EvneZo.Interfaces;
-using EvneZo.Mappers;
 using EvneZo.Models;
 using System;
 using System.Collections.Generic;

@@ -1,5 +1,4 @@
 using Dapper;
-using EvneZo.Core.Resources;
 using EvneZo.Interfaces;
 using EvneZo.Models;
 using System;

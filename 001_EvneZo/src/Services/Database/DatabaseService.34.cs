@@ -3,15 +3,10 @@ using System.ComponentModel.DataAnnotations;
 using System.Threading.Tasks;
 using Dapper;
 using Microsoft.Extensions.DependencyInjection;
-using EvneZo.Dapper.Helpers;
-using EvneZo.Enums;
 using EvneZo.Extensions;
-using EvneZo.Helpers;
 using EvneZo.Interfaces;
-using EvneZo.Messages;
 using EvneZo.Models;
 using EvneZo.Resources.Strings;
-using EvneZo.Services.UI;
 
 namespace EvneZo.Services.Database;
 

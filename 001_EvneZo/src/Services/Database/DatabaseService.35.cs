@@ -1,14 +1,7 @@
 using Dapper;
-using EvneZo.Cache;
 using EvneZo.Interfaces;
 using EvneZo.Models;
-using EvneZo.Models.Configuration;
-using EvneZo.Models.Configuration.CashDrawer;
-using EvneZo.Models.Configuration.FiscalComunication;
 using EvneZo.Models.WebServiceAT;
-using EvneZo.Resources.Completion;
-using EvneZo.Resources.Result;
-using EvneZo.Sql.Extensions;
 using System;
 using System.Collections.Generic;
 using System.IO.Compression;

@@ -1,9 +1,6 @@
 using Dapper;
 using EvneZo.Interfaces;
 using EvneZo.Models;
-using EvneZo.Models.Api;
-using EvneZo.Models.QueryResults;
-using EvneZo.Sql.mssql;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -4,7 +4,6 @@ using MimeKit;
 using EvneZo.Infrastructure;
 using EvneZo.Interfaces;
 using EvneZo.Models;
-using EvneZo.Models.Extensions;
 using EvneZo.Models.Saft;
 using EvneZo.Reports.Entities;
 using System;

@@ -1,6 +1,5 @@
 // database
 using Dapper;
-using EvneZo.Database.Providers;
 
 // csharp
 using System;
@@ -10,11 +9,7 @@ using System.Linq;
 
 // evnezo
 using EvneZo.Interfaces;
-using EvneZo.Logging;
 using EvneZo.Models;
-using EvneZo.Models.Documents;
-using EvneZo.Models.Password;
-using EvneZo.Models.Settings;
 using EvneZo.SAFE;
 using EvneZo.Models.SaftV4;
 // SaftV4.X names the SAF-T classes; unqualified Customer/Supplier are the app's own.

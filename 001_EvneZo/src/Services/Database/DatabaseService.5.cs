@@ -1,13 +1,9 @@
 using Dapper;
 using EvneZo.AT;
-using EvneZo.Configuration;
-using EvneZo.Enums;
-using EvneZo.Exceptions;
 using EvneZo.Extensions;
 using EvneZo.Infrastructure;
 using EvneZo.Interfaces;
 using EvneZo.Models;
-using EvneZo.Models.ReportViewModels;
 using EvneZo.SAFE.Models;
 using System;
 using System.Collections.Generic;
@@ -249,7 +245,7 @@ ORDER BY m.Date DESC LIMIT 1;", new { productId, productDeviceId, firstMovementD
 				return;
 			// Runs in the background without being awaited; any failure is logged and the whole
 			// document's movements are rolled back together.
-			_ = Task.Run(() => // não é necessário aguardar
+			Task.Run(() => // não é necessário aguardar
 			{
 				using var connection = InitConnection(true);
 				if (connection.State == System.Data.ConnectionState.Closed)

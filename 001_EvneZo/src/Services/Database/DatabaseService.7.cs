@@ -2,7 +2,6 @@ using Dapper;
 using Microsoft.Extensions.DependencyInjection;
 using EvneZo.Extensions;
 using EvneZo.Infrastructure;
-using EvneZo.Infrastructure.Helpers;
 using EvneZo.Interfaces;
 using EvneZo.Models;
 using EvneZo.Reports.Entities;

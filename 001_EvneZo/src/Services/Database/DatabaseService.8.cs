@@ -3,20 +3,14 @@ using System.Collections.Generic;
 using System.Linq;
 using Microsoft.Data.Sqlite;
 using Dapper;
-using EvneZo.Services.Threads;
 using Newtonsoft.Json;
 using System.Data;
 using System.Collections.Concurrent;
 using EvneZo.Resources;
-using EvneZo.Services.SAFTProvider;
 using EvneZo.Services;
 using System.Security.Cryptography;
 using EvneZo.Infrastructure;
-using EvneZo.Infrastructure.SAFT;
 using EvneZo.Models;
-using EvneZo.Services.SAFTProvider.SAFPT1_0401;
-using EvneZo.Services.Http.Transport;
-using EvneZo.Services.SAFTProvider.SAFTPT1_0400;
 
 namespace EvneZo.Services.Database
 {

@@ -1,7 +1,4 @@
 using Dapper;
-using EvneZo.Core;
-using EvneZo.Core.Helpers;
-using EvneZo.Core.Validators;
 using EvneZo.Models;
 using EvneZo.Resources;
 using System;

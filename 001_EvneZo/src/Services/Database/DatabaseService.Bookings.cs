@@ -1,8 +1,6 @@
 using Dapper;
-using EvneZo.Helpers;
 using EvneZo.Interfaces;
 using EvneZo.Models;
-using EvneZo.Models.Helpers;
 using EvneZo.Resources;
 using System;
 using System.Collections.Generic;
@@ -427,7 +425,7 @@ WHERE RoomId=@RoomId AND RoomDeviceId=@RoomDeviceId AND COALESCE(MarkAsClosed, 0
 
             // An area still referenced by products is not deleted; the returned message is shown
             // to the user, and an empty string means the delete went through.
-            var existProduct = connection.ExecuteScalar<int>("SELECT COUNT(*) FROM Product WHERE PreparationZoneId = @Id AND PreparationZoneDeviceId = @DeviceId;", preparationArea) > 0;
+            var existProduct = connection.ExecuteScalar<int>("SELECT COUNT(*) FROM Product WHERE PreparationAreaId = @Id AND PreparationAreaDeviceId = @DeviceId;", preparationArea) > 0;
 
             if (existProduct)
             {

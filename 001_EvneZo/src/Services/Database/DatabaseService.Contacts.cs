@@ -6,12 +6,9 @@ using System.Data.Common;
 using System.Linq;
 using System.Threading.Tasks;
 using Dapper;
-using EvneZo.Enums;
 using EvneZo.Extensions;
 using EvneZo.Infrastructure;
-using EvneZo.Jobs;
 using EvneZo.Models;
-using EvneZo.Models.Parameters;
 
 namespace EvneZo.Services.Database
 {

@@ -1,6 +1,4 @@
 using Dapper;
-using EvneZo.Core;
-using EvneZo.Core.Resources;
 using EvneZo.Models;
 using System;
 using System.Collections.Generic;

@@ -1,6 +1,7 @@
 using Dapper;
 using Microsoft.Data.Sqlite;
 using EvneZo.Extensions;
+using Humanizer;
 using EvneZo.Interfaces;
 using EvneZo.Models;
 using System;

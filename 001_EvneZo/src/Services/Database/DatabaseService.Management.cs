@@ -1,7 +1,6 @@
 using Dapper;
 using EvneZo.Interfaces;
 using EvneZo.Models;
-using EvneZo.SAFE.Helpers;
 using System;
 using System.Data.Common;
 using System.Threading.Tasks;

@@ -3,10 +3,7 @@ using Dapper;
 using Microsoft.Data.Sqlite;
 using EvneZo.Infrastructure;
 using EvneZo.Interfaces;
-using EvneZo.Messages;
 using EvneZo.Models;
-using EvneZo.Services.Database.SqliteQuery;
-using EvneZo.Validators;
 using System;
 using System.Data;
 using System.Data.Common;
@@ -67,9 +64,11 @@ namespace EvneZo.Services.Database
 
         }
 
-        // Callers also name the flags readOnly, withForeignKeys and, for the first flag, older names
-        // (attach, isAttachedInternalDB, transactionInvolved...): the SQL of every call that sets
-        // one of those to true uses CONCAT/ROUND_ACCOUNTING, so it gets the bound functions.
+        // Callers name the flags in several ways. readOnly/openReadOnly open the file read-only and
+        // withForeignKeys turns foreign keys on. The calls that set attach, isAttachedInternalDB or
+        // transactionInvolved to true, and a readOnly one, run SQL that needs the NULL-propagating
+        // CONCAT or ROUND_ACCOUNTING, so those flags also bind the functions; no second database
+        // exists to attach. The remaining names are only ever passed false: a plain connection.
         private DbConnection InitConnection(bool bindFunctions = false, bool loadExtensions = false, bool readOnly = false, bool withForeignKeys = false, bool attach = false, bool transaction = false, bool useConnectionWithTriggers = false, bool openPendingInvoices = false, bool openReadOnly = false, bool transactionInvolved = false, bool logQuery = false, bool isAttachedInternalDB = false, bool asyncConnection = false)
         {
             bindFunctions |= readOnly || attach || transactionInvolved || isAttachedInternalDB;

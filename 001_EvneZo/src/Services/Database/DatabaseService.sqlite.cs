@@ -14,20 +14,12 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using EvneZo.Infrastructure;
 using EvneZo.Interfaces;
-using EvneZo.Main;
-using EvneZo.Main.Dto;
 using EvneZo.Models;
-using EvneZo.Models.Data;
 using EvneZo.Models.Ecommerce;
 // Product in this file is always the e-commerce one.
 using Product = EvneZo.Models.Ecommerce.Product;
 using EvneZo.Models.Messenger;
-using EvneZo.Models.Options;
-using EvneZo.Models.Website;
-using EvneZo.Resources.Localization;
-using EvneZo.Services.Api;
 using EvneZo.SAFE;
-using EvneZo.Services.Options;
 
 namespace EvneZo.Services.Database
 {
