@@ -16,12 +16,14 @@ CREATE TABLE [SqlCommand] (
 -- * totals are the stored header values (Total is the value the hash was made from);
 -- * self-billing series (BillingNumber.SelfBillingIndicator = 1) have their own files and are left out of
 --   the normal one;
--- * lines: the stored price without VAT and after both line discounts; NC and GD lines are debits;
---   Customer/Supplier name and tax id are stored encrypted and decrypted by the caller (key of DeviceId).
+-- * lines: the stored price without VAT and after both line discounts; NC, GD and CC lines are debits;
+-- * Customer/Supplier name and tax id are stored encrypted and decrypted by the caller (key of DeviceId);
+-- * money and quantities go through ROUND_ACCOUNTING (text) or CAST AS REAL: a NUMERIC column holds INTEGER or REAL
+--   row by row, and Dapper reads every row with the type of the first.
 INSERT INTO [SqlCommand] ([Code], [Sql]) VALUES
 
 ('SQLite.SaftCustomerV4', 'SELECT c.DeviceId, CONCAT(c.DeviceId, c.Id) AS CustomerID, ''Desconhecido'' AS AccountID
-, c.TaxRegistrationNumber AS CustomerTaxID, c.Name AS CompanyName
+, CAST(c.TaxRegistrationNumber AS TEXT) AS CustomerTaxID, c.Name AS CompanyName
 , substr(COALESCE(NULLIF(CASE WHEN COALESCE(a.DetailAddressEcp, 0) = 0 THEN a.DetailAddress END, ''''), NULLIF(TRIM(COALESCE(a.StreetName, '''') || '' '' || COALESCE(a.BuildingNumber, '''')), ''''), ''Desconhecido''), 1, 210) AS BillingAddressAddressDetail
 , COALESCE(d.Name, ''Desconhecido'') AS BillingAddressCity
 , COALESCE(CONCAT(z.Code, ''-'', z.ZipCodeExtension), ''Desconhecido'') AS BillingAddressPostalCode
@@ -169,7 +171,7 @@ ORDER BY dh.BillingNumberId, dh.Number;'),
 -- Lines of the documents of one type (@invoiceType). Also read as payment lines (RG/RC: the paid document in
 -- SourceDocumentID*) and goods-movement lines; the generator joins them to their document by DocumentId/DocumentDeviceId.
 ('SQLite.SaftInvoicesDocumentLinesV4', 'SELECT dl.DocumentId, dl.DocumentDeviceId, ROW_NUMBER() OVER (PARTITION BY dl.DocumentDeviceId, dl.DocumentId ORDER BY dl.Id) AS LineNumber
-, substr(dl.ProductCode, 1, 60) AS ProductCode, substr(dl.ProductName, 1, 200) AS ProductDescription, dl.Quantity
+, substr(dl.ProductCode, 1, 60) AS ProductCode, substr(dl.ProductName, 1, 200) AS ProductDescription, CAST(dl.Quantity AS REAL) AS Quantity
 , substr(COALESCE(NULLIF(p.MeasureUnitCode, ''''), ''UN''), 1, 20) AS UnitOfMeasure
 , ROUND_ACCOUNTING(dl.UnitPrice * (1 - dl.Discount * 0.01) * (1 - COALESCE(dl.Discount2, 0) * 0.01) / (CASE WHEN dh.IsTaxIncluded = 1 THEN 1 + dl.VATPercentage * 0.01 ELSE 1 END), 6) AS UnitPrice
 , date(COALESCE(dl.LineDate, dh.DocumentDate)) AS TaxPointDate
@@ -194,7 +196,7 @@ AND date(dh.DocumentDate) BETWEEN date(@start) AND date(@end) AND (@deviceId IS 
 ORDER BY dl.DocumentDeviceId, dl.DocumentId, dl.Id;'),
 
 ('SQLite.SaftInvoicesDocumentLinesSelfBillingV4', 'SELECT dl.DocumentId, dl.DocumentDeviceId, ROW_NUMBER() OVER (PARTITION BY dl.DocumentDeviceId, dl.DocumentId ORDER BY dl.Id) AS LineNumber
-, substr(dl.ProductCode, 1, 60) AS ProductCode, substr(dl.ProductName, 1, 200) AS ProductDescription, dl.Quantity
+, substr(dl.ProductCode, 1, 60) AS ProductCode, substr(dl.ProductName, 1, 200) AS ProductDescription, CAST(dl.Quantity AS REAL) AS Quantity
 , substr(COALESCE(NULLIF(p.MeasureUnitCode, ''''), ''UN''), 1, 20) AS UnitOfMeasure
 , ROUND_ACCOUNTING(dl.UnitPrice * (1 - dl.Discount * 0.01) * (1 - COALESCE(dl.Discount2, 0) * 0.01) / (CASE WHEN dh.IsTaxIncluded = 1 THEN 1 + dl.VATPercentage * 0.01 ELSE 1 END), 6) AS UnitPrice
 , date(COALESCE(dl.LineDate, dh.DocumentDate)) AS TaxPointDate
@@ -218,7 +220,7 @@ AND date(dh.DocumentDate) BETWEEN date(@start) AND date(@end) AND (@deviceId IS 
 ORDER BY dl.DocumentDeviceId, dl.DocumentId, dl.Id;'),
 
 ('SQLite.SaftInvoicesDocumentLinesSelfBillingCustomerV4', 'SELECT dl.DocumentId, dl.DocumentDeviceId, ROW_NUMBER() OVER (PARTITION BY dl.DocumentDeviceId, dl.DocumentId ORDER BY dl.Id) AS LineNumber
-, substr(dl.ProductCode, 1, 60) AS ProductCode, substr(dl.ProductName, 1, 200) AS ProductDescription, dl.Quantity
+, substr(dl.ProductCode, 1, 60) AS ProductCode, substr(dl.ProductName, 1, 200) AS ProductDescription, CAST(dl.Quantity AS REAL) AS Quantity
 , substr(COALESCE(NULLIF(p.MeasureUnitCode, ''''), ''UN''), 1, 20) AS UnitOfMeasure
 , ROUND_ACCOUNTING(dl.UnitPrice * (1 - dl.Discount * 0.01) * (1 - COALESCE(dl.Discount2, 0) * 0.01) / (CASE WHEN dh.IsTaxIncluded = 1 THEN 1 + dl.VATPercentage * 0.01 ELSE 1 END), 6) AS UnitPrice
 , date(COALESCE(dl.LineDate, dh.DocumentDate)) AS TaxPointDate
@@ -242,7 +244,7 @@ AND date(dh.DocumentDate) BETWEEN date(@start) AND date(@end) AND (@deviceId IS 
 ORDER BY dl.DocumentDeviceId, dl.DocumentId, dl.Id;'),
 
 ('SQLite.SaftInvoicesDocumentLinesSelfBillingSupplierV4', 'SELECT dl.DocumentId, dl.DocumentDeviceId, ROW_NUMBER() OVER (PARTITION BY dl.DocumentDeviceId, dl.DocumentId ORDER BY dl.Id) AS LineNumber
-, substr(dl.ProductCode, 1, 60) AS ProductCode, substr(dl.ProductName, 1, 200) AS ProductDescription, dl.Quantity
+, substr(dl.ProductCode, 1, 60) AS ProductCode, substr(dl.ProductName, 1, 200) AS ProductDescription, CAST(dl.Quantity AS REAL) AS Quantity
 , substr(COALESCE(NULLIF(p.MeasureUnitCode, ''''), ''UN''), 1, 20) AS UnitOfMeasure
 , ROUND_ACCOUNTING(dl.UnitPrice * (1 - dl.Discount * 0.01) * (1 - COALESCE(dl.Discount2, 0) * 0.01) / (CASE WHEN dh.IsTaxIncluded = 1 THEN 1 + dl.VATPercentage * 0.01 ELSE 1 END), 6) AS UnitPrice
 , date(COALESCE(dl.LineDate, dh.DocumentDate)) AS TaxPointDate
@@ -326,7 +328,7 @@ AND date(dh.DocumentDate) BETWEEN date(@start) AND date(@end) AND (@deviceId IS 
 ORDER BY dh.BillingNumberId, dh.Number;'),
 
 ('SQLite.SaftWorkingDocumentLinesV4', 'SELECT dl.DocumentId, dl.DocumentDeviceId, ROW_NUMBER() OVER (PARTITION BY dl.DocumentDeviceId, dl.DocumentId ORDER BY dl.Id) AS LineNumber
-, substr(dl.ProductCode, 1, 60) AS ProductCode, substr(dl.ProductName, 1, 200) AS ProductDescription, dl.Quantity
+, substr(dl.ProductCode, 1, 60) AS ProductCode, substr(dl.ProductName, 1, 200) AS ProductDescription, CAST(dl.Quantity AS REAL) AS Quantity
 , substr(COALESCE(NULLIF(p.MeasureUnitCode, ''''), ''UN''), 1, 20) AS UnitOfMeasure
 , ROUND_ACCOUNTING(dl.UnitPrice * (1 - dl.Discount * 0.01) * (1 - COALESCE(dl.Discount2, 0) * 0.01) / (CASE WHEN dh.IsTaxIncluded = 1 THEN 1 + dl.VATPercentage * 0.01 ELSE 1 END), 6) AS UnitPrice
 , date(COALESCE(dl.LineDate, dh.DocumentDate)) AS TaxPointDate
@@ -343,55 +345,56 @@ WHERE dh.TypeId = @documentType
 AND date(dh.DocumentDate) BETWEEN date(@start) AND date(@end) AND (@deviceId IS NULL OR dh.DeviceId = @deviceId)
 ORDER BY dl.DocumentDeviceId, dl.DocumentId, dl.Id;'),
 
--- Document totals: the stored header values (VATValue, AffectedValue, Total), joined to documents by DocumentId/DocumentDeviceId.
-('SQLite.SaftWorkingDocumentTotalsV4', 'SELECT dh.Id AS DocumentId, dh.DeviceId AS DocumentDeviceId, COALESCE(dh.VATValue, 0) AS TaxPayable, COALESCE(dh.AffectedValue, 0) AS NetTotal, COALESCE(dh.Total, 0) AS GrossTotal
+-- Document totals: the stored header values (VATValue, AffectedValue, Total), joined to documents by DocumentId/DocumentDeviceId
+-- (working documents: DocumentId only).
+('SQLite.SaftWorkingDocumentTotalsV4', 'SELECT dh.Id AS DocumentId, ROUND_ACCOUNTING(dh.VATValue, 2) AS TaxPayable, ROUND_ACCOUNTING(dh.AffectedValue, 2) AS NetTotal, ROUND_ACCOUNTING(dh.Total, 2) AS GrossTotal
 FROM DocumentHeader dh
 WHERE dh.TypeId = @type
 AND date(dh.DocumentDate) BETWEEN date(@start) AND date(@end) AND (@deviceId IS NULL OR dh.DeviceId = @deviceId);'),
 
-('SQLite.SaftInvoiceDocumentTotalsV4', 'SELECT dh.Id AS DocumentId, dh.DeviceId AS DocumentDeviceId, COALESCE(dh.VATValue, 0) AS TaxPayable, COALESCE(dh.AffectedValue, 0) AS NetTotal, COALESCE(dh.Total, 0) AS GrossTotal
+('SQLite.SaftInvoiceDocumentTotalsV4', 'SELECT dh.Id AS DocumentId, dh.DeviceId AS DocumentDeviceId, ROUND_ACCOUNTING(dh.VATValue, 2) AS TaxPayable, ROUND_ACCOUNTING(dh.AffectedValue, 2) AS NetTotal, ROUND_ACCOUNTING(dh.Total, 2) AS GrossTotal
 FROM DocumentHeader dh
 WHERE dh.TypeId IN (1, 2, 3, 4, 5)
 AND date(dh.DocumentDate) BETWEEN date(@start) AND date(@end) AND (@deviceId IS NULL OR dh.DeviceId = @deviceId);'),
 
-('SQLite.SaftInvoiceDocumentTotalsSelfBillingV4', 'SELECT dh.Id AS DocumentId, dh.DeviceId AS DocumentDeviceId, COALESCE(dh.VATValue, 0) AS TaxPayable, COALESCE(dh.AffectedValue, 0) AS NetTotal, COALESCE(dh.Total, 0) AS GrossTotal
+('SQLite.SaftInvoiceDocumentTotalsSelfBillingV4', 'SELECT dh.Id AS DocumentId, dh.DeviceId AS DocumentDeviceId, ROUND_ACCOUNTING(dh.VATValue, 2) AS TaxPayable, ROUND_ACCOUNTING(dh.AffectedValue, 2) AS NetTotal, ROUND_ACCOUNTING(dh.Total, 2) AS GrossTotal
 FROM DocumentHeader dh
 INNER JOIN BillingNumber bn ON bn.Id = dh.BillingNumberId
 WHERE dh.TypeId IN (1, 2, 3, 4, 5) AND bn.SelfBillingIndicator = 1
 AND date(dh.DocumentDate) BETWEEN date(@start) AND date(@end) AND (@deviceId IS NULL OR dh.DeviceId = @deviceId);'),
 
-('SQLite.SaftInvoiceDocumentTotalsSelfBillingCustomerV4', 'SELECT dh.Id AS DocumentId, dh.DeviceId AS DocumentDeviceId, COALESCE(dh.VATValue, 0) AS TaxPayable, COALESCE(dh.AffectedValue, 0) AS NetTotal, COALESCE(dh.Total, 0) AS GrossTotal
+('SQLite.SaftInvoiceDocumentTotalsSelfBillingCustomerV4', 'SELECT dh.Id AS DocumentId, dh.DeviceId AS DocumentDeviceId, ROUND_ACCOUNTING(dh.VATValue, 2) AS TaxPayable, ROUND_ACCOUNTING(dh.AffectedValue, 2) AS NetTotal, ROUND_ACCOUNTING(dh.Total, 2) AS GrossTotal
 FROM DocumentHeader dh
 INNER JOIN BillingNumber bn ON bn.Id = dh.BillingNumberId
 WHERE dh.TypeId IN (1, 2, 3, 4, 5) AND bn.SelfBillingIndicator = 1 AND dh.CustomerId = @customerId AND dh.CustomerDeviceId = @customerDeviceId
 AND date(dh.DocumentDate) BETWEEN date(@start) AND date(@end) AND (@deviceId IS NULL OR dh.DeviceId = @deviceId);'),
 
-('SQLite.SaftInvoiceDocumentTotalsSelfBillingSupplierV4', 'SELECT dh.Id AS DocumentId, dh.DeviceId AS DocumentDeviceId, COALESCE(dh.VATValue, 0) AS TaxPayable, COALESCE(dh.AffectedValue, 0) AS NetTotal, COALESCE(dh.Total, 0) AS GrossTotal
+('SQLite.SaftInvoiceDocumentTotalsSelfBillingSupplierV4', 'SELECT dh.Id AS DocumentId, dh.DeviceId AS DocumentDeviceId, ROUND_ACCOUNTING(dh.VATValue, 2) AS TaxPayable, ROUND_ACCOUNTING(dh.AffectedValue, 2) AS NetTotal, ROUND_ACCOUNTING(dh.Total, 2) AS GrossTotal
 FROM DocumentHeader dh
 INNER JOIN BillingNumber bn ON bn.Id = dh.BillingNumberId
 WHERE dh.TypeId IN (1, 2, 3, 4, 5) AND bn.SelfBillingIndicator = 1 AND dh.SupplierId = @supplierId AND dh.SupplierDeviceId = @supplierDeviceId
 AND date(dh.DocumentDate) BETWEEN date(@start) AND date(@end) AND (@deviceId IS NULL OR dh.DeviceId = @deviceId);'),
 
-('SQLite.SaftMovementGoodsTotalsV4', 'SELECT dh.Id AS DocumentId, dh.DeviceId AS DocumentDeviceId, COALESCE(dh.VATValue, 0) AS TaxPayable, COALESCE(dh.AffectedValue, 0) AS NetTotal, COALESCE(dh.Total, 0) AS GrossTotal
+('SQLite.SaftMovementGoodsTotalsV4', 'SELECT dh.Id AS DocumentId, dh.DeviceId AS DocumentDeviceId, ROUND_ACCOUNTING(dh.VATValue, 2) AS TaxPayable, ROUND_ACCOUNTING(dh.AffectedValue, 2) AS NetTotal, ROUND_ACCOUNTING(dh.Total, 2) AS GrossTotal
 FROM DocumentHeader dh
 WHERE dh.TypeId IN (7, 8, 9, 10, 11)
 AND date(dh.DocumentDate) BETWEEN date(@start) AND date(@end) AND (@deviceId IS NULL OR dh.DeviceId = @deviceId);'),
 
 -- "Transport" documents: goods-movement documents that carry transport data (a TransportDocument row).
-('SQLite.SaftMovementGoodsTransportTotalsV4', 'SELECT dh.Id AS DocumentId, dh.DeviceId AS DocumentDeviceId, COALESCE(dh.VATValue, 0) AS TaxPayable, COALESCE(dh.AffectedValue, 0) AS NetTotal, COALESCE(dh.Total, 0) AS GrossTotal
+('SQLite.SaftMovementGoodsTransportTotalsV4', 'SELECT dh.Id AS DocumentId, dh.DeviceId AS DocumentDeviceId, ROUND_ACCOUNTING(dh.VATValue, 2) AS TaxPayable, ROUND_ACCOUNTING(dh.AffectedValue, 2) AS NetTotal, ROUND_ACCOUNTING(dh.Total, 2) AS GrossTotal
 FROM DocumentHeader dh
 WHERE dh.TypeId IN (7, 8, 9, 10, 11)
 AND EXISTS (SELECT 1 FROM TransportDocument td WHERE td.DocumentHeaderId = dh.Id AND td.DocumentHeaderDeviceId = dh.DeviceId)
 AND date(dh.DocumentDate) BETWEEN date(@start) AND date(@end) AND (@deviceId IS NULL OR dh.DeviceId = @deviceId);'),
 
-('SQLite.SaftTransportMovementsGoodsTotalV4', 'SELECT COUNT(dl.Id) AS NumberOfMovementLines, COALESCE(SUM(CASE WHEN dh.Status = 2 THEN 0 ELSE dl.Quantity END), 0) AS TotalQuantityIssued
+('SQLite.SaftTransportMovementsGoodsTotalV4', 'SELECT COUNT(dl.Id) AS NumberOfMovementLines, CAST(COALESCE(SUM(CASE WHEN dh.Status = 2 THEN 0 ELSE dl.Quantity END), 0) AS REAL) AS TotalQuantityIssued
 FROM DocumentHeader dh
 INNER JOIN DocumentLine dl ON dl.DocumentId = dh.Id AND dl.DocumentDeviceId = dh.DeviceId
 WHERE dh.TypeId IN (7, 8, 9, 10, 11)
 AND EXISTS (SELECT 1 FROM TransportDocument td WHERE td.DocumentHeaderId = dh.Id AND td.DocumentHeaderDeviceId = dh.DeviceId)
 AND date(dh.DocumentDate) BETWEEN date(@start) AND date(@end) AND (@deviceId IS NULL OR dh.DeviceId = @deviceId);'),
 
-('SQLite.SaftPaymentDocumentTotalsV4', 'SELECT dh.Id AS DocumentId, dh.DeviceId AS DocumentDeviceId, COALESCE(dh.VATValue, 0) AS TaxPayable, COALESCE(dh.AffectedValue, 0) AS NetTotal, COALESCE(dh.Total, 0) AS GrossTotal
+('SQLite.SaftPaymentDocumentTotalsV4', 'SELECT dh.Id AS DocumentId, dh.DeviceId AS DocumentDeviceId, ROUND_ACCOUNTING(dh.VATValue, 2) AS TaxPayable, ROUND_ACCOUNTING(dh.AffectedValue, 2) AS NetTotal, ROUND_ACCOUNTING(dh.Total, 2) AS GrossTotal
 FROM DocumentHeader dh
 WHERE dh.TypeId IN (12, 21)
 AND date(dh.DocumentDate) BETWEEN date(@start) AND date(@end) AND (@deviceId IS NULL OR dh.DeviceId = @deviceId);');

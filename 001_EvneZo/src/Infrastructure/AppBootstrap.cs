@@ -100,6 +100,8 @@ namespace EvneZo.Infrastructure
             services.AddSingleton<IFiscalComunicationService, FiscalComunicationService>();
             services.AddSingleton<IDataSyncService, DataSyncService>();
             services.AddSingleton<IElectronicBillingService, ElectronicBillingService>();
+            services.AddSingleton<IEcommerceService, EcommerceService>();
+            services.AddSingleton<SAFE.Services.IDocumentSignSAFE, DocumentSignSAFE>();
             services.AddSingleton<IEmailService, EmailService>();
             services.AddSingleton<IImageService, ImageService>();
             services.AddSingleton<IMenuCache, MenuCache>();
@@ -123,8 +125,7 @@ namespace EvneZo.Infrastructure
             services.AddSingleton<ICoinerMachine, Cashlogy>();
 
             // Written by other parts of the work, to be registered here once they exist:
-            //   IPrintingService → PrintingService, IEcommerceService (DataSyncService needs it),
-            //   ICustomerDisplayService, SAFE IDocumentSignSAFE, and the view models.
+            //   IPrintingService → PrintingService, ICustomerDisplayService, and the view models.
             // Until then Resolve of these interfaces fails with "No service for type ...".
         }
 

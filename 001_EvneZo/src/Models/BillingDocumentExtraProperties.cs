@@ -16,6 +16,11 @@ public sealed class BillingDocumentExtraProperties {
   public IEnumerable<PaymentMechanism> Payments { get; set; }
 
   /// <summary>
+  /// The factor from EUR to the document's second currency; null without a second currency.
+  /// </summary>
+  public decimal? GetSignal() => Currency?.ExchangeRate;
+
+  /// <summary>
   /// Serializes with default options.
   /// </summary>
   public static string Stringify(BillingDocumentExtraProperties extraProperties) {

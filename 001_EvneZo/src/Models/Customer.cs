@@ -24,8 +24,8 @@ namespace EvneZo.Models
         public string TaxRegistrationNumberHash { get; set; }
         public int? TaxRegistrationNumberCountryId { get; set; }
         public Country TaxRegistrationNumberCountry { get; set; }
-        public int BillingAddressId { get; set; }
-        public int BillingAddressDeviceId { get; set; }
+        public int? BillingAddressId { get; set; }
+        public int? BillingAddressDeviceId { get; set; }
         public int? ShipToAddressId { get; set; }
         public int? ShipToAddressDeviceId { get; set; }
         public int ContactId { get; set; }
@@ -45,7 +45,7 @@ namespace EvneZo.Models
         public User Seller { get; set; }
         public DateTime? DateOfBirth { get; set; }
         public DateTime CreationDate { get; set; }
-        public bool SelfBillingIndicator { get; set; }
+        public bool? SelfBillingIndicator { get; set; }
         public bool PaperLessIndicator { get; set; }
         public string Currency { get; set; }
         public string InvoiceLanguage { get; set; }

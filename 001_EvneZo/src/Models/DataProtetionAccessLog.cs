@@ -13,7 +13,7 @@ namespace EvneZo.Models
         public int? LoyaltyCustomerDeviceId { get; set; }
         public int? SupplierId { get; set; }
         public int? SupplierDeviceId { get; set; }
-        public int UserId { get; set; }
+        public string UserId { get; set; }
         public DateTime SystemEntryDate { get; set; }
     }
 }

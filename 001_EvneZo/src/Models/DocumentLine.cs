@@ -108,6 +108,16 @@ namespace EvneZo.Models
 		public bool UseSimpleLine { get; set; }
 
 		/// <summary>
+		/// Print state of the line at its preparation area; blank until the line is printed there.
+		/// </summary>
+		public string PrintStatus { get; set; }
+
+		/// <summary>
+		/// Marks a surcharge line, which is not sent to the preparation areas.
+		/// </summary>
+		public bool? IsSurcharge { get; set; }
+
+		/// <summary>
 		/// formatado no formato caso esteja definido caso contrario utiliza as casas decimais do produto
 		/// </summary>
 		[Newtonsoft.Json.JsonIgnore]

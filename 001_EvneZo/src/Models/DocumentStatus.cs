@@ -11,5 +11,6 @@ namespace EvneZo.Models
         Review = 4,
         Adjudicated = 5,
         Billed = 6,
+        Archive = 7,
     }
 }

@@ -25,7 +25,7 @@ namespace EvneZo.Models
         public string SupplierCode { get; set; }
         public string MainBarCode { get; set; }
         public int? BarcodeTypeId { get; set; }
-        public int TypeId { get; set; }
+        public int? TypeId { get; set; }
         public string ProductClass { get; set; }
         public int CategoryId { get; set; }
         public int CategoryDeviceId { get; set; }

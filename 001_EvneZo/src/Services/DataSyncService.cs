@@ -152,12 +152,12 @@ namespace EvneZo.Services
 				return;
 			}
 
-			// When the second value is false, the document is sent through the normal register
-			// path using its voiding version instead of a status change.
+			// When the second value is false, the document is loaded with its lines and sent
+			// through the normal register path instead of a status change.
 			var (_, pa, _, _) = await databaseRepository.GetRegisterInvoiceResponse(id, deviceId).DiscardContext();
 			if (!pa)
 			{
-				var document = await databaseRepository.GetBillingDocumentToComunicate(id, deviceId, type, fiscal, voidingDocument: true).DiscardContext();
+				var document = await databaseRepository.GetBillingDocumentToComunicate(id, deviceId, type, fiscal, loadLines: true).DiscardContext();
 				if (document == null)
 				{
 					return;
@@ -168,7 +168,7 @@ namespace EvneZo.Services
 			}
 			else
 			{
-				DocumentHeader doc = await databaseRepository.GetBillingDocumentToComunicate(id, deviceId, type, fiscal, voidingDocument: false).DiscardContext();
+				DocumentHeader doc = await databaseRepository.GetBillingDocumentToComunicate(id, deviceId, type, fiscal, loadLines: false).DiscardContext();
 				if (doc == null)
 				{
 					return;
@@ -193,17 +193,17 @@ namespace EvneZo.Services
 
 				// Only these types are routed to the invoice, payment or work calls; any other
 				// type gets no result and is left untouched.
-				if (doc.TypeId == DocumentType.FA || doc.TypeId == DocumentType.FR || doc.TypeId == DocumentType.NC || doc.TypeId == DocumentType.ND || doc.TypeId == DocumentType.AC)
+				if (doc.TypeId == DocumentType.FT || doc.TypeId == DocumentType.FR || doc.TypeId == DocumentType.NC || doc.TypeId == DocumentType.ND || doc.TypeId == DocumentType.FS)
 				{
-					atResult = await fiscalComunicationService.ChangeInvoiceStatusAsync(doc, fiscal, voidingDocument: false, cacheService.LogATWebservice).DiscardContext();
+					atResult = await fiscalComunicationService.ChangeInvoiceStatusAsync(doc, fiscal, test: false, cacheService.LogATWebservice).DiscardContext();
 				}
 				else if (doc.TypeId == DocumentType.RG || doc.TypeId == DocumentType.RC)
 				{
-					atResult = await fiscalComunicationService.ChangePaymentStatusAsync(doc, fiscal, voidingDocument: false, cacheService.LogATWebservice).DiscardContext();
+					atResult = await fiscalComunicationService.ChangePaymentStatusAsync(doc, fiscal, test: false, cacheService.LogATWebservice).DiscardContext();
 				}
-				else if (doc.TypeId == DocumentType.OR || doc.TypeId == DocumentType.OE || doc.TypeId == DocumentType.OC || doc.TypeId == DocumentType.NE || doc.TypeId == DocumentType.NET)
+				else if (doc.TypeId == DocumentType.OR || doc.TypeId == DocumentType.CM || doc.TypeId == DocumentType.CC || doc.TypeId == DocumentType.NE || doc.TypeId == DocumentType.FC)
 				{
-					atResult = await fiscalComunicationService.ChangeWorkStatusAsync(doc, fiscal, voidingDocument: false, cacheService.LogATWebservice).DiscardContext();
+					atResult = await fiscalComunicationService.ChangeWorkStatusAsync(doc, fiscal, test: false, cacheService.LogATWebservice).DiscardContext();
 				}
 
 				if (atResult == null)
@@ -211,9 +211,9 @@ namespace EvneZo.Services
 					return;
 				}
 
-				// The result is stored with the method's own id, device and type, flagged as
-				// voiding.
-				await databaseRepository.UpdateBillingDocument(atResult, id, deviceId, type, voidingDocument: true).DiscardContext();
+				// The result is stored with the method's own id, device and type, and the
+				// document's status changes with it.
+				await databaseRepository.UpdateBillingDocument(atResult, id, deviceId, type, changeStatus: true).DiscardContext();
 			}
 		}
 
@@ -229,24 +229,24 @@ namespace EvneZo.Services
 				return;
 			}
 
-			DocumentHeader doc = await databaseRepository.GetBillingDocumentToComunicate(id, deviceId, type, fiscal, voidingDocument: false).DiscardContext();
+			DocumentHeader doc = await databaseRepository.GetBillingDocumentToComunicate(id, deviceId, type, fiscal, loadLines: false).DiscardContext();
 			if (doc == null)
 			{
 				return;
 			}
 
 			ResponseType atResult = null;
-			if (doc.TypeId == DocumentType.FA || doc.TypeId == DocumentType.FR || doc.TypeId == DocumentType.NC || doc.TypeId == DocumentType.ND || doc.TypeId == DocumentType.AC)
+			if (doc.TypeId == DocumentType.FT || doc.TypeId == DocumentType.FR || doc.TypeId == DocumentType.NC || doc.TypeId == DocumentType.ND || doc.TypeId == DocumentType.FS)
 			{
-				atResult = await fiscalComunicationService.DeleteInvoiceAsync(doc, fiscal, voidingDocument: false, cacheService.LogATWebservice).DiscardContext();
+				atResult = await fiscalComunicationService.DeleteInvoiceAsync(doc, fiscal, test: false, cacheService.LogATWebservice).DiscardContext();
 			}
 			else if (doc.TypeId == DocumentType.RG || doc.TypeId == DocumentType.RC)
 			{
-				atResult = await fiscalComunicationService.DeletePaymentAsync(doc, fiscal, voidingDocument: false, cacheService.LogATWebservice).DiscardContext();
+				atResult = await fiscalComunicationService.DeletePaymentAsync(doc, fiscal, test: false, cacheService.LogATWebservice).DiscardContext();
 			}
-			else if (doc.TypeId == DocumentType.OR || doc.TypeId == DocumentType.OE || doc.TypeId == DocumentType.OC || doc.TypeId == DocumentType.NE || doc.TypeId == DocumentType.NET)
+			else if (doc.TypeId == DocumentType.OR || doc.TypeId == DocumentType.CM || doc.TypeId == DocumentType.CC || doc.TypeId == DocumentType.NE || doc.TypeId == DocumentType.FC)
 			{
-				atResult = await fiscalComunicationService.DeleteWorkAsync(doc, fiscal, voidingDocument: false, cacheService.LogATWebservice).DiscardContext();
+				atResult = await fiscalComunicationService.DeleteWorkAsync(doc, fiscal, test: false, cacheService.LogATWebservice).DiscardContext();
 			}
 
 			if (atResult == null)
@@ -254,7 +254,7 @@ namespace EvneZo.Services
 				return;
 			}
 
-			await databaseRepository.UpdateBillingDocument(atResult, id, deviceId, type, voidingDocument: true).DiscardContext();
+			await databaseRepository.UpdateBillingDocument(atResult, id, deviceId, type, changeStatus: true).DiscardContext();
 		}
 
 		/// <summary>
@@ -284,7 +284,7 @@ namespace EvneZo.Services
 				return;
 			}
 
-			if (doc.TypeId == DocumentType.FA || doc.TypeId == DocumentType.FR || doc.TypeId == DocumentType.NC || doc.TypeId == DocumentType.ND || doc.TypeId == DocumentType.AC)
+			if (doc.TypeId == DocumentType.FT || doc.TypeId == DocumentType.FR || doc.TypeId == DocumentType.NC || doc.TypeId == DocumentType.ND || doc.TypeId == DocumentType.FS)
 			{
 				atResult = await fiscalComunicationService.RegisterInvoiceAsync(doc, fiscal, false, cacheService.LogATWebservice).DiscardContext();
 			}
@@ -292,7 +292,7 @@ namespace EvneZo.Services
 			{
 				atResult = await fiscalComunicationService.RegisterPaymentAsync(doc, fiscal, false, cacheService.LogATWebservice).DiscardContext();
 			}
-			else if (doc.TypeId == DocumentType.OR || doc.TypeId == DocumentType.OE || doc.TypeId == DocumentType.OC || doc.TypeId == DocumentType.NE || doc.TypeId == DocumentType.NET)
+			else if (doc.TypeId == DocumentType.OR || doc.TypeId == DocumentType.CM || doc.TypeId == DocumentType.CC || doc.TypeId == DocumentType.NE || doc.TypeId == DocumentType.FC)
 			{
 				atResult = await fiscalComunicationService.RegisterWorkAsync(doc, fiscal, false, cacheService.LogATWebservice).DiscardContext();
 			}
@@ -342,7 +342,7 @@ namespace EvneZo.Services
 			onEcommerceSync = true;
 			try
 			{
-				await ecommerceService.UpdateStocks().DiscardContext();
+				await ecommerceService.UpdateStocks(null).DiscardContext();
 			}
 			catch (Exception ex)
 			{

@@ -15,12 +15,22 @@ namespace EvneZo.Services;
 /// </summary>
 public sealed class ElectronicBillingService : IElectronicBillingService
 {
-    private async Task<string> GetApiToken()
+    private readonly IDatabaseRepository databaseRepository;
+    private string token;
+
+    public ElectronicBillingService(IDatabaseRepository databaseRepository)
     {
-        return await Task.FromResult("YOUR_API_TOKEN");
+        this.databaseRepository = databaseRepository;
     }
 
-    private ILINK GetData() => new();
+    // The token of the last sign-in (PostAuthenticationsAsync); none before it.
+    private async Task<string> GetApiToken()
+    {
+        return await Task.FromResult(token);
+    }
+
+    // The first stored broker with settings (EletronicBillingBrokers.Config).
+    private ILINK GetData() => databaseRepository.GetEletronicBillingBrokers()?.Select(b => b.GetLINK()).FirstOrDefault(l => l != null) ?? new();
 
     private async Task<HttpRequestMessage> GetHttpRequestMessage(HttpMethod method, string requestAddress)
     {
@@ -53,7 +63,9 @@ public sealed class ElectronicBillingService : IElectronicBillingService
         string responseContent = await response.Content.ReadAsStringAsync();
         // The body is deserialized whatever the HTTP status, so error replies must also fit Root;
         // an empty body gives null.
-        return JsonConvert.DeserializeObject<Root>(responseContent);
+        var root = JsonConvert.DeserializeObject<Root>(responseContent);
+        token = root?.Token;
+        return root;
     }
 
     public async Task<Root> DeleteAuthenticationsHttpAsync()

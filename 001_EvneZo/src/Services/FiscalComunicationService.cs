@@ -9,6 +9,7 @@ namespace EvneZo.Services
     using EvneZo.Models;
     using EvneZo.Models.WebServiceAT;
     using TransportDocument = EvneZo.Models.WebServiceAT.TransportDocument;
+    using DocumentTotals = EvneZo.AT.Client.DocumentTotals;
     using System;
     using System.Collections.Generic;
     using System.Globalization;
@@ -364,7 +365,7 @@ namespace EvneZo.Services
                             TaxType = TaxType.IVA,
                             TaxCountryRegion = atRegionCode,
                             TaxCode = line.VatCode,
-                            ItemElementName = ItemChoiceType1.TaxPercentage,
+                            ItemElementName = EvneZo.AT.Client.ItemChoiceType1.TaxPercentage,
                             Item = line.VATPercentage
                         }
                     };
@@ -468,7 +469,7 @@ namespace EvneZo.Services
                             TaxType = TaxType.IVA,
                             TaxCountryRegion = atRegionCode,
                             TaxCode = line.VatCode,
-                            ItemElementName = ItemChoiceType1.TaxPercentage,
+                            ItemElementName = EvneZo.AT.Client.ItemChoiceType1.TaxPercentage,
                             Item = line.VATPercentage
                         }
                     };
@@ -555,7 +556,7 @@ namespace EvneZo.Services
                             TaxType = TaxType.IVA,
                             TaxCountryRegion = atRegionCode,
                             TaxCode = line.VatCode,
-                            ItemElementName = ItemChoiceType1.TaxPercentage,
+                            ItemElementName = EvneZo.AT.Client.ItemChoiceType1.TaxPercentage,
                             Item = line.VATPercentage
                         }
                     };
@@ -1123,7 +1124,7 @@ namespace EvneZo.Services
                 {
                     RefundableAmount = eTaxFree.Refund,
                     RefundableAmountSpecified = true,
-                    TransactionType = documentHeader.VATValue > 0 ? ETaxFreeXml.RefundTypeTransactionType.item1 : ETaxFreeXml.RefundTypeTransactionType.item,
+                    TransactionType = documentHeader.VATValue > 0 ? ETaxFreeXml.RefundTypeTransactionType.ComLiquidaçãodeIVA : ETaxFreeXml.RefundTypeTransactionType.SemPagamentodeCauçãonemLiquidaçãodeIVA,
                     TransactionTypeSpecified = true,
                 },
                 Invoice = new ETaxFreeXml.InvoiceType()

@@ -207,7 +207,7 @@ namespace EvneZo.Services
                 }
                 else
                 {
-                    Address address = await this.databaseRepository.AddressGetAsync(this.cacheService.Organization.AddressId ?? Guid.Empty, (this.cacheService.Organization.AddressDeviceId ?? Guid.Empty));
+                    Address address = await this.databaseRepository.AddressGetAsync(this.cacheService.Organization.AddressId ?? 0, (this.cacheService.Organization.AddressDeviceId ?? 0));
                     this.SetTransportShipFrom(transport, address);
                 }
             }
@@ -216,9 +216,9 @@ namespace EvneZo.Services
                 Address address = null;
                 if (customer.ShipToAddressId != null)
                 {
-                    address = await this.databaseRepository.AddressGetAsync(customer.ShipToAddressId ?? Guid.Empty, customer.ShipToAddressDeviceId ?? Guid.Empty);
+                    address = await this.databaseRepository.AddressGetAsync(customer.ShipToAddressId ?? 0, customer.ShipToAddressDeviceId ?? 0);
                 }
-                address ??= await this.databaseRepository.AddressGetAsync(customer.BillingAddressId ?? Guid.Empty, customer.BillingAddressDeviceId ?? Guid.Empty);
+                address ??= await this.databaseRepository.AddressGetAsync(customer.BillingAddressId ?? 0, customer.BillingAddressDeviceId ?? 0);
                 this.SetTransportShipTo(transport, address);
             }
 

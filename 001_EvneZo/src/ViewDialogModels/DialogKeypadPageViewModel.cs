@@ -19,10 +19,23 @@ namespace EvneZo.ViewDialogModels
         /// </summary>
         [ObservableProperty] private string text = string.Empty;
 
+        private decimal value;
+        private bool replaceText;
+
         /// <summary>
-        /// The value confirmed by the user.
+        /// The value confirmed by the user. A starting value is shown on the display and is
+        /// replaced by the first key typed.
         /// </summary>
-        public decimal Value { get; set; }
+        public decimal Value
+        {
+            get => value;
+            set
+            {
+                this.value = value;
+                Text = value == decimal.Zero ? string.Empty : value.ToString(CultureInfo.CurrentCulture);
+                replaceText = true;
+            }
+        }
 
         /// <summary>
         /// Appends a digit, or the decimal separator (only once).
@@ -32,6 +45,11 @@ namespace EvneZo.ViewDialogModels
         {
             if (string.IsNullOrEmpty(key))
                 return;
+            if (replaceText)
+            {
+                Text = string.Empty;
+                replaceText = false;
+            }
             if (key is "," or ".")
             {
                 if (Text.Contains(',') || Text.Contains('.'))
@@ -44,6 +62,7 @@ namespace EvneZo.ViewDialogModels
         [RelayCommand]
         private void OnBackspace()
         {
+            replaceText = false;
             if (Text.Length > 0)
                 Text = Text[..^1];
         }

@@ -34,8 +34,32 @@ namespace EvneZo.ViewDialogModels
         }
 
     [RelayCommand]
-        void OnCancelAccountSAFE()
+        async Task OnCancelAccountSAFE()
         {
+            try
+            {
+                // The account is cancelled at SAFE first; the stored one is removed only when the
+                // service accepted it.
+                var config = await SafeDatabaseService.GetSafeConfig(CacheService.Organization.Id);
+                if (config == null)
+                {
+                    return;
+                }
+
+                var error = await DocumentSignSAFE.CancelAccount(config, CancellationToken.None);
+                if (!string.IsNullOrEmpty(error))
+                {
+                    MainWindow.ShowMessageBox(new MessageBoxOptions { Header = AppResources.Error, Message = error, AlertType = AlertType.Error });
+                    return;
+                }
+
+                await SafeDatabaseService.CancelAccount(CacheService.Organization.Id);
+                ValidUntil = await SafeDatabaseService.GetSafeValidUntil(CacheService.Organization.Id);
+            }
+            catch (Exception e)
+            {
+                LoggerService.LogException(e);
+            }
         }
 
         [RelayCommand]

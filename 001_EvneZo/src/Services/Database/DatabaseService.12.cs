@@ -8,6 +8,7 @@ using Dapper;
 using EvneZo.Extensions;
 using EvneZo.Interfaces;
 using EvneZo.Models;
+using EvneZo.Reports.Entities;
 
 namespace EvneZo.Services.Database
 {

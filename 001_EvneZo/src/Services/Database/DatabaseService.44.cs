@@ -464,9 +464,9 @@ namespace EvneZo.Services.Database
                         notTender = DocumentNotTender,
                     }).ConfigureAwait(false);
 
-                // Balance is opening value plus cash recorded, plus adjustments, plus the document
-                // total, for example 100 + 250 + -20 + 80 = 410.
-                return (decimal)(workingCashDesk?.OpeningBalance + workingCashDesk?.TotalCashDB + workingCashDesk?.TotalAdjustmentToCashDesk + decToReturn);
+                // Balance is the opening value plus the documents' total, for example 100 + 80 = 180
+                // (movements are counted by GetWorkingCashDeskOpenBalanceAsync).
+                return (decimal)(workingCashDesk?.OpeningBalance + decToReturn);
             }
         }
     }

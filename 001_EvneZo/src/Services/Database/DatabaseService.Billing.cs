@@ -52,9 +52,9 @@ namespace EvneZo.Services.Database
                         );
                     foreach (var docLine in document.DocumentLines)
                     {
-                        // Credit lines are matched to the original lines by Order, not by Id.
+                        // Credit lines are matched to the original lines by the line they reference.
                         var assDocLine = associatedDocLines
-                            .FirstOrDefault(p => p.Order == docLine.AssociatedDocumentOrder);
+                            .FirstOrDefault(p => p.Id == docLine.AssociatedDocLineId && p.DeviceId == docLine.AssociatedDocLineDeviceId);
                         // Values are added, not replaced. Crediting the same line twice adds both
                         // amounts to CorrectiveValue and CorrectiveQuantity.
                         assDocLine.CorrectiveValue += docLine.UnitPrice;

@@ -9,6 +9,7 @@ using Dapper;
 using EvneZo.Extensions;
 using EvneZo.Infrastructure;
 using EvneZo.Models;
+using EvneZo.Reports.Entities;
 
 namespace EvneZo.Services.Database
 {
