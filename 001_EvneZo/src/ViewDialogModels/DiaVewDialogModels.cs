@@ -350,7 +350,7 @@ namespace EvneZo.ViewDialogModels
         {
             var vm = new DialogVehicleCategoriesViewModel();
             await vm.InitAsync();
-            MainWindow.ShowDialog(vm, modal: true);
+            MainWindow.ShowDialog(vm, addOwner: true);
             // The lists are reloaded after the modal dialog returns so edits made there appear in
             // the pickers at once.
             LoadCategoriesAsync();
@@ -366,7 +366,7 @@ namespace EvneZo.ViewDialogModels
         {
             var vm = new DialogChooseCustomerViewModel();
             vm.Init();
-            MainWindow.ShowDialog(vm, modal: true);
+            MainWindow.ShowDialog(vm, addOwner: true);
             // A cancelled search leaves the current customer and the vehicle's link unchanged.
             if (vm.Customer is not null)
             {

@@ -105,7 +105,7 @@ namespace EvneZo.ViewDialogModels
 
             var dialog = new DialogPrintBillingDocCopyViewModel();
             dialog.Init(billingNumber, Document.Customer?.InvoiceLanguage);
-            MainWindow.ShowDialog(dialog, isModal: true);
+            MainWindow.ShowDialog(dialog, addOwner: true);
             // Printing is skipped when the dialog is cancelled or returns no options.
             if (dialog.DialogCanceled || dialog.PrintOptions == null)
             {

@@ -152,7 +152,7 @@ namespace EvneZo.ViewDialogModels
             // Opens the dialog.
             var dialog = new DialogChooseCustomerViewModel();
             dialog.Init();
-            MainWindow.ShowDialog(dialog, isModal: true);
+            MainWindow.ShowDialog(dialog, addOwner: true);
 
             // A null customer from the chooser leaves the current filter and page unchanged.
             if (dialog.Customer == null)
@@ -253,7 +253,7 @@ namespace EvneZo.ViewDialogModels
             var dialog = new DialogInvoicesListViewModel();
             // Title format: code/number customer name, for example "FT/123 Name".
             dialog.Init(documents, $"{SelectedRecord.BillingNumber.Code}/{SelectedRecord.Number} {SelectedRecord.CustomerName}");
-            MainWindow.ShowDialog(dialog, isModal: true);
+            MainWindow.ShowDialog(dialog, addOwner: true);
         }
 
         #endregion
@@ -378,6 +378,8 @@ namespace EvneZo.ViewDialogModels
                 Search,
                 Customer?.Id ?? 0,
                 Customer?.DeviceId ?? 0,
+                start: null,
+                end: null,
                 sortColumn: sortColumn,
                 sortDirection: sortDirection)).DiscardContext();
             // An empty or null result clears both the records and the selection, so the paging

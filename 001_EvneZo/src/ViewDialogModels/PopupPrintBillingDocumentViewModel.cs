@@ -486,7 +486,7 @@ namespace EvneZo.ViewDialogModels
 
             if (Document.Order != null)
             {
-                bool? resultYesNo = MainWindow.ShowMessageBox(AppResources.Order, "Quer marcar a encomenda " + Document.Order.Reference + " como faturada?", true, iconKind: Icons.PackIconMaterialKind.InformationOutline, iconSize: 20);
+                bool? resultYesNo = MainWindow.ShowMessageBox(AppResources.Order, "Quer marcar a encomenda " + Document.Order.Reference + " como faturada?", true, dialogIcon: Icons.PackIconMaterialKind.InformationOutline);
                 if (resultYesNo == false)
                 {
                     Document.Order = null;
@@ -653,8 +653,7 @@ namespace EvneZo.ViewDialogModels
                 {
                     MainWindow.ShowMessageBox(AppResources.Error,
                         AppResources.GiftCardNotFound,
-                        iconKind: Icons.PackIconMaterialKind.InformationOutline,
-                        iconSize: 20);
+                        dialogIcon: Icons.PackIconMaterialKind.InformationOutline);
 
                     return;
                 }
@@ -664,8 +663,7 @@ namespace EvneZo.ViewDialogModels
                 {
                     MainWindow.ShowMessageBox(AppResources.Error,
                         AppResources.GiftCardDiscountCannotUsedAsPayment,
-                        iconKind: Icons.PackIconMaterialKind.InformationOutline,
-                        iconSize: 20);
+                        dialogIcon: Icons.PackIconMaterialKind.InformationOutline);
 
                     return;
                 }
@@ -675,8 +673,7 @@ namespace EvneZo.ViewDialogModels
                 {
                     MainWindow.ShowMessageBox(AppResources.Error,
                         string.Format(CultureInfo.CurrentCulture, AppResources.GiftCardUsed, giftCard.Total, giftCard.TotalUsed),
-                        iconKind: Icons.PackIconMaterialKind.InformationOutline,
-                        iconSize: 20);
+                        dialogIcon: Icons.PackIconMaterialKind.InformationOutline);
 
                     return;
                 }
@@ -820,8 +817,7 @@ namespace EvneZo.ViewDialogModels
             {
                 MainWindow.ShowMessageBox(AppResources.Error,
                     AppResources.NoPaymentMechanism,
-                    iconKind: Icons.PackIconMaterialKind.InformationOutline,
-                    iconSize: 20);
+                    dialogIcon: Icons.PackIconMaterialKind.InformationOutline);
             }
         }
 
@@ -838,8 +834,7 @@ namespace EvneZo.ViewDialogModels
             {
                 MainWindow.ShowMessageBox(AppResources.Error,
                     AppResources.NoPaymentMechanism,
-                    iconKind: Icons.PackIconMaterialKind.InformationOutline,
-                    iconSize: 20);
+                    dialogIcon: Icons.PackIconMaterialKind.InformationOutline);
             }
         }
 
@@ -893,8 +888,7 @@ namespace EvneZo.ViewDialogModels
 
                     MainWindow.ShowMessageBox(AppResources.Error,
                         resultMessage,
-                        iconKind: Icons.PackIconMaterialKind.InformationOutline,
-                        iconSize: 20);
+                        dialogIcon: Icons.PackIconMaterialKind.InformationOutline);
 
                     return false;
                 }
@@ -1040,7 +1034,7 @@ namespace EvneZo.ViewDialogModels
 
             if (Document.Order != null)
             {
-                bool? resultYesNo = MainWindow.ShowMessageBox(AppResources.Order, "Quer marcar a encomenda " + Document.Order.Reference + " como faturada?", true, iconKind: Icons.PackIconMaterialKind.InformationOutline, iconSize: 20);
+                bool? resultYesNo = MainWindow.ShowMessageBox(AppResources.Order, "Quer marcar a encomenda " + Document.Order.Reference + " como faturada?", true, dialogIcon: Icons.PackIconMaterialKind.InformationOutline);
                 if (resultYesNo == false)
                 {
                     Document.Order = null;
@@ -1076,7 +1070,7 @@ namespace EvneZo.ViewDialogModels
                 {
                     if ((docCopy.Organization.AddressId ?? 0) > 0)
                     {
-                        docCopy.Organization.FullAddress = await DatabaseRepository.AddressFullGetAsync(docCopy.Organization.AddressId.Value, docCopy.Organization.AddressDeviceId.Value);
+                        docCopy.Organization.FullAddress = await DatabaseRepository.AddressFullGetAsync(docCopy.Organization.AddressId.Value, docCopy.Organization.AddressDeviceId.Value, true);
                     }
                 }
 

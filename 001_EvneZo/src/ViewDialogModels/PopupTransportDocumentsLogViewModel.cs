@@ -7,6 +7,7 @@ using EvneZo.Models;
 using EvneZo.Models.Saft;
 using EvneZo.Models.SaftV4;
 using EvneZo.Models.WebServiceAT;
+using TransportDocument = EvneZo.Models.WebServiceAT.TransportDocument;
 using EvneZo.MVVM;
 using EvneZo.Resources.Strings;
 using System;
@@ -99,7 +100,7 @@ namespace EvneZo.ViewDialogModels
                         // Open file
                         FileService.OpenFileInFolder(saftFile.FileName);
                         // Open url
-                        Process.Start("https://faturas.portaldasfinancas.gov.pt/");
+                        Process.Start(new ProcessStartInfo("https://faturas.portaldasfinancas.gov.pt/") { UseShellExecute = true });
                     }
                     else
                     {
@@ -141,8 +142,8 @@ namespace EvneZo.ViewDialogModels
                         // A blank or cancelled input leaves the stored code unchanged.
                         if (!string.IsNullOrWhiteSpace(number))
                         {
-                            // The update result is discarded, and the reload does not wait for it.
-                            _ = DatabaseRepository.UpdateTransportFile(number, SelectedLog.Id, SelectedLog.DeviceId);
+                            // The code is saved, and the reload does not wait for it.
+                            DatabaseRepository.UpdateTransportFile(number, SelectedLog.Id, SelectedLog.DeviceId);
                             GetLogs().SafeFireAndForget();
                         }
                     }
@@ -293,7 +294,7 @@ namespace EvneZo.ViewDialogModels
                         Number = 1,
                         TypeId = DocumentType.GT,
                         ATCUD = "AAAAAAAA",
-                        Transport = new TransportDocument() { CargoDate = DateTime.Now, DocumentCode = "FT FT/1" }
+                        Transport = new Models.TransportDocument() { CargoDate = DateTime.Now, DocumentCode = "FT FT/1" }
                     };
 
                     TransportDocument transport = new()

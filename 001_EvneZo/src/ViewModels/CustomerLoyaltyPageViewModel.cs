@@ -3,10 +3,11 @@ using EvneZo.MVVM;
 using EvneZo.Models;
 using EvneZo.ViewDialogModels;
 using System.Threading.Tasks;
-using Resources = EvneZo.Resources.Strings.AppResources;
 
 namespace EvneZo.ViewModels
 {
+    using Resources = EvneZo.Resources.Strings.AppResources;
+
     /// <summary>
     /// Customer loyalty ViewModel
     /// </summary>

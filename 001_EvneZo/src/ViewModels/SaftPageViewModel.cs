@@ -293,7 +293,7 @@ namespace EvneZo.ViewModels
         [RelayCommand]
         private async Task OnPrintMonthResumeA4()
         {
-            await PrintingService.PrintResume(StartDate, EndDate, Device?.Id, Device?.Name).CaptureContext();
+            await PrintingService.PrintResume(StartDate, EndDate, Device?.Id, Device?.Name, false).CaptureContext();
         }
 
         [RelayCommand]

@@ -120,7 +120,7 @@ public sealed partial class TableDivideDocumentPageViewModel : BasePageViewModel
 
         if (!string.IsNullOrWhiteSpace(result))
         {
-            MainWindow.ShowMessageBox(Strings.AppResources.Error, result, false, movementSpeedInSeconds: 20, iconKind: Icons.PackIconMaterialKind.InformationOutline, alertType: AlertType.Info);
+            MainWindow.ShowMessageBox(Strings.AppResources.Error, result, false, dialogIcon: Icons.PackIconMaterialKind.InformationOutline, alertType: AlertType.Info);
             return;
         }
 
@@ -147,7 +147,7 @@ public sealed partial class TableDivideDocumentPageViewModel : BasePageViewModel
             // A failed save for one extra bill only shows a message; the loop continues and the
             // page still navigates away.
             if (!string.IsNullOrWhiteSpace(result))
-                MainWindow.ShowMessageBox(Strings.AppResources.Error, result, false, movementSpeedInSeconds: 20, iconKind: Icons.PackIconMaterialKind.InformationOutline, alertType: AlertType.Info);
+                MainWindow.ShowMessageBox(Strings.AppResources.Error, result, false, dialogIcon: Icons.PackIconMaterialKind.InformationOutline, alertType: AlertType.Info);
         }
 
         Navigate<PosSellingPageViewModel>(new PosSellingPageViewModel(), table!);
@@ -163,7 +163,7 @@ public sealed partial class TableDivideDocumentPageViewModel : BasePageViewModel
 
         if (!string.IsNullOrWhiteSpace(result))
         {
-            MainWindow.ShowMessageBox(Strings.AppResources.Error, result, false, movementSpeedInSeconds: 20, iconKind: Icons.PackIconMaterialKind.InformationOutline, alertType: AlertType.Info);
+            MainWindow.ShowMessageBox(Strings.AppResources.Error, result, false, dialogIcon: Icons.PackIconMaterialKind.InformationOutline, alertType: AlertType.Info);
             return;
         }
 
@@ -176,7 +176,7 @@ public sealed partial class TableDivideDocumentPageViewModel : BasePageViewModel
         result = await DatabaseRepository.AddPendingDocumentAsync(NewDocument.DeepClone());
 
         if (!string.IsNullOrWhiteSpace(result))
-            MainWindow.ShowMessageBox(Strings.AppResources.Error, result, false, movementSpeedInSeconds: 20, iconKind: Icons.PackIconMaterialKind.InformationOutline, alertType: AlertType.Info);
+            MainWindow.ShowMessageBox(Strings.AppResources.Error, result, false, dialogIcon: Icons.PackIconMaterialKind.InformationOutline, alertType: AlertType.Info);
 
         Navigate<PosSellingPageViewModel>(new PosSellingPageViewModel(), table!);
     }
