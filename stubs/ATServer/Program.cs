@@ -14,7 +14,7 @@
 //   0 done; -1 field missing or malformed; -2 invalid NIF; -3 already registered; -4 not found;
 //   -5 the state doesn't allow it; -6 NIF isn't the authenticated user's; -7 ATCUD doesn't match
 //   a registered series.
-// Start: dotnet run --project stubs/ATServer -- --urls http://127.0.0.1:5080
+// Start: dotnet run --project stubs/ATServer -- --urls http://127.0.0.1:5090
 // (port 0 picks a free port; the line "ATServer listening on <url>" is written once it listens).
 using System.Globalization;
 using System.Security.Cryptography;
@@ -26,7 +26,7 @@ using System.Xml.Linq;
 WebApplicationBuilder builder = WebApplication.CreateBuilder(args);
 if (string.IsNullOrEmpty(builder.Configuration["urls"]))
 {
-    builder.WebHost.UseUrls("http://127.0.0.1:5080");
+    builder.WebHost.UseUrls("http://127.0.0.1:5090");
 }
 
 builder.Logging.SetMinimumLevel(LogLevel.Warning);
@@ -659,7 +659,7 @@ internal static class Soap
             XName code = (exception as SoapFault)?.FaultCode ?? Envelope + "Client";
             string prefix = code.Namespace == Wsse ? "wsse" : "soap";
             answer = new XElement(Envelope + "Fault", new XAttribute(XNamespace.Xmlns + "wsse", Wsse),
-                new XElement("faultcode", prefix + ":" + code.LocalName), new XElement("faultstring", exception.Message));
+                new XElement("faultcode", prefix + ":" + code.LocalName), new XElement("faultstring", (exception is XmlException ? "XML inválido: " : string.Empty) + exception.Message));
             context.Response.StatusCode = 500;
         }
 
