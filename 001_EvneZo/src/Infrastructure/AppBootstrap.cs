@@ -108,12 +108,15 @@ namespace EvneZo.Infrastructure
             services.AddSingleton<IUpdater, Updater>();
             services.AddSingleton<IValidationsService, ValidationsService>();
             services.AddSingleton<IPrinterService, PrinterService>();
+            services.AddSingleton<IPrintingService, PrintingService>();
             services.AddSingleton<IFileService>(sp => new FileService(sp.GetService<IFileDialogService>()));
 
             // Devices. The scale driver follows the scale configured at the time of asking
-            // (Dibal through its TCP connector, every other protocol on the serial port). No setting
-            // in the code chooses the cash machine or sets its IP/Port; Cashlogy is the one with a
-            // protocol (Alice is empty).
+            // (Dibal through its TCP connector at the scale's IP/Port, every other protocol on the
+            // serial port); so does the cash machine (LocalDevice.CoinerMachineType: Cashlogy at
+            // CoinerMachineIP/Port, otherwise Alice, which takes nothing; the payment popup asks
+            // it only when a type is set). The customer display writes to the serial port of
+            // CacheService.CustomerDisplay, which each call passes.
             services.AddTransient<IWeightScaleService>(sp =>
             {
                 IWeightScaleService scale = sp.GetRequiredService<ICacheService>().Scale?.ComunitationProtocol == ScaleProtocol.DIBAL
@@ -122,10 +125,17 @@ namespace EvneZo.Infrastructure
                 scale.LogService = sp.GetRequiredService<ILoggerService>();
                 return scale;
             });
-            services.AddSingleton<ICoinerMachine, Cashlogy>();
+            services.AddTransient<ICoinerMachine>(sp =>
+            {
+                LocalDevice device = sp.GetRequiredService<ICacheService>().LocalDevice;
+                return device?.CoinerMachineType == CoinerMachineType.Cashlogy
+                    ? new Cashlogy { IP = device.CoinerMachineIP, Port = device.CoinerMachinePort }
+                    : new Alice();
+            });
+            services.AddSingleton<ICustomerDisplayService, CustomerDisplayService>();
 
             // Written by other parts of the work, to be registered here once they exist:
-            //   IPrintingService → PrintingService, ICustomerDisplayService, and the view models.
+            //   the view models.
             // Until then Resolve of these interfaces fails with "No service for type ...".
         }
 

@@ -1,11 +1,16 @@
+using System.Threading.Tasks;
+
 namespace EvneZo.Interfaces
 {
     /// <summary>
-    /// A cash machine at the till (Services/CoinerMachine: Cashlogy, Alice). Nothing in the code
-    /// calls a member through the interface and Alice implements none, so it declares none:
-    /// callers work with the concrete machine (Cashlogy: Init, Close, AcceptPayment).
+    /// A cash machine at the till (Services/CoinerMachine: Cashlogy, Alice), chosen by
+    /// LocalDevice.CoinerMachineType. The payment popup takes a cash payment through it
+    /// (PopupPrintBillingDocumentViewModel.SaveDocumentAsync): Init, AcceptPayment, then Close.
     /// </summary>
     public interface ICoinerMachine
     {
+        Task<bool> Init();
+        Task<bool> Close();
+        Task<bool> AcceptPayment(decimal value);
     }
 }

@@ -465,6 +465,15 @@ public sealed class LocalDevice
 
     public bool UseCashDrawer { get; set; }
 
+    /// <summary>
+    /// The cash machine that takes cash payments, null for none; IP and Port address a Cashlogy.
+    /// </summary>
+    public CoinerMachineType? CoinerMachineType { get; set; }
+
+    public string CoinerMachineIP { get; set; }
+
+    public int CoinerMachinePort { get; set; }
+
     #endregion
 
     #region Report Events

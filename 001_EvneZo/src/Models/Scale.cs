@@ -55,5 +55,10 @@ namespace EvneZo.Models
 
         public string IP { get; set; }
         public int Port { get; set; }
+        /// <summary>
+        /// The Dibal ScaleConnector program that ScaleDibalService starts; empty keeps its usual
+        /// Windows path.
+        /// </summary>
+        public string ScaleConnectorPath { get; set; }
     }
 }

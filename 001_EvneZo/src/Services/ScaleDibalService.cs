@@ -88,8 +88,8 @@ namespace EvneZo.Services
 
         /// <summary>
         /// Starts the local connector process only when no process with that name is already
-        /// running. If the executable is missing at the fixed path, it returns silently and the
-        /// socket connect that follows is what fails.
+        /// running. If the executable is missing at the scale's ScaleConnectorPath (or the usual
+        /// Windows path), it returns silently and the socket connect that follows is what fails.
         /// </summary>
         private void RunScaleConnector()
         {
@@ -102,7 +102,7 @@ namespace EvneZo.Services
                 return;
             }
 
-            string scaleConnector = @"C:\SW1100\ScaleConnector\ScaleConnector.exe";
+            string scaleConnector = string.IsNullOrWhiteSpace(scale.ScaleConnectorPath) ? @"C:\SW1100\ScaleConnector\ScaleConnector.exe" : scale.ScaleConnectorPath;
 
             if (File.Exists(scaleConnector))
             {

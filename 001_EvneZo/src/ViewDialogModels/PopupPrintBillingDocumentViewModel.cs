@@ -840,6 +840,20 @@ namespace EvneZo.ViewDialogModels
 
         private async Task<bool> SaveDocumentAsync()
         {
+            // Cash goes through the device's cash machine, when one is set, before anything is
+            // saved; a machine that doesn't start or doesn't take the amount owed stops the save.
+            if (CacheService.LocalDevice?.CoinerMachineType != null && string.Equals(PaymentMechanism?.Code, "NU", StringComparison.OrdinalIgnoreCase))
+            {
+                bool paid = await CoinerMachine.Init() && await CoinerMachine.AcceptPayment(TotalToPay);
+                await CoinerMachine.Close();
+
+                if (!paid)
+                {
+                    MainWindow.ShowMessageBox(AppResources.Error, "A máquina de pagamentos não recebeu o valor.", dialogIcon: Icons.PackIconMaterialKind.InformationOutline);
+                    return false;
+                }
+            }
+
             // The change popup is shown before the save so the customer sees the change at once;
             // it is closed again only if the repository returns an error.
             ShowChangePopup();
