@@ -28,7 +28,7 @@ namespace EvneZo.Models
         public int? DefaultProductId { get; set; }
         public int? DefaultProductDeviceId { get; set; }
         public bool MarkToUpdate { get; set; }
-        public bool Deleted { get; set; }
+        public bool? Deleted { get; set; }
 
         public BookingAdmission BookingAdmission { get => bookingAdmission; set => SetProperty(ref bookingAdmission, value); }
         public DocumentHeader PendingDocument { get; set; }
