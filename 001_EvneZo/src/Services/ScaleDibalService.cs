@@ -426,8 +426,13 @@ namespace EvneZo.Services
             return 0;
         }
 
+        /// <summary>
+        /// Asks the connector for the weight and hands it to WeightReceived, as the serial scale
+        /// does when its frame arrives; the price is not sent.
+        /// </summary>
         public void ReadFromScale(decimal price)
         {
+            _ = GetWeight().ContinueWith(t => WeightReceived?.Invoke(t.Result), TaskContinuationOptions.OnlyOnRanToCompletion);
         }
 
         public Task SendPrice(decimal price)

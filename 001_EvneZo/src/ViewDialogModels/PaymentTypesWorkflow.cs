@@ -67,9 +67,9 @@ namespace EvneZo.ViewDialogModels
 
         public void RefreshTotalToPay()
         {
-            // Credit, gift card and loyalty balances are subtracted whole, not their used parts,
-            // and the result is floored at zero, e.g. Total 50, credit 20, gift 40 gives 0.
-            TotalToPay = Math.Max(Total - TotalCredit - TotalGiftCard - TotalLoyaltyCard, 0);
+            // Credit and gift card balances are subtracted whole, the loyalty card only by the part
+            // used, and the result is floored at zero, e.g. Total 50, credit 20, gift 40 gives 0.
+            TotalToPay = Math.Max(Total - TotalCredit - TotalGiftCard - TotalLoyaltyCardUsed, 0);
             // Change is never negative; an underpayment gives 0 change, not a shortfall.
             CustomerChange = Math.Max(CustomerTotalPaid - TotalToPay, 0);
         }

@@ -772,7 +772,7 @@ namespace EvneZo.ViewDialogModels
         private void UpdateDocumentTotals()
         {
             // The inputs are copied into the workflow before any Refresh call, and the Refresh
-            // calls keep this order: to pay, credit, gift card, loyalty, then payment methods.
+            // calls keep this order: to pay, credit, gift card, then payment methods.
             paymentTypeWorkflow.Total = Document.Total;
             paymentTypeWorkflow.TotalCredit = TotalCorrective;
             paymentTypeWorkflow.CustomerTotalPaid = PaymentAmount;
@@ -783,7 +783,7 @@ namespace EvneZo.ViewDialogModels
             paymentTypeWorkflow.RefreshTotalToPay();
             paymentTypeWorkflow.RefreshTotalCredit();
             paymentTypeWorkflow.RefreshTotalGiftCard();
-            paymentTypeWorkflow.RefreshTotalLoyaltyCard();
+            // The loyalty balance is taken only by SetDocumentPaymentCommand, not on every refresh.
             paymentTypeWorkflow.SetPaymentMethods();
 
             TotalToPay = paymentTypeWorkflow.TotalToPay;
@@ -1018,7 +1018,7 @@ namespace EvneZo.ViewDialogModels
             if (showChangePopup)
             {
                 popupChange = new PopupDocumentTotalChangeViewModel();
-                popupChange.Init(Document, showOpenCashDrawer, CanPrintGiftCard, false);
+                popupChange.Init(Document, showOpenCashDrawer, CanPrintGiftCard, true);
                 MainWindow.ShowFlyout(popupChange);
             }
         }

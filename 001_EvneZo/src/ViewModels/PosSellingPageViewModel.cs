@@ -545,7 +545,7 @@ public sealed partial class PosSellingPageViewModel : BasePageViewModel
                 // completes.
                 MainWindow.RunTaskWithWaitingIndicator(async () =>
                 {
-                    await ApiService.UpdateDatabaseAsync(doNotRetry: true, cancellationToken.Token)
+                    await ApiService.UpdateDatabaseAsync(forceUpdate: true, cancellationToken.Token)
                         .DiscardContext();
                     Refresh();
                 }, cancellationToken);
@@ -937,7 +937,7 @@ public sealed partial class PosSellingPageViewModel : BasePageViewModel
 
         foreach (var product in productsFound)
         {
-            Products.Add(new PosItem(product, AddToDocumentCommand, EditProductCommand, productColSpan: 0,
+            Products.Add(new PosItem(product, AddToDocumentCommand, EditProductCommand, height: 0,
                 LocalDevice.ProductMainInfo));
         }
 

@@ -504,9 +504,9 @@ namespace EvneZo.ViewModels
 
             string fileName = Path.GetFileNameWithoutExtension(saftFileName);
             DialogMailMessageViewModel vm = new DialogMailMessageViewModel();
-            // The subject is built from the SAFT file name without its extension. The sender
-            // account is passed both as the from and the reply address.
-            vm.Init("SAFT " + fileName, "Ficheiro SAFT de " + CacheService.Organization.Name + " em anexo", mailCredentials.EmailAccount, mailCredentials.EmailAccount);
+            // The subject is built from the SAFT file name without its extension. The dialog shows
+            // as sender the address the mail is sent from (Email), and EmailAccount as reply address.
+            vm.Init("SAFT " + fileName, "Ficheiro SAFT de " + CacheService.Organization.Name + " em anexo", mailCredentials.Email, mailCredentials.EmailAccount);
             _ = MainWindow.ShowDialog(vm, true);
 
             // With no recipient picked in the dialog, this returns null and the caller's SendMail
@@ -524,6 +524,7 @@ namespace EvneZo.ViewModels
                 NameCC = vm.SelectCCContact?.Name,
                 Subject = vm.Subject,
                 Message = vm.Message,
+                // The dialog already copies a chosen template's text into Message, which is what is sent.
                 Template = vm.SelectTemplate
             };
         }
@@ -534,7 +535,7 @@ namespace EvneZo.ViewModels
             {
                 // A null message means credentials were invalid or no recipient was chosen, so
                 // nothing is sent.
-                if (mailMessage == null || mailMessage == null)
+                if (mailMessage == null || mailCredentials == null)
                 {
                     return;
                 }
