@@ -32,6 +32,9 @@ namespace EvneZo.Infrastructure
                 throw new InvalidOperationException("AppBootstrap has already been started.");
             }
 
+            // The SAF-T file is written in code page 1252, which .NET has only through this provider.
+            System.Text.Encoding.RegisterProvider(System.Text.CodePagesEncodingProvider.Instance);
+
             var services = new ServiceCollection();
             RegisterCore(services);
             registerShell?.Invoke(services);
