@@ -1,9 +1,5 @@
 using System;
 using System.IO;
-using System.Linq;
-using System.Reflection;
-using System.Text.RegularExpressions;
-using EvneZo.Sql;
 using Microsoft.Data.Sqlite;
 using UpgradeEngine;
 using Xunit;
@@ -12,7 +8,8 @@ namespace EvneZo.Schema.Tests
 {
     /// <summary>
     /// Builds a database from 003_UpgradeEngine/Scripts/evnezo.txt through the upgrade engine, as the
-    /// update tool does, and runs the statements of EvneZo.Sql.Commands against it.
+    /// update tool does. (EvneZo.Sql.Commands run against it with their model classes in
+    /// tests/EvneZo.Data.Tests/CommandsTests.cs.)
     /// </summary>
     public class SchemaTests : IDisposable
     {
@@ -56,28 +53,6 @@ namespace EvneZo.Schema.Tests
             // A second run finds nothing to change.
             new UpgradeMgr().UpgradeDB(dbPath, Path.Combine(folder, "evnezo_update.db"), target);
             Assert.True(DbSchema.Load(dbPath).Equals(target));
-        }
-
-        [Fact]
-        public void EveryCommandRunsAgainstTheSchema()
-        {
-            var dbPath = CreateDatabase();
-            using var connection = new SqliteConnection(new SqliteConnectionStringBuilder { DataSource = dbPath }.ConnectionString);
-            connection.Open();
-
-            var methods = typeof(Commands).GetMethods(BindingFlags.Public | BindingFlags.Static).Where(m => m.ReturnType == typeof(string));
-            // Inserts first, so that each update finds its row.
-            foreach (var method in methods.OrderBy(m => m.Name.StartsWith("Insert") ? 0 : 1))
-            {
-                var sql = (string)method.Invoke(null, null);
-                using var command = connection.CreateCommand();
-                command.CommandText = sql;
-                foreach (var name in Regex.Matches(sql, @"@\w+").Select(m => m.Value).Distinct())
-                    command.Parameters.AddWithValue(name, 1);
-
-                var changed = command.ExecuteNonQuery();
-                Assert.True(changed == 1, method.Name);
-            }
         }
     }
 }

@@ -40,8 +40,10 @@ namespace EvneZo.Infrastructure
         }
 
         /// <summary>
-        /// Reverses Encrypt. A wrong key or altered text throws a CryptographicException; text
-        /// that is not base64 throws a FormatException. Null or empty text is returned as it is.
+        /// Reverses Encrypt. A wrong key or altered text throws a CryptographicException. Text
+        /// that is not an output of Encrypt (not base64, or too short) is returned as it is: rows
+        /// stored in clear, such as the seeded demo and system-owned customers, are decrypted
+        /// field by field too. Null or empty text is returned as it is.
         /// </summary>
         public static string Decrypt(this string text, string key)
         {
@@ -50,11 +52,13 @@ namespace EvneZo.Infrastructure
                 return text;
             }
 
-            byte[] input = Convert.FromBase64String(text);
-            if (input.Length < NonceSize + TagSize)
+            byte[] input = new byte[text.Length];
+            if (!Convert.TryFromBase64String(text, input, out int length) || length < NonceSize + TagSize)
             {
-                throw new CryptographicException("The text is not an encrypted value.");
+                return text;
             }
+
+            input = input[..length];
 
             byte[] plain = new byte[input.Length - NonceSize - TagSize];
             using var aes = new AesGcm(DeriveKey(key), TagSize);

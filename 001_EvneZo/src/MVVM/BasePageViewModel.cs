@@ -38,6 +38,11 @@ namespace EvneZo.MVVM
                 navigationService.Navigate(viewModel);
                 ClearNavigation();
             }
+            else
+            {
+                // The refused page was built already and took the load callback; this page stays.
+                InitNavigation();
+            }
         }
 
         public void Navigate<T>(T viewModel, object parameter) where T : BindableBase
@@ -46,6 +51,10 @@ namespace EvneZo.MVVM
             {
                 navigationService.Navigate(viewModel, parameter);
                 ClearNavigation();
+            }
+            else
+            {
+                InitNavigation();
             }
         }
 
@@ -73,7 +82,7 @@ namespace EvneZo.MVVM
             if (navigationService != null)
             {                
                 // This is a single delegate, not an event. Each page constructed replaces the
-                // previous page's handler.
+                // previous page's handler; a refused Navigate hands it back to the page that stays.
                 navigationService.LoadComplete = NavigationService_LoadCompleted;
             }
         }        

@@ -19,8 +19,11 @@ DELETE FROM StocksMovementsCategories;
 DELETE FROM License;
 DELETE FROM Device;
 DELETE FROM Organization;
-INSERT INTO Organization (Id, Name, BusinessName, TaxID, DecimalPlaces, DecimalPlacesTaxes, CountryId, CashVatSchema, UseWithHoldingTax, UseOfflineStorage)
-VALUES (1, 'EvneZo Formação', 'EvneZo Formação', '999999990', 2, 2, 175, 0, 0, 0);
+INSERT OR REPLACE INTO ZipCode -- the training organization's address, which the SAF-T header requires
+(Id, Code, ZipCodeExtension, Name, DetailAddress, CountryId) VALUES (2, '1250', '096', 'Lisboa', 'Avenida da Liberdade', 175);
+INSERT OR REPLACE INTO Address (Id, DeviceId, ZipCodeId, CountryId, DetailAddress, BuildingNumber) VALUES (1, 1, 2, 175, 'Avenida da Liberdade 1', '1');
+INSERT INTO Organization (Id, Name, BusinessName, TaxID, DecimalPlaces, DecimalPlacesTaxes, CountryId, CashVatSchema, UseWithHoldingTax, UseOfflineStorage, AddressId, AddressDeviceId)
+VALUES (1, 'EvneZo Formação', 'EvneZo Formação', '999999990', 2, 2, 175, 0, 0, 0, 1, 1);
 INSERT INTO Device (Id, Name, TablesApp) VALUES (1, 'POS Formação', 0);
 INSERT INTO License (OrganizationName, OrganizationTaxID, DeviceId) VALUES ('EvneZo Formação', '999999990', 1);
 INSERT INTO CountryRegion (Id, CountryId, Region, RegionDescription) VALUES (1, 175, 'PT', 'Portugal Continental');

@@ -72,8 +72,10 @@ namespace EvneZo.Services
 
         public T DeserializeXml<T>(string xmlFileName, Encoding encoding)
         {
-            using var reader = new StreamReader(xmlFileName, encoding);
-            return (T)new XmlSerializer(typeof(T)).Deserialize(reader);
+            using var reader = XmlReader.Create(new StreamReader(xmlFileName, encoding), new XmlReaderSettings { CloseInput = true });
+            var serializer = new XmlSerializer(typeof(T));
+            // A file of another root (the other stock-file version) gives null, so callers can try the next.
+            return serializer.CanDeserialize(reader) ? (T)serializer.Deserialize(reader) : default;
         }
 
         public Task SerializeXml<T>(T content, string filename, XmlWriterSettings settings)

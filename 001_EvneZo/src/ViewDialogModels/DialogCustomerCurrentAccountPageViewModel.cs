@@ -215,10 +215,10 @@ namespace EvneZo.ViewDialogModels
         async Task<string> GetBalanceAsync()
         {
             var balance = await DatabaseRepository.GetCustomerCurrentAccountBalanceAsync(Customer.Id, Customer.DeviceId, Start).ConfigureAwait(false);
-            // initialBalance starts as the balance before Start and is reused as the running
-            // total, so after the loop it holds the closing balance that Balance shows and that
-            // printing passes on.
+            // initialBalance keeps the balance before Start, which printing passes on as the
+            // opening balance; the running total gives the closing balance that Balance shows.
             initialBalance = balance;
+            decimal running = balance;
 
             if (AccountData != null && AccountData.Any())
             {
@@ -234,20 +234,20 @@ namespace EvneZo.ViewDialogModels
                         case 5:
                         case 12:
                         case 21:
-                            initialBalance -= (item.Credit - item.Retention);
+                            running -= (item.Credit - item.Retention);
                             break;
                         default:
-                            initialBalance += (item.Debit - item.Retention);
+                            running += (item.Debit - item.Retention);
                             break;
                     }
                     // Each entry stores the running balance after itself, so the order AccountData
                     // came back in decides the per-row values.
-                    item.Balance = initialBalance;
+                    item.Balance = running;
                 }
             }
             // N2 in the current culture keeps two decimals with group separators, so Balance is
             // display text and is not meant to be parsed back.
-            return initialBalance.ToString("N2", CultureInfo.CurrentCulture);
+            return running.ToString("N2", CultureInfo.CurrentCulture);
         }
 
         async Task InitCustomerCurrentAccount()

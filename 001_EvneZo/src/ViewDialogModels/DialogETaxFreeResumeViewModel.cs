@@ -189,9 +189,9 @@ namespace EvneZo.ViewDialogModels
 
         public override async Task<int> GetRecordsCountAsync()
         {
-            // NumberOfRecords must be set before the base call, which works from it.
+            // The count is returned: InitPaggerAsync sets NumberOfRecords from it.
             NumberOfRecords = await DatabaseRepository.GetETaxFreeCountAsync();
-            return await base.GetRecordsCountAsync();
+            return NumberOfRecords;
         }
 
         public override async Task GetRecordsPageAsync()

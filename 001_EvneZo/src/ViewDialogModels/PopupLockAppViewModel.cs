@@ -35,6 +35,7 @@ namespace EvneZo.ViewDialogModels
         public void Init(Action<User> onLogin)
         {
             this.onLogin = onLogin;
+            Users = DatabaseRepository.GetUsersActive();
         }
 
         public string Username

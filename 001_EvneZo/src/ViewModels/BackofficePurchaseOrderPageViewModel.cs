@@ -399,6 +399,7 @@ namespace EvneZo.ViewModels
             table.Columns.Add(new DataColumn("AssociatedDocDeviceId", typeof(int)));
             table.Columns.Add(new DataColumn("VatExceptionReason", typeof(string)));
             table.Columns.Add(new DataColumn("VatExceptionCode", typeof(string)));
+            table.Columns.Add(new DataColumn("Discount", typeof(decimal)));
             table.Columns.Add(colCode);
             table.Columns.Add(colName);
             table.Columns.Add(colColor);
@@ -442,9 +443,8 @@ namespace EvneZo.ViewModels
                             row2["Id"] = Guid.NewGuid();
                             row2["ProductId"] = line.ProductId;
                             row2["ProductDeviceId"] = line.ProductDeviceId;
-                            // This stores the VAT history id whenever that id exists in Vats, so
-                            // ProductVatId holds the history id here.
-                            row2["ProductVatId"] = Vats.SelectMany(c => c.VatHistory).Where(c => c.Id == line.VatsHistoryId).Select(c => c.Id).FirstOrDefault();
+                            // The id of the VAT that owns the line's VAT history.
+                            row2["ProductVatId"] = Vats.Where(c => c.VatHistory?.Any(h => h.Id == line.VatsHistoryId) == true).Select(c => c.Id).FirstOrDefault();
                             row2["VatHistoryId"] = line.VatsHistoryId;
                             row2["AssociatedDocId"] = line.AssociatedDocId ?? line.DocumentId;
                             row2["AssociatedDocDeviceId"] = line.AssociatedDocDeviceId ?? line.DocumentDeviceId;
@@ -969,6 +969,7 @@ namespace EvneZo.ViewModels
                                 VatsHistoryId = row.Field<int>("VatHistoryId"),
                                 VatExceptionCode = row.Field<string>("VatExceptionCode"),
                                 VatExceptionReason = row.Field<string>("VatExceptionReason"),
+                                Discount = row.Field<decimal?>("Discount") ?? 0,
                                 Quantity = quantity.Value
                             });
                         }

@@ -72,9 +72,10 @@ public sealed partial class DbManagementPageViewModel : BasePageViewModel
             return;
         }
         DatabaseBackupFolder = result;
-        // The folder is written to the local settings immediately. It does not depend on
+        // The folder is saved to the local settings immediately. It does not depend on
         // saveAllSettings, so cancelling does not undo it.
         localSettings.DatabaseBackupFolder = result;
+        LocalSettingsManager.SaveLocalSettings(localSettings);
     }
 
     [RelayCommand]
@@ -145,7 +146,11 @@ public sealed partial class DbManagementPageViewModel : BasePageViewModel
         if (MainWindow.ShowMessageBox(AppResources.Warning, $"Quer alterar a base de dados para a pasta: {result}", true, 20,
             Icons.PackIconMaterialKind.InformationOutline, AlertType.Warning) == true)
         {
-
+            // The app opens the database in the chosen folder, and the upgrader and the service
+            // find it there through empresas.config (008 LaunchSettings, full paths).
+            localSettings.DatabaseFolder = result;
+            LocalSettingsManager.SaveLocalSettings(localSettings);
+            FileService.ServiceSaveConfig(new System.Collections.Generic.Dictionary<string, string> { [DatabaseRepository.GetCurrentOrganization().TaxID] = Path.Combine(result, "evnezo.db") }, null, true);
         }
     }
 

@@ -35,6 +35,7 @@ public sealed partial class PosSellingPageViewModel
     private IEnumerable<PriceDiscount> priceDiscounts;
     private ETaxFree eTaxFree;
     private DocumentHeader lastDocument;
+    private IEnumerable<MeasureUnit> measureUnits;
 
     [ObservableProperty] private ObservableCollection<MenuOptions> posActions;
     [ObservableProperty] private LocalDevice localDevice;
@@ -716,10 +717,22 @@ public sealed partial class PosSellingPageViewModel
 
     /// <summary>
     /// Adds the quantity to the product's line, or makes a new line with the product's VAT and
-    /// price for the current customer. A quantity of zero or less counts as one.
+    /// price for the current customer. A quantity of zero or less counts as one; a product whose
+    /// unit asks for its value takes the weight on the scale instead.
     /// </summary>
-    private Task DoAddToDocument(Product product, decimal quantity)
+    private async Task DoAddToDocument(Product product, decimal quantity)
     {
+        // A product sold by a unit that asks for its value (KG) is weighed on the scale.
+        if (LocalDevice.UseScale && WeightScaleService.IsScaleOpen &&
+            (measureUnits ??= DatabaseRepository.GetMeasureUnitsActive()).Any(u => u.AskForValue && u.Code == product.MeasureUnitCode))
+        {
+            quantity = await ReadWeightAsync(product.UnitPrice);
+            if (quantity <= 0)
+            {
+                return;
+            }
+        }
+
         if (quantity <= 0)
         {
             quantity = 1;
@@ -747,7 +760,17 @@ public sealed partial class PosSellingPageViewModel
 
         SelectedDocumentLine = line;
         UpdateProductStock(product);
-        return Task.CompletedTask;
+    }
+
+    /// <summary>
+    /// The weight the scale reads for the product's unit price; 0 when none arrives in 5 seconds.
+    /// </summary>
+    private async Task<decimal> ReadWeightAsync(decimal price)
+    {
+        var weight = new TaskCompletionSource<decimal>(TaskCreationOptions.RunContinuationsAsynchronously);
+        WeightScaleService.WeightReceived = w => weight.TrySetResult(w);
+        WeightScaleService.ReadFromScale(price);
+        return await Task.WhenAny(weight.Task, Task.Delay(5000)) == weight.Task ? weight.Task.Result : 0;
     }
 
     /// <summary>

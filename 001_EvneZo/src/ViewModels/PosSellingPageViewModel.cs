@@ -846,6 +846,9 @@ public sealed partial class PosSellingPageViewModel : BasePageViewModel
     private async Task GetProductsBySubCategoryPageAsync(SubCategories subCategory)
     {
         int productsPerPage = LocalDevice.NumColumnsProductsPOS * LocalDevice.NumRowsProductsPOS;
+        // The repository takes an item offset: page 0 shows one product less than the slots (next
+        // button), each later page two less (previous and next), as in GetProductsPageAsync.
+        int productOffset = productPage > 0 ? productsPerPage * productPage - 1 - 2 * (productPage - 1) : 0;
         // Example with 12 slots and 12 products on page 0: 12 equals the count, so one slot is
         // held back when products can be edited.
         if ((productPage + 1) * productsPerPage > numberOfProducts)
@@ -865,8 +868,7 @@ public sealed partial class PosSellingPageViewModel : BasePageViewModel
             productsPerPage--;
         }
 
-        // Receives the page number, not an item offset as in GetProductsPageAsync.
-        var productsResult = await DatabaseRepository.GetProductsBySubCategoryAsync(productPage, productsPerPage,
+        var productsResult = await DatabaseRepository.GetProductsBySubCategoryAsync(productOffset, productsPerPage,
             subCategory);
         ProcessProductsFound(productsResult);
         UpdateProductPaggerInfo();

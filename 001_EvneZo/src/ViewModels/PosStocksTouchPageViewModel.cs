@@ -385,6 +385,11 @@ namespace EvneZo.ViewModels {
       // the stock change twice.
       IsPrinting = true;
 
+      // The supplier chosen on the page (bound by the view) goes on the document saved and printed.
+      Document!.Supplier = Supplier;
+      Document.SupplierId = Supplier?.Id ?? 0;
+      Document.SupplierDeviceId = Supplier?.DeviceId ?? 0;
+
       if(await DatabaseRepository.UpdateProductStocksAsync(Document!, DocumentLines!))
       {
         // Printing runs only after the database accepts the update, and the page then moves to

@@ -58,6 +58,7 @@ namespace EvneZo.ViewModels
       // Carico i tavoli presenti nel sistema
       LoadRooms();
 
+      canEditTableDocuments = true;
       // Controllo se e' effettivamente possibile emettere tavoli stampando documenti
       if (CacheService.LocalDevice.MustUseWorkingCashDesk && DatabaseRepository.GetWorkingCashDeskOpen(CacheService.CurrentUser.UserId) <= 0)
       {
@@ -71,10 +72,6 @@ namespace EvneZo.ViewModels
         // SCONTRINO NON TROVATO
         canEditTableDocuments = false;
         ErrorMessage = Resources.Strings.AppResources.NoTableBillingNumber;
-      }
-      else
-      {
-        canEditTableDocuments = true;
       }
 
       // Admissions are attached after LoadRooms because they are matched against the rooms already

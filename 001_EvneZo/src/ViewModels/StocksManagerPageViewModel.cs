@@ -121,12 +121,12 @@ namespace EvneZo.ViewModels
         public AsyncRelayCommand FilterCommand { get; }
 
         /// <summary>
-        /// Clear and filter both re-read the page with the current SearchProduct and filterType;
-        /// changing a filter flag alone does not reload.
+        /// Clear and filter both recount and re-read from the first page with the current
+        /// SearchProduct and filterType; changing a filter flag alone does not reload.
         /// </summary>
         private async Task OnFilter()
         {
-            await GetRecordsPageAsync();
+            await InitPaggerAsync();
         }
 
         /// <summary>
@@ -139,7 +139,7 @@ namespace EvneZo.ViewModels
             // A null search is passed on to the count and range queries; OnInitAsync uses an empty
             // string instead, so both values reach the repository.
             SearchProduct = null;
-            await GetRecordsPageAsync();
+            await InitPaggerAsync();
         }
 
         /// <summary>

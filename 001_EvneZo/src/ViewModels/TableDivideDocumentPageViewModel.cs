@@ -247,6 +247,7 @@ public sealed partial class TableDivideDocumentPageViewModel : BasePageViewModel
         // added.
         for (var i = 1; i < numberPersons; i++)
             DocumentLines!.Add(CreateLine(SelectedDocumentLine, SelectedDocumentLine.Quantity));
+        UpdateDocuments();
     }
 
     private bool CanDivideIntoMultipleLines()

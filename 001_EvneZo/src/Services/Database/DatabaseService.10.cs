@@ -121,11 +121,12 @@ public sealed partial class DatabaseService : DataBaseMain, IDatabaseRepository,
         var localSettings = GetLocalSettings();
         if (localSettings != null)
         {
-            // Organization fields are always decrypted with the first device's key. Without local
-            // settings every field stays encrypted and is printed as stored.
-            resume.BusinessName = CryptoString.Decrypt(resume.BusinessName, localSettings.Devices[0]);
-            resume.Name = CryptoString.Decrypt(resume.Name, localSettings.Devices[0]);
-            resume.TaxID = CryptoString.Decrypt(resume.TaxID, localSettings.Devices[0]);
+            // Organization fields are decrypted with the key of device 0, when there is one (a
+            // training database has only its own device). Without local settings every field stays
+            // encrypted and is printed as stored.
+            resume.BusinessName = CryptoString.Decrypt(resume.BusinessName, localSettings.Devices.GetValueOrDefault(0));
+            resume.Name = CryptoString.Decrypt(resume.Name, localSettings.Devices.GetValueOrDefault(0));
+            resume.TaxID = CryptoString.Decrypt(resume.TaxID, localSettings.Devices.GetValueOrDefault(0));
             if (documents != null && documents.Any())
             {
                 foreach (var d in documents)

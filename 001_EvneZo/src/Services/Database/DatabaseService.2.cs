@@ -517,6 +517,10 @@ WHERE Id=@Id AND DeviceId=@DeviceId;",
                     return ret;
                 }
 
+                // The caller's document was encrypted in place for the insert; it goes back
+                // readable, since the caller prints it next.
+                document = DecryptDocuments(document);
+
                 // Stock moves only after a successful commit, outside the transaction. A failure
                 // from here on is logged, and the document stays saved.
                 AddStockMovementByBillingDocument(document, cacheService.Organization, cacheService.License!.LicenseType);

@@ -290,7 +290,7 @@ WHERE pl.DocumentId=@Id AND pl.DocumentDeviceId=@DeviceId;";
                 using (DbConnection connection = InitConnection(false, false))
                 {
                     // BaseEntity is used only as the parameter carrier for Id and DeviceId.
-                    BookingRoom room = connection.QueryFirstOrDefault<BookingRoom>("SELECT * FROM BookingRoom WHERE Id=@Id AND DeviceId=@Deviceid;", new BaseEntity { Id = id, DeviceId = deviceid });
+                    BookingRoom room = connection.QueryFirstOrDefault<BookingRoom>("SELECT * FROM BookingRoom WHERE Id=@Id AND DeviceId=@DeviceId;", new BaseEntity { Id = id, DeviceId = deviceid });
                     if (room != null)
                     {
                         string sqlAdmission = @"SELECT * 

@@ -148,15 +148,15 @@ namespace EvneZo.Services.Database
 
             var data = connection.Query<User>("SELECT * FROM User WHERE IsActive=1 ORDER BY `Order`, UserName;");
             // Names are stored encrypted and are decrypted with the first device entry from local
-            // settings. When there are no devices the names are returned still encrypted. Blank
-            // names are left as they are.
+            // settings (the keys are device ids, so there may be no key 0). When there are no
+            // devices the names are returned still encrypted. Blank names are left as they are.
             if (data != null && data.Any())
             {
                 LocalSettings localSettings = GetLocalSettings();
                 foreach (User user in data)
                 {
                     if (string.IsNullOrWhiteSpace(user.Name)) continue;
-                    if (localSettings.Devices.Count > 0) user.Name = CryptoString.Decrypt(user.Name, localSettings.Devices[0]);
+                    if (localSettings.Devices.Count > 0) user.Name = CryptoString.Decrypt(user.Name, localSettings.Devices.Values.First());
                 }
             }
 
@@ -174,7 +174,7 @@ namespace EvneZo.Services.Database
                 foreach (User user in data)
                 {
                     if (string.IsNullOrWhiteSpace(user.Name)) continue;
-                    if (localSettings.Devices.Count > 0) user.Name = CryptoString.Decrypt(user.Name, localSettings.Devices[0]);
+                    if (localSettings.Devices.Count > 0) user.Name = CryptoString.Decrypt(user.Name, localSettings.Devices.Values.First());
                 }
             }
 
@@ -189,8 +189,9 @@ namespace EvneZo.Services.Database
             if (user == null) return null;
 
             LocalSettings localSettings = GetLocalSettings();
-            // The name is decrypted with the first device entry.
-            user.Name = CryptoString.Decrypt(user.Name, localSettings.Devices[0]);
+            // The name is decrypted with the first device entry, when there is one (the keys are
+            // device ids, so there may be no key 0).
+            if (localSettings.Devices.Count > 0) user.Name = CryptoString.Decrypt(user.Name, localSettings.Devices.Values.First());
             return user;
         }
 

@@ -54,6 +54,7 @@ namespace EvneZo.Services.Database
         public Task Vacuum() => Task.Run(() =>
         {
             using var connection = InitConnection();
+            connection.Open();
             var cmd = connection.CreateCommand();
             cmd.CommandText = "VACUUM;";
             cmd.ExecuteNonQuery();
@@ -114,9 +115,9 @@ namespace EvneZo.Services.Database
             if (passwordCheck == true)
             {
                 var settings = GetLocalSettings();
-                // The stored name is encrypted with the key for device 0, so it is decrypted only
-                // after the password matches.
-                user.Name = CryptoString.Decrypt(user.Name, settings.Devices[0]);
+                // The stored name is encrypted with the first device entry's key, so it is decrypted
+                // only after the password matches (the keys are device ids, so there may be no key 0).
+                if (settings.Devices.Count > 0) user.Name = CryptoString.Decrypt(user.Name, settings.Devices.Values.First());
                 // Every user is set to Order 2 and the user who just logged in to Order 1, so that
                 // user sorts first. The two statements are not in a transaction, so a failure
                 // between them leaves every user at 2.

@@ -212,7 +212,7 @@ public sealed partial class DatabaseService : DataBaseMain, IDatabaseRepository,
         using DbTransaction transaction = conn.BeginTransaction();
         try
         {
-            const string docSql = "INSERT INTO SupplierDocument(Id,DeviceId,DocumentDate,TaxFree) \r\nVALUES (@Id,@DeviceId,@DocumentDate,@TaxFree);";
+            const string docSql = "INSERT INTO SupplierDocument(Id,DeviceId,DocumentDate,TaxFree,SupplierId,SupplierDeviceId) \r\nVALUES (@Id,@DeviceId,@DocumentDate,@TaxFree,@SupplierId,@SupplierDeviceId);";
             const string lineSql =
                 "INSERT INTO SupplierDocLine(Id,DeviceId,ProductCode,ProductName,Quantity,ProductId,ProductDeviceId) \r\nVALUES (@Id,@DeviceId,@ProductCode,@ProductName,@Quantity,@ProductId,@ProductDeviceId);";
             // COALESCE treats a NULL stock as 0, so a first delivery of 5 gives 5 instead of NULL.

@@ -193,6 +193,10 @@ namespace EvneZo.Services.Database
 
                             cacheService.License = null;
                             cacheService.LocalDevice = localDevice;
+                            // Customers and documents are encrypted with their device's key: the
+                            // demo device gets one unless a registered device already holds its id.
+                            if (localSettings.Devices.TryAdd(localDevice.DeviceId, Guid.NewGuid().ToString("N")))
+                                SaveLocalSettings(localSettings);
 
                             // Called without await, so the license reload proceeds in the
                             // background and its outcome does not affect this method's return

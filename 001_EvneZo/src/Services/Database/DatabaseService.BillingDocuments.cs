@@ -222,6 +222,15 @@ ORDER BY DocumentDate DESC; ";
 
                 // decipher documents
                 _ = DecryptDocuments(result.Data.ToArray(), false);
+
+                // loadLines brings each document's lines with it.
+                if (loadLines)
+                {
+                    foreach (var document in result.Data)
+                    {
+                        document.DocumentLines = connection.Query<DocumentLine>("SELECT * FROM DocumentLine WHERE DocumentId=@Id AND DocumentDeviceId=@DeviceId;", new { document.Id, document.DeviceId }).ToList();
+                    }
+                }
             }
 
             return result;

@@ -217,8 +217,9 @@ namespace EvneZo.Models.Stocks.StocksFile.V2
             foreach (var product in products.Where(p => p.StockQuantity > 0))
             {
                 // The closing value prefers AveragePrice and falls back to PurchasePrice, then to
-                // zero when neither is set.
-                var line = new Stock { ClosingStockQuantity = product.StockQuantity, ClosingStockValue = product.AveragePrice ?? product.PurchasePrice.GetValueOrDefault(), ProductCode = product.Code, ProductDescription = product.Name, ProductNumberCode = product.MainBarCode };
+                // zero when neither is set. The schema requires a number code: the product code
+                // stands in for a missing barcode, as in version 1.
+                var line = new Stock { ClosingStockQuantity = product.StockQuantity, ClosingStockValue = product.AveragePrice ?? product.PurchasePrice.GetValueOrDefault(), ProductCode = product.Code, ProductDescription = product.Name, ProductNumberCode = string.IsNullOrWhiteSpace(product.MainBarCode) ? product.Code : product.MainBarCode };
            
                 if (product.StockTypeId.GetValueOrDefault() > 0)
                     line.ProductCategoryString = movementsCategories.Where(c => c.Id == product.StockTypeId.Value).Select(c => c.Code).FirstOrDefault();
