@@ -2363,9 +2363,9 @@ public sealed class ApiService : IApiService
                 }
             }
 
-            // Both timestamps are read from the one preference key, "BookingRoom.LastUpdate".
+            // Rooms and admissions each keep their own timestamp.
             var lastUpdateRoom = await Task.Run(() => databaseRepository.GetPreferences("BookingRoom.LastUpdate", DateTime.MinValue)).ConfigureAwait(false);
-            var lastUpdateAdmission = await Task.Run(() => databaseRepository.GetPreferences("BookingRoom.LastUpdate", DateTime.MinValue)).ConfigureAwait(false);
+            var lastUpdateAdmission = await Task.Run(() => databaseRepository.GetPreferences("BookingAdmission.LastUpdate", DateTime.MinValue)).ConfigureAwait(false);
 
             if (forceUpdate)
             {
@@ -2434,12 +2434,13 @@ public sealed class ApiService : IApiService
                 skip += take;
             }
 
-            // The timestamp is saved again after all admission pages, even when some pages failed
-            // to store.
+            // The admissions' timestamp is saved after all pages, even when some pages failed to
+            // store.
             await Task.Run(() =>
             {
-                databaseRepository.UpdatePreferences("BookingRoom.LastUpdate", DateTime.Now);
+                databaseRepository.UpdatePreferences("BookingAdmission.LastUpdate", DateTime.Now);
             }).ConfigureAwait(false);
+            return true;
         }
         catch (Exception ex)
         {
@@ -2633,6 +2634,7 @@ public sealed class ApiService : IApiService
                 // The body is assumed to be the list of updated customers.
                 var updatedCustomers = JsonConvert.DeserializeObject<IEnumerable<Customer>>(await response.Content.ReadAsStringAsync().ConfigureAwait(false));
                 await databaseRepository.IntegrateCustomerUpdateLocal(updatedCustomers).ConfigureAwait(false);
+                return true;
             }
         }
         return false;
@@ -2644,6 +2646,8 @@ public sealed class ApiService : IApiService
         var client = GetLocalHttpClient();
         if (client is not null)
         {
+            // True when every page reached the local server.
+            var sent = true;
             var productsToUpdateCount = await Task.Run(databaseRepository.IntegrateProductsCount).ConfigureAwait(false);
 
             var maxProductsUpload = databaseRepository.GetPreferences("api_products_upload", 10);
@@ -2660,6 +2664,7 @@ public sealed class ApiService : IApiService
                 if (apiStocksu is not null)
                 {
                     var response = await client.PostAsync("billing/UpdateProducts", GetStringContent(apiStocksu)).ConfigureAwait(false);
+                    sent &= response.IsSuccessStatusCode;
                     if (response.IsSuccessStatusCode)
                     {
                         var productsString = await response.Content.ReadAsStringAsync().ConfigureAwait(false);
@@ -2674,6 +2679,7 @@ public sealed class ApiService : IApiService
                     }
                 }
             }
+            return sent;
         }
         return false;
     }
@@ -2695,6 +2701,7 @@ public sealed class ApiService : IApiService
                 {
                     databaseRepository.IntegrateProducts(apiStocks);
                 }).ConfigureAwait(false);
+                return true;
             }
         }
         return false;
@@ -2706,8 +2713,8 @@ public sealed class ApiService : IApiService
         var client = GetLocalHttpClient();
         if (client is not null)
         {
-            // The response is not checked; suppliers are sent and the method returns false.
-            _ = await client.PostAsync("billing/UpdateSuppliers", GetStringContent(suppliers)).ConfigureAwait(false);
+            // True when the local server took the suppliers.
+            return (await client.PostAsync("billing/UpdateSuppliers", GetStringContent(suppliers)).ConfigureAwait(false)).IsSuccessStatusCode;
         }
         return false;
     }
@@ -2717,6 +2724,8 @@ public sealed class ApiService : IApiService
         var client = GetLocalHttpClient();
         if (client is not null)
         {
+            // True when every page reached the local server.
+            var sent = true;
             var insertDocuments = await databaseRepository.IntegrateBillingDocumentsInserts().ConfigureAwait(false);
             var updateDocuments = await databaseRepository.IntegrateBillingDocumentsUpdates().ConfigureAwait(false);
 
@@ -2732,6 +2741,7 @@ public sealed class ApiService : IApiService
                 // Inserts and updates post to the same endpoint, but the reply is applied through
                 // different arguments so local marking matches the kind sent.
                 var response = await client.PostAsync("billing/UpdateDocument", GetStringContent(insertDocuments.Skip(i).Take(maxDocumentUpload))).ConfigureAwait(false);
+                sent &= response.IsSuccessStatusCode;
                 if (response.IsSuccessStatusCode)
                 {
                     var updatedDocuments = (IEnumerable<DocumentHeader>)JsonConvert.DeserializeObject(
@@ -2747,6 +2757,7 @@ public sealed class ApiService : IApiService
                     AppResources.UpdatingBillingDocuments, i, documentosCount));
 
                 var response = await client.PostAsync("billing/UpdateDocument", GetStringContent(updateDocuments.Skip(i).Take(maxDocumentUpload))).ConfigureAwait(false);
+                sent &= response.IsSuccessStatusCode;
                 if (response.IsSuccessStatusCode)
                 {
                     var updatedDocuments = (IEnumerable<DocumentHeader>)JsonConvert.DeserializeObject(
@@ -2754,6 +2765,7 @@ public sealed class ApiService : IApiService
                     await databaseRepository.IntegrateBillingDocumentsUpdateLocalDocuments(null, updatedDocuments).ConfigureAwait(false);
                 }
             }
+            return sent;
         }
         return false;
     }
@@ -2763,6 +2775,8 @@ public sealed class ApiService : IApiService
         var client = GetLocalHttpClient();
         if (client is not null)
         {
+            // True when every page reached the local server.
+            var sent = true;
             var insertDocuments = await databaseRepository.IntegrateBillingPendingDocumentsInserts().ConfigureAwait(false);
             var updateDocuments = await databaseRepository.IntegrateBillingPendingDocumentsUpdates().ConfigureAwait(false);
 
@@ -2771,6 +2785,7 @@ public sealed class ApiService : IApiService
             for (var i = 0; i < numberDocuments; i += maxDocumentUpload)
             {
                 var response = await client.PostAsync("billing/UpdateWorkingDocument", GetStringContent(insertDocuments.Skip(i).Take(maxDocumentUpload))).ConfigureAwait(false);
+                sent &= response.IsSuccessStatusCode;
                 if (response.IsSuccessStatusCode)
                 {
                     var updatedDocuments = (IEnumerable<DocumentHeader>)JsonConvert.DeserializeObject(
@@ -2783,6 +2798,7 @@ public sealed class ApiService : IApiService
             for (var i = 0; i < numberDocuments; i += maxDocumentUpload)
             {
                 var response = await client.PostAsync("billing/UpdateWorkingDocument", GetStringContent(updateDocuments.Skip(i).Take(maxDocumentUpload))).ConfigureAwait(false);
+                sent &= response.IsSuccessStatusCode;
                 if (response.IsSuccessStatusCode)
                 {
                     var updatedDocuments = (IEnumerable<DocumentHeader>)JsonConvert.DeserializeObject(
@@ -2790,6 +2806,7 @@ public sealed class ApiService : IApiService
                     await databaseRepository.IntegrateBillingPendingDocumentsUpdateLocalDocuments(null, updatedDocuments).ConfigureAwait(false);
                 }
             }
+            return sent;
         }
         return false;
     }
@@ -3183,17 +3200,18 @@ public sealed class ApiService : IApiService
         }
 
         var settings = localSettings.GetLocalSettings();
-        // AppLocalCode holds a base64-encoded 16-byte Guid, and AppServerCode a Guid string; both
-        // are sent in the "N" form of 32 hex digits without dashes. These conversions sit outside
-        // the try, so a malformed setting throws to the caller rather than returning false.
-        var localId = new Guid(Convert.FromBase64String(settings.AppLocalCode)).ToString("N");
-        var serverId = Guid.Parse(settings.AppServerCode).ToString("N");
-
-        var client = GetHttpClient();
-        var endpoint = JsonConvert.SerializeObject(new { deviceLocalId = localId, deviceServerId = serverId });
 
         try
         {
+            // AppLocalCode holds a base64-encoded 16-byte Guid, and AppServerCode a Guid string;
+            // both are sent in the "N" form of 32 hex digits without dashes. A missing or
+            // malformed setting (a device not registered yet) is a failed login.
+            var localId = new Guid(Convert.FromBase64String(settings.AppLocalCode)).ToString("N");
+            var serverId = Guid.Parse(settings.AppServerCode).ToString("N");
+
+            var client = GetHttpClient();
+            var endpoint = JsonConvert.SerializeObject(new { deviceLocalId = localId, deviceServerId = serverId });
+
             using var response = await client.PostAsync("Account/Login", new StringContent(endpoint, Encoding.UTF8, "application/json")).ConfigureAwait(false);
             if (response.IsSuccessStatusCode)
             {

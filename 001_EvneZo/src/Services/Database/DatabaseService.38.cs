@@ -26,6 +26,8 @@ namespace EvneZo.Services.Database
             // connection. This also keeps an empty array from being expanded into the IN clause.
             if (transportFile == null || transportFile.DocumentInfo == null || transportFile.DocumentInfo.Length == 0) return;
             using var connection = InitConnection(true);
+            // The query joins BillingDocumentType, which is filled on first use.
+            InitBillingDocumentTypes(connection);
             // The document number is rebuilt in SQL as "<type code> <series code>/<number>", e.g.
             // type "GT", series "A" and number 15 give "GT A/15". The incoming DocumentNumber
             // values must use exactly this shape, apart from letter case, to match.

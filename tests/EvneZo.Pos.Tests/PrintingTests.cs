@@ -1,0 +1,52 @@
+using System.Text;
+using EvneZo.Models;
+using Xunit;
+
+namespace EvneZo.App.Tests;
+
+public class PrintingTests
+{
+    /// <summary>
+    /// A document whose series prints on A4 reaches the page printer as a PDF with its number,
+    /// customer and total.
+    /// </summary>
+    [Fact]
+    public async Task A4_series_sale_prints_a_pdf_with_number_customer_and_total_on_the_page_printer()
+    {
+        var device = await Till.StartAsync();
+        string jobs = Directory.CreateTempSubdirectory("posjobs").FullName;
+        using var printer = new Stub("PrinterServer", $"--out {jobs} --port {{port}}");
+        device.PrinterNameA4 = $"127.0.0.1:{printer.Port}";
+        var pos = await Till.OpenAsync();
+        pos.BillingNumber.PaperSizeId = (int)ReportPaperSizes.A4;
+        await Till.AddAsync(pos, "VES03");
+        var sale = await PosSaleTests.PayCashAsync(pos, 35m);
+
+        string pdf = Till.PrinterJobs(jobs, printer.Port, "%%EOF");
+        Assert.StartsWith("%PDF", pdf);
+        Assert.Contains($"FS FSDEMO/{sale.Number}", pdf);
+        Assert.Contains("Consumidor final", pdf);
+        Assert.Contains(35m.ToString("C"), pdf);
+    }
+
+    /// <summary>
+    /// The drawer button kicks the drawer through the roll printer (ESC p 0 25 250) only on a
+    /// device that uses a drawer.
+    /// </summary>
+    [Fact]
+    public async Task Cash_drawer_button_sends_the_kick_to_the_roll_printer_only_when_the_device_uses_a_drawer()
+    {
+        var device = await Till.StartAsync();
+        string jobs = Directory.CreateTempSubdirectory("posjobs").FullName;
+        using var printer = new Stub("PrinterServer", $"--out {jobs} --port {{port}}");
+        Till.Cache.RollPrinter = new RollPrinter { PrintPosLan = true, PrintRawInput = true, PosPrinterLanAddress = "127.0.0.1", PosPrinterLanPort = printer.Port };
+        var pos = await Till.OpenAsync();
+        string kick = Encoding.Latin1.GetString(new byte[] { 0x1b, 0x70, 0, 25, 250 });
+
+        pos.OpenCashDrawerCommand.Execute(null);
+        Assert.DoesNotContain(kick, Till.PrinterJobs(jobs, printer.Port, kick, 2));
+        device.UseCashDrawer = true;
+        pos.OpenCashDrawerCommand.Execute(null);
+        Assert.Contains(kick, Till.PrinterJobs(jobs, printer.Port, kick));
+    }
+}
