@@ -233,8 +233,9 @@ VALUES
 
                     // The cache row is written with the already decrypted view model on the
                     // separate in-memory connection, before the commit on the main connection, so
-                    // the cache gets the new customer in the same step as the database.
-                    _ = cacheConnection.Execute(CustomerViewModel.SqlInsert(), customer);//update cache
+                    // the cache gets the new customer in the same step as the database. A cache not
+                    // built yet gets it when it is built.
+                    _ = cacheConnection?.Execute(CustomerViewModel.SqlInsert(), customer);//update cache
                     transaction.Commit();
                 }
                 // True only when the customer row was inserted.
