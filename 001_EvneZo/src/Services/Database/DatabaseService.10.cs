@@ -226,6 +226,8 @@ public sealed partial class DatabaseService : DataBaseMain, IDatabaseRepository,
     public IEnumerable<DocumentHeader> GetDocumentAssociatedDocuments(int documentId, int deviceId)
     {
         using var _ = InitConnection(false, false);
+        // The query joins BillingDocumentType, which is filled on first use.
+        InitBillingDocumentTypes(_);
         // Starts from the given document and follows the lines that point back to it through
         // AssociatedDocId, returning the headers that own those lines. A document referenced by
         // several lines of the same header comes back once per line.

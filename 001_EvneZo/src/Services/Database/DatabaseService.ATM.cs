@@ -434,6 +434,8 @@ WHERE Id=@Id AND DeviceId=@DeviceId;";
             return Task.Run(() =>
             {
                 using DbConnection connection = InitConnection(true);
+                // The query joins BillingDocumentType, which is filled on first use.
+                InitBillingDocumentTypes(connection);
 
                 // SQLite's LIMIT a,b form takes the offset first. With skip 20 and take 10, rows
                 // 21 to 30 of the newest-first list are returned. The inner joins drop tax-free
