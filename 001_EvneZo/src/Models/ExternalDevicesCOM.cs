@@ -16,6 +16,8 @@ namespace EvneZo.Models
     public sealed class ExternalDevicesCOM
     {
         static SerialPort spCustomerDisplay;
+        // One write at a time: a second worker opening or closing the shared port mid-write made both fail.
+        static readonly object portLock = new object();
 
         /// <summary>
         /// These values are sent before the clear and home commands on every write; changing them
@@ -73,6 +75,7 @@ namespace EvneZo.Models
                 if (string.IsNullOrEmpty(display.Message))
                     return;
 
+                lock (portLock)
                 try
                 {
                     InitCustomerDisplay(display);
@@ -115,6 +118,7 @@ namespace EvneZo.Models
 
             if (display != null)
             {
+                lock (portLock)
                 try
                 {
                     InitCustomerDisplay(display);

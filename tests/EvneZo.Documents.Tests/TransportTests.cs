@@ -1,0 +1,40 @@
+using EvneZo.Models;
+using EvneZo.Resources.Strings;
+using EvneZo.ViewDialogModels;
+using Xunit;
+
+namespace EvneZo.App.Tests;
+
+public class TransportTests
+{
+    [Fact]
+    public async Task The_AT_result_file_sets_the_transport_code_and_reports_its_errors_while_sending_is_refused_under_the_training_licence()
+    {
+        using var till = new Till();
+        var guide = till.NewDocument(DocumentType.GT, null, (till.Products[0], 3));
+        guide.Transport = new Models.TransportDocument
+        {
+            CargoDate = DateTime.Now.AddMinutes(5), VehicleID = "AA-00-BB",
+            ShipFromAddress = new Address { DetailAddress = "Rua A 1", CountryId = 175, PostalCodeId = 1 },
+            ShipToAddress = new Address { DetailAddress = "Rua B 2", CountryId = 175, PostalCodeId = 1 },
+        };
+        till.Save(guide);
+        string result = Path.Combine(App.Instance.Home, "result.xml");
+        File.WriteAllText(result, $"<FileProcResult><DocumentInfo><DocumentNumber>GT {guide.BillingNumber.Code}/{guide.Number}</DocumentNumber><ATDocCodeID>ATX123</ATDocCodeID></DocumentInfo>"
+            + "<Error><LineNumber>3</LineNumber><ErrorMessage>NIF inválido</ErrorMessage></Error></FileProcResult>");
+        till.Shell.Answers["ChooseFile"] = a => result;
+        var vm = new PopupTransportDocumentsLogViewModel();
+        await vm.InitAsync(guide);
+
+        // The training licence has no annual licence type: the log stays empty and sending closed.
+        Assert.Equal(AppResources.LicenseNoPermission, vm.Message);
+        Assert.False(vm.SendDocumentCommand.CanExecute(null));
+        vm.SelectedLog = new DocumentApiCode { Id = guide.Id, DeviceId = guide.DeviceId };
+        vm.SetNumberCommand.Execute(null);
+        Assert.DoesNotContain(till.Shell.Calls, c => c.Method == "ShowMessageInput");
+
+        await vm.ImportSaftCommand.ExecuteAsync(null);
+        Assert.Equal("ATX123", (await till.Db.GetBillingTransportAsync(guide.Id, guide.DeviceId)).DocumentCode);
+        Assert.Contains(till.Shell.Calls, c => c.Method == "SetTextAsync" && (string)c.Args[0] == "Linha 3: NIF inválido" + Environment.NewLine);
+    }
+}
