@@ -38,7 +38,7 @@ INSERT INTO Document VALUES (7, 12.5);");
         }
 
         [Fact]
-        public void UpgradeDB_AddsColumnsAndTables_KeepsRows_RunsNewerScriptsInOrder()
+        public void UpgradeDB_AddsColumnsTablesAndFullTextTable_KeepsRows_RunsNewerScriptsInOrder()
         {
             const string insert = "INSERT INTO UpdateScripts (Sql, Version, RunBeforeShemaUpdate, [Order]) VALUES (@sql, @version, @before, 0);";
             Run(UpdatePath, insert, new { sql = "INSERT INTO Customer (Id, DeviceId, Name) VALUES (9, 1, 'old');", version = 1, before = 1 });
@@ -49,7 +49,8 @@ INSERT INTO Document VALUES (7, 12.5);");
 CREATE TABLE Customer (Id INTEGER NOT NULL, DeviceId INTEGER NOT NULL, Name TEXT, Country TEXT NOT NULL DEFAULT 'PT', Email TEXT, PRIMARY KEY (Id, DeviceId));
 CREATE TABLE Document (Id INTEGER PRIMARY KEY, Created DATETIME DEFAULT CURRENT_TIMESTAMP, Total NUMERIC);
 CREATE TABLE Vat (Id INTEGER PRIMARY KEY, Rate NUMERIC);
-CREATE UNIQUE INDEX IX_Customer_Name ON Customer (Name);");
+CREATE UNIQUE INDEX IX_Customer_Name ON Customer (Name);
+CREATE VIRTUAL TABLE sss_Customer USING fts5(Id UNINDEXED, Name);");
 
             new UpgradeMgr().UpgradeDB(DbPath, UpdatePath, target);
 
@@ -60,6 +61,9 @@ CREATE UNIQUE INDEX IX_Customer_Name ON Customer (Name);");
             Assert.Equal(12.5, conn.ExecuteScalar<double>("SELECT Total FROM Document WHERE Id = 7"));
             Assert.Equal(0, conn.ExecuteScalar<int>("SELECT COUNT(*) FROM Vat"));
             Assert.Equal(3, conn.ExecuteScalar<int>("SELECT Version FROM DatabaseVersion ORDER BY Id DESC LIMIT 1"));
+            // Load reads the full-text table but not its shadow tables (sss_Customer_data, ...).
+            conn.Execute("INSERT INTO sss_Customer VALUES (2, 'Rui')");
+            Assert.Equal(2, conn.ExecuteScalar<int>("SELECT Id FROM sss_Customer WHERE sss_Customer MATCH 'Ru*'"));
         }
 
         [Fact]

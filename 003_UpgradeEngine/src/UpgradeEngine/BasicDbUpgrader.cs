@@ -424,6 +424,15 @@ namespace UpgradeEngine
                     }
                 }
             }
+            // A missing virtual table (full-text search) is created with its own statement.
+            foreach (var virtualTable in _toSchema.VirtualTables)
+            {
+                if (!_fromSchema.VirtualTables.ContainsKey(virtualTable.Key) && AllowTableCreation(virtualTable.Key))
+                {
+                    NotifyProgress(DbUpgradeProgressEventArgs.CreatingTable(GetProgress(), virtualTable.Key));
+                    new SqliteCommand(virtualTable.Value + ";", conn).ExecuteNonQuery();
+                }
+            }
             #endregion
         }
 

@@ -8,18 +8,23 @@ using Microsoft.Data.Sqlite;
 namespace UpgradeEngine
 {
     /// <summary>
-    /// The tables and indexes of a database, read from a script of CREATE TABLE / CREATE [UNIQUE]
-    /// INDEX statements or from an SQLite file. Two schemas are equal when their structure is,
+    /// The tables, indexes and virtual tables of a database, read from a script of CREATE TABLE /
+    /// CREATE [UNIQUE] INDEX / CREATE VIRTUAL TABLE statements or from an SQLite file. Two schemas are equal when their structure is,
     /// whatever the layout of the SQL they came from.
     /// </summary>
     public class DbSchema
     {
         public Dictionary<string, DbTable> Tables { get; } = new Dictionary<string, DbTable>(StringComparer.OrdinalIgnoreCase);
         public Dictionary<string, DbIndex> Indexes { get; } = new Dictionary<string, DbIndex>(StringComparer.OrdinalIgnoreCase);
+        /// <summary>
+        /// Virtual tables (such as the FTS5 search tables) by name, each with its CREATE VIRTUAL
+        /// TABLE statement; they are compared and created by that statement only.
+        /// </summary>
+        public Dictionary<string, string> VirtualTables { get; } = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
 
         /// <summary>
-        /// Null or empty SQL gives an empty schema. A statement other than CREATE TABLE or CREATE
-        /// [UNIQUE] INDEX throws UnrecognizedSchema.
+        /// Null or empty SQL gives an empty schema. A statement other than CREATE TABLE, CREATE
+        /// [UNIQUE] INDEX or CREATE VIRTUAL TABLE name USING module throws UnrecognizedSchema.
         /// </summary>
         public static DbSchema ParseSql(string sql)
         {
@@ -61,13 +66,23 @@ namespace UpgradeEngine
                     Indexes[index.IndexName] = index;
                     return;
                 }
+                if (kind.Is("VIRTUAL") && statement[2].Is("TABLE"))
+                {
+                    var i = 3;
+                    var name = SqlToken.ReadName(statement, ref i);
+                    if (i < statement.Count && statement[i].Is("USING"))
+                    {
+                        VirtualTables[name] = SqlToken.Render(statement);
+                        return;
+                    }
+                }
             }
             throw DbUpgradeException.UnrecognizedSchema(SqlToken.Render(statement));
         }
 
         /// <summary>
-        /// Reads the tables and indexes of an SQLite file from sqlite_master. A missing file gives
-        /// an empty schema and is not created.
+        /// Reads the tables, indexes and virtual tables of an SQLite file from sqlite_master. A
+        /// missing file gives an empty schema and is not created.
         /// </summary>
         public static DbSchema Load(string dbPath)
         {
@@ -78,10 +93,13 @@ namespace UpgradeEngine
             using (var conn = new SqliteConnection(csb.ConnectionString))
             {
                 conn.Open();
-                // SQLite's own tables and automatic indexes, and virtual tables, are not part of
-                // the schema script.
-                var command = new SqliteCommand(@"SELECT sql FROM sqlite_master WHERE type IN ('table', 'index') AND sql IS NOT NULL AND name NOT LIKE 'sqlite%'
-AND (sql LIKE 'CREATE TABLE%' OR sql LIKE 'CREATE INDEX%' OR sql LIKE 'CREATE UNIQUE INDEX%');", conn);
+                // SQLite's own tables and automatic indexes, and the shadow tables a full-text
+                // virtual table keeps its data in (name_data, name_idx, ...), are not part of the
+                // schema script.
+                var command = new SqliteCommand(@"SELECT sql FROM sqlite_master m WHERE type IN ('table', 'index') AND sql IS NOT NULL AND name NOT LIKE 'sqlite%'
+AND (sql LIKE 'CREATE TABLE%' OR sql LIKE 'CREATE INDEX%' OR sql LIKE 'CREATE UNIQUE INDEX%' OR sql LIKE 'CREATE VIRTUAL TABLE%')
+AND NOT EXISTS (SELECT 1 FROM sqlite_master v WHERE v.sql LIKE 'CREATE VIRTUAL TABLE%'
+    AND m.name IN (v.name || '_data', v.name || '_idx', v.name || '_content', v.name || '_docsize', v.name || '_config'));", conn);
                 using (var reader = command.ExecuteReader())
                 {
                     while (reader.Read())
@@ -96,6 +114,8 @@ AND (sql LIKE 'CREATE TABLE%' OR sql LIKE 'CREATE INDEX%' OR sql LIKE 'CREATE UN
             return obj is DbSchema other
                 && Tables.Count == other.Tables.Count
                 && Indexes.Count == other.Indexes.Count
+                && VirtualTables.Count == other.VirtualTables.Count
+                && VirtualTables.All(v => other.VirtualTables.TryGetValue(v.Key, out var sql) && v.Value == sql)
                 && Tables.All(t => other.Tables.TryGetValue(t.Key, out var table) && t.Value.Equals(table))
                 && Indexes.All(i => other.Indexes.TryGetValue(i.Key, out var index) && i.Value.Equals(index));
         }
@@ -106,7 +126,8 @@ AND (sql LIKE 'CREATE TABLE%' OR sql LIKE 'CREATE INDEX%' OR sql LIKE 'CREATE UN
         }
 
         /// <summary>
-        /// The schema as a script that ParseSql reads back: the tables, then the indexes.
+        /// The schema as a script that ParseSql reads back: the tables, the indexes, then the
+        /// virtual tables.
         /// </summary>
         public override string ToString()
         {
@@ -115,6 +136,8 @@ AND (sql LIKE 'CREATE TABLE%' OR sql LIKE 'CREATE INDEX%' OR sql LIKE 'CREATE UN
                 sb.Append(table).Append(Environment.NewLine);
             foreach (var index in Indexes.Values)
                 sb.Append(index).Append(';').Append(Environment.NewLine);
+            foreach (var virtualTable in VirtualTables.Values)
+                sb.Append(virtualTable).Append(';').Append(Environment.NewLine);
             return sb.ToString();
         }
     }
