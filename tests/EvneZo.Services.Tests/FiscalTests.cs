@@ -1,3 +1,4 @@
+using System.Security.Cryptography;
 using System.Text.RegularExpressions;
 using EvneZo.AT.Client;
 using EvneZo.Interfaces;
@@ -130,5 +131,51 @@ public sealed class FiscalTests : IDisposable
         ETaxFree form = await service.SendETaxFreeAsync(Fiscal(), TaxFree(), Document(DocumentType.FT, Series(DocumentType.FT)), Organization("123456780"), false);
         Assert.Equal("-2", form.ReturnCode);
         Assert.Null(form.TaxFreeCommCode);
+    }
+
+    [Fact]
+    public async Task An_issued_invoice_signed_with_another_key_is_kept_back_with_the_hash_error()
+    {
+        // A throwaway signing key: it doesn't match the product's public key, so the hash check fails.
+        string key = Path.Combine(App.Instance.Home, "Documents", "EvneZo ERP", "signature.key");
+        if (!File.Exists(key))
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(key)!);
+            using var rsa = RSA.Create(1024);
+            File.WriteAllText(key, rsa.ExportRSAPrivateKeyPem());
+        }
+        var db = App.Resolve<IDatabaseRepository>();
+        var cache = App.Resolve<ICacheService>();
+        Assert.Equal(string.Empty, await db.InitDatabaseTrainingModeAsync("demo:loja@pos-demo.example"));
+        cache.Organization = db.GetCurrentOrganization();
+        cache.CurrentUser = db.GetUsersActive().First();
+        var fiscal = new FiscalComunication
+        {
+            Id = 1, OrganizationId = cache.Organization.Id, ComunicateBillingDocuments = true, ComunicateBillingDocumentsFrom = DateTime.Now.AddSeconds(-1),
+            UserID = cache.Organization.TaxID + "/1", UserPass = App.Resolve<IHashService>().ProtectString("segredo"),
+        };
+        db.UpdateFiscalComunication(fiscal);
+
+        var number = db.GetBillingNumbersActive(type: DocumentType.FT).First();
+        var customer = db.GetDefaultCustomer();
+        var line = new DocumentLine { LineDate = DateTime.Now, Quantity = 1, UserId = cache.CurrentUser.UserId };
+        DocumentLine.GetProductBillingInfoForCustomer(ref line, customer, (await db.ProductsGetAsync(0, 1, null, 0, 0, null)).Data.First(), db.GetVats(), db.TaxExemptionsGet(), null, DocumentType.FT);
+        var invoice = new DocumentHeader
+        {
+            TypeId = DocumentType.FT, BillingNumber = number, BillingNumberId = number.Id, Customer = customer, CustomerId = customer.Id, CustomerDeviceId = customer.DeviceId,
+            CustomerName = customer.Name, CustomerTaxID = customer.TaxRegistrationNumber, CustomerCountry = "PT", IsTaxIncluded = true, DecimalPlaces = 2, DecimalPlacesTaxes = 2,
+            Status = DocumentStatus.Normal, DocumentDate = DateTime.Now, DocumentLines = { line },
+        };
+        invoice.UpdateTotalsSummary();
+        Assert.Equal(string.Empty, await db.AddBillingDocumentAsync(invoice));
+
+        await App.Resolve<IDataSyncService>().SyncBillingDocumentsAT();
+        var (code, _, message, _) = await db.GetRegisterInvoiceResponse(invoice.Id, invoice.DeviceId);
+        Assert.Equal(-1, code);
+        Assert.EndsWith($" -> Erro dados: A assinatura do documento FT {number.Code}/{invoice.Number} é inválida.", message);
+        // The stand-in never got it: the same invoice sent to it now is registered as new.
+        var pending = (await db.GetBillingDocumentsToComunicate(fiscal)).Single(d => d.Id == invoice.Id && d.DeviceId == invoice.DeviceId);
+        var sent = await service.RegisterInvoiceAsync(pending, fiscal, false, false);
+        Assert.True(sent.CodigoResposta == 0, sent.Mensagem);
     }
 }

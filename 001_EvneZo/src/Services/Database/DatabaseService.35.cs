@@ -353,10 +353,14 @@ WHERE COALESCE(rc.Code, 1000) = 1000
 AND h.DocumentDate>=@from 
 AND h.DeviceId=@deviceId;";
 
+                // Saved lines carry no VatRegionId: it comes from the line's VAT, as in the other
+                // line readers, since the tax authority needs each line's tax region.
                 const string selectDocumentLinesQuery =
-                    @"SELECT l.* 
+                    @"SELECT l.*, COALESCE(l.VatRegionId, v.RegionId) AS 'VatRegionId' 
 FROM DocumentLine l 
 INNER JOIN DocumentHeader h ON h.Id=l.DocumentId AND h.DeviceId=l.DocumentDeviceId 
+LEFT OUTER JOIN VatHistory vh ON vh.Id = l.VatsHistoryId 
+LEFT OUTER JOIN Vat v ON v.Id = vh.VatId 
 LEFT OUTER JOIN RegisterInvoiceResponse r ON r.DocumentId=h.Id AND r.DocumentDeviceId=h.DeviceId 
 LEFT OUTER JOIN RegisterInvoiceCode rc ON rc.Code = r.ReturnCode 
 WHERE COALESCE(rc.Code, 1000) = 1000 
