@@ -320,7 +320,7 @@ namespace EvneZo.ViewModels
                     {
                         // User names are stored encrypted and decrypted with the first device's
                         // key before they are shown or matched.
-                        user.Name = CryptoString.Decrypt(user.Name, localSettings.Devices[0]);
+                        user.Name = CryptoString.Decrypt(user.Name, localSettings.Devices.Values.First());
                     }
                 }
                 Document.Seller = Users.FirstOrDefault(c => c.UserName == CacheService.CurrentUser.UserName);

@@ -203,7 +203,7 @@ namespace EvneZo.Services.Database
             if (user == null) return null;
 
             LocalSettings localSettings = GetLocalSettings();
-            user.Name = CryptoString.Decrypt(user.Name, localSettings.Devices[0]);
+            if (localSettings.Devices.Count > 0) user.Name = CryptoString.Decrypt(user.Name, localSettings.Devices.Values.First());
             return user;
         }
 
