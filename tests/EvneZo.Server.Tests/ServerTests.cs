@@ -14,7 +14,7 @@ namespace EvneZo.App.Tests;
 /// </summary>
 public class ServerTests
 {
-    private static readonly string Seed = "--urls http://127.0.0.1:{port} --Seed " + Path.Combine(AppContext.BaseDirectory, "seed.json");
+    private static readonly string Seed = "--urls http://127.0.0.1:{port}";
 
     private sealed record Device(LocalSettingsManager Settings, DatabaseService Db, ApiService Api);
 
