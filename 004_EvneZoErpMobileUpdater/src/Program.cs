@@ -44,6 +44,9 @@ namespace EvneZo.Erp.Mobile.Updater
                                     try
                                     {
                                         string targetPath = GetEntryPath(baseDirectory, entry.FullName);
+                                        // Zips often hold no folder entries, so the entry's folder
+                                        // is created first.
+                                        Directory.CreateDirectory(Path.GetDirectoryName(targetPath));
                                         // Entries whose Name is empty are folder entries such as
                                         // "bin/", so a folder is created instead of a file.
                                         if (!string.IsNullOrEmpty(entry.Name))

@@ -16,14 +16,15 @@ public class UpdaterTests
         foreach (var name in new[] { "EvneZo.Erp.Mobile.Updater.dll", "EvneZo.Erp.Mobile.Updater.runtimeconfig.json" })
             File.Copy(Path.Combine(built, name), Path.Combine(app, name));
 
+        // CreateFromDirectory writes no folder entry for "lib".
+        string source = Path.Combine(root, "source");
+        Directory.CreateDirectory(Path.Combine(source, "lib"));
+        File.WriteAllText(Path.Combine(source, "readme.txt"), "new version");
+        File.WriteAllText(Path.Combine(source, "lib", "data.txt"), "data");
         string zip = Path.Combine(root, "update.zip");
-        using (var archive = ZipFile.Open(zip, ZipArchiveMode.Create))
-        {
-            Write(archive, "readme.txt", "new version");
-            archive.CreateEntry("lib/");
-            Write(archive, "lib/data.txt", "data");
+        ZipFile.CreateFromDirectory(source, zip);
+        using (var archive = ZipFile.Open(zip, ZipArchiveMode.Update))
             Write(archive, "../outside.txt", "escape");
-        }
 
         var run = Process.Start(new ProcessStartInfo("dotnet", new[] { Path.Combine(app, "EvneZo.Erp.Mobile.Updater.dll"), zip })
         {

@@ -45,6 +45,8 @@ INSERT INTO Document VALUES (7, 12.5);");
             Run(UpdatePath, insert, new { sql = "INSERT INTO Customer (Id, DeviceId, Name) VALUES (2, 1, 'Rui');", version = 2, before = 1 });
             // Country exists only after the schema update.
             Run(UpdatePath, insert, new { sql = "UPDATE Customer SET Country = 'ES' WHERE Id = 2;", version = 3, before = 0 });
+            // An after-script of version 2, which also has a before-script.
+            Run(UpdatePath, insert, new { sql = "INSERT INTO Vat (Rate) VALUES (23);", version = 2, before = 0 });
             var target = DbSchema.ParseSql(VersionTable + @"
 CREATE TABLE Customer (Id INTEGER NOT NULL, DeviceId INTEGER NOT NULL, Name TEXT, Country TEXT NOT NULL DEFAULT 'PT', Email TEXT, PRIMARY KEY (Id, DeviceId));
 CREATE TABLE Document (Id INTEGER PRIMARY KEY, Created DATETIME DEFAULT CURRENT_TIMESTAMP, Total NUMERIC);
@@ -53,13 +55,15 @@ CREATE UNIQUE INDEX IX_Customer_Name ON Customer (Name);
 CREATE VIRTUAL TABLE sss_Customer USING fts5(Id UNINDEXED, Name);");
 
             new UpgradeMgr().UpgradeDB(DbPath, UpdatePath, target);
+            // The recorded version keeps a second run from running any script again.
+            new UpgradeMgr().UpgradeDB(DbPath, UpdatePath, target);
 
             Assert.Equal(target, DbSchema.Load(DbPath));
             using var conn = new SqliteConnection($"Data Source={DbPath}");
             Assert.Equal(new[] { "1 Ana PT", "2 Rui ES" }, conn.Query<string>("SELECT Id || ' ' || Name || ' ' || Country FROM Customer ORDER BY Id"));
             // Document was rebuilt, since ALTER TABLE cannot add a CURRENT_TIMESTAMP default.
             Assert.Equal(12.5, conn.ExecuteScalar<double>("SELECT Total FROM Document WHERE Id = 7"));
-            Assert.Equal(0, conn.ExecuteScalar<int>("SELECT COUNT(*) FROM Vat"));
+            Assert.Equal(1, conn.ExecuteScalar<int>("SELECT COUNT(*) FROM Vat"));
             Assert.Equal(3, conn.ExecuteScalar<int>("SELECT Version FROM DatabaseVersion ORDER BY Id DESC LIMIT 1"));
             // Load reads the full-text table but not its shadow tables (sss_Customer_data, ...).
             conn.Execute("INSERT INTO sss_Customer VALUES (2, 'Rui')");

@@ -56,6 +56,11 @@ namespace UpgradeEngine
         private int _totalSteps;
         private int _currStep;
 
+        // The database's version, read once by the before pass, and the highest version selected
+        // since; the after pass records the latter.
+        private int _dbVersion;
+        private int _newVersion;
+
         /// <summary>
         /// The order matters. Before-scripts run against the old schema, tables are changed next,
         /// after-scripts then see the new tables, and indexes come last. Done is only reported if
@@ -143,20 +148,20 @@ namespace UpgradeEngine
         {
             // Stays 0 if the version query throws, so nothing selected below depends on a recorded
             // version.
-            var dbVersion = 0;
+            _dbVersion = _newVersion = 0;
             try
             {
                 var sqlBuilder = new SqliteConnectionStringBuilder { DataSource = dbUpdatePath };
                 // The row with the highest Id is taken as the current version.
-                dbVersion = conn.QueryFirstOrDefault<int>("SELECT Version FROM DatabaseVersion ORDER BY Id DESC LIMIT 1;");
-                Console.WriteLine($"Before schema update, current db version: {dbVersion}");
+                _dbVersion = _newVersion = conn.QueryFirstOrDefault<int>("SELECT Version FROM DatabaseVersion ORDER BY Id DESC LIMIT 1;");
+                Console.WriteLine($"Before schema update, current db version: {_dbVersion}");
 
                 using (var connUpdate = new SqliteConnection(sqlBuilder.ConnectionString))
                 {
                     // Selects only scripts newer than the recorded version, ordered by version and
                     // then by Order within a version. Example: with version 5 recorded, scripts 6
                     // and 7 run, and 6 runs first.
-                    var resultOfUpdateScripts = connUpdate.Query<UpdateScripts>(@"SELECT `Sql`, `Version` FROM `UpdateScripts` WHERE `RunBeforeShemaUpdate` = 1 AND `Version` > @version ORDER BY `Version`, `Order`;", new { version = dbVersion });
+                    var resultOfUpdateScripts = connUpdate.Query<UpdateScripts>(@"SELECT `Sql`, `Version` FROM `UpdateScripts` WHERE `RunBeforeShemaUpdate` = 1 AND `Version` > @version ORDER BY `Version`, `Order`;", new { version = _dbVersion });
                     if (resultOfUpdateScripts == null || !resultOfUpdateScripts.Any())
                     {
                         Console.WriteLine($"No update script found to run before schema update.");
@@ -165,14 +170,14 @@ namespace UpgradeEngine
 
                     // The version to record is the highest one selected. Example: scripts 6 and 7
                     // give 7.
-                    dbVersion = resultOfUpdateScripts.Max(c => c.Version);
+                    _newVersion = resultOfUpdateScripts.Max(c => c.Version);
 
                     Console.WriteLine($"Run update scripts before schema upgrade");
                     foreach (var updateScript in resultOfUpdateScripts)
                     {
                         Console.WriteLine(updateScript.Sql);
                         // An exception here skips the remaining scripts. It is only printed, and
-                        // execution moves on to the version insert below.
+                        // the after pass still records the version.
                         conn.Execute(updateScript.Sql);
                     }
                 }
@@ -181,50 +186,31 @@ namespace UpgradeEngine
             {
                 Console.WriteLine(ex.Message);
             }
-
-            // I put it in the end table, because if the other scripts doesn't work this is never released.
-            try
-            {
-                // Reached only when scripts were found or the lookup threw, because the early
-                // return above leaves the method.
-                var dateUpdateToVersion = DateTime.UtcNow;
-                var appVersion = System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.ToString();
-                // Appends a new row holding the UTC time and the assembly version. Earlier rows
-                // are kept.
-                conn.Execute("INSERT INTO DatabaseVersion (Version, UpgradeDate, AppVersion) VALUES (@version, @date, @appVersion);", new { version = dbVersion, date = dateUpdateToVersion.ToUniversalTime(), appVersion });
-                Console.WriteLine($"Database updated to version {dbVersion}");
-            }
-            catch (Exception ex)
-            {
-                Console.WriteLine(ex.Message);
-            }
-
         }
 
         /// <summary>
-        /// Works like the before pass but for scripts with RunBeforeShemaUpdate = 0. The version is
-        /// read again, so it includes any row the before pass just added.
+        /// Works like the before pass but for scripts with RunBeforeShemaUpdate = 0, newer than the
+        /// version the before pass read. It then records the highest version either pass selected.
         /// </summary>
         protected virtual void DoSpecificUpgradesAfterSchemaUpdate(SqliteConnection conn, string dbUpdatePath)
         {
-            var dbVersion = 0;
+            var dbVersion = _newVersion;
             try
             {
                 var sqlBuilder = new SqliteConnectionStringBuilder { DataSource = dbUpdatePath };
 
-                dbVersion = conn.QueryFirstOrDefault<int>("SELECT Version FROM DatabaseVersion ORDER BY Id DESC LIMIT 1;");
-                Console.WriteLine($"After schema update, current db version: {dbVersion}");
+                Console.WriteLine($"After schema update, current db version: {_dbVersion}");
 
                 using (var connUpdate = new SqliteConnection(sqlBuilder.ConnectionString))
                 {
-                    var resultOfUpdateScripts = connUpdate.Query<UpdateScripts>(@"SELECT `Sql`, `Version` FROM `UpdateScripts` WHERE `RunBeforeShemaUpdate` = 0 AND `Version` > @version ORDER BY `Version`, `Order`;", new { version = dbVersion });
-                    if (resultOfUpdateScripts == null || !resultOfUpdateScripts.Any())
+                    var resultOfUpdateScripts = connUpdate.Query<UpdateScripts>(@"SELECT `Sql`, `Version` FROM `UpdateScripts` WHERE `RunBeforeShemaUpdate` = 0 AND `Version` > @version ORDER BY `Version`, `Order`;", new { version = _dbVersion });
+                    if ((resultOfUpdateScripts == null || !resultOfUpdateScripts.Any()) && dbVersion == _dbVersion)
                     {
                         Console.WriteLine($"No update script found to run after schema update.");
                         return;
                     }
 
-                    dbVersion = resultOfUpdateScripts.Max(c => c.Version);
+                    dbVersion = resultOfUpdateScripts.Select(c => c.Version).Append(dbVersion).Max();
 
                     Console.WriteLine($"Run update scripts after schema upgrade");
                     foreach (var updateScript in resultOfUpdateScripts)
