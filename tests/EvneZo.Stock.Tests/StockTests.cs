@@ -72,6 +72,10 @@ public class StockTests
         Assert.Equal(24, Product("VES01").StockQuantity);
         var saved = await Db.GetSupplierDocumentAsync(vm.Document.Id, vm.Document.DeviceId);
         Assert.Equal((7, 1), (saved.SupplierId, saved.SupplierDeviceId));
+        // It is read back with its total and its line at the purchase price.
+        decimal price = Product("VES01").PurchasePrice.Value;
+        var line = Assert.Single(saved.Lines);
+        Assert.Equal((4 * price, 4m, price), (saved.Total, line.Quantity, line.UnitPrice));
         Jobs(folder, 1);
         Assert.IsType<PosSellingPageViewModel>(Shell.Pages.Last());
     }
@@ -177,6 +181,10 @@ public class StockTests
         vm.SearchProduct = "no such product";
         await vm.FilterCommand.ExecuteAsync(null);
         Assert.Equal((0, null), (vm.NumberOfRecords, vm.Records));
+        // A code that several lines of each count match lists each count once.
+        vm.SearchProduct = "VES";
+        await vm.FilterCommand.ExecuteAsync(null);
+        Assert.Equal((2, 2), (vm.NumberOfRecords, vm.Records.Count()));
         await vm.FilterClearCommand.ExecuteAsync(null);
         Assert.Equal(2, vm.NumberOfRecords);
 
@@ -184,9 +192,12 @@ public class StockTests
         vm.PdfFileCommand.Execute(null);
         Jobs(folder, 1);
 
+        // Closing the year makes the counted quantity the stock.
+        Assert.NotEqual(2, Product("VES01").StockQuantity);
         Shell.Answers["ShowMessageBox"] = a => true;
         await vm.CloseYearCommand.ExecuteAsync(null);
         Assert.IsType<ProductsPageViewModel>(Shell.Pages.Last());
+        Assert.Equal(2, Product("VES01").StockQuantity);
 
         vm.NewCountingCommand.Execute(null);
         Assert.IsType<StocksCountingPageViewModel>(Shell.Pages.Last());

@@ -132,16 +132,13 @@ namespace EvneZo.Services.Database
             switch (filterType)
             {
                 case ProductFilter.Code:
-                    // The join gives one row per matching product, so a counting with several
-                    // matching products appears more than once. The count query uses DISTINCT c.Id
-                    // instead, and the two totals can differ.
-                    condition = "SELECT c.* FROM StockFileCounting c INNER JOIN StockFileCountingProducts p ON p.StockFileCountingId = c.Id AND p.StockFileCountingDeviceId = c.DeviceId WHERE p.Code LIKE @filter LIMIT @skip,@take;";
+                    condition = "SELECT DISTINCT c.* FROM StockFileCounting c INNER JOIN StockFileCountingProducts p ON p.StockFileCountingId = c.Id AND p.StockFileCountingDeviceId = c.DeviceId WHERE p.Code LIKE @filter LIMIT @skip,@take;";
                     break;
                 case ProductFilter.Name:
-                    condition = "SELECT c.* FROM StockFileCounting c INNER JOIN StockFileCountingProducts p ON p.StockFileCountingId = c.Id AND p.StockFileCountingDeviceId = c.DeviceId WHERE p.Name LIKE @filter LIMIT @skip,@take;";
+                    condition = "SELECT DISTINCT c.* FROM StockFileCounting c INNER JOIN StockFileCountingProducts p ON p.StockFileCountingId = c.Id AND p.StockFileCountingDeviceId = c.DeviceId WHERE p.Name LIKE @filter LIMIT @skip,@take;";
                     break;
                 case ProductFilter.Barcode:
-                    condition = "SELECT c.* FROM StockFileCounting c INNER JOIN StockFileCountingProducts p ON p.StockFileCountingId = c.Id AND p.StockFileCountingDeviceId = c.DeviceId WHERE p.MainBarCode LIKE @filter LIMIT @skip,@take;";
+                    condition = "SELECT DISTINCT c.* FROM StockFileCounting c INNER JOIN StockFileCountingProducts p ON p.StockFileCountingId = c.Id AND p.StockFileCountingDeviceId = c.DeviceId WHERE p.MainBarCode LIKE @filter LIMIT @skip,@take;";
                     break;
             }
             if (!string.IsNullOrWhiteSpace(condition))

@@ -44,7 +44,7 @@ namespace EvneZo.Services.Database
                     // transaction is open.
                     var id = GetNextTableId(connection, deviceId, "ProductStockMovement", transaction);
 
-                    const string selectQuery = @"SELECT ProductId,ProductDeviceId,Code,Quantity,AveragePrice,UnitPrice FROM StockFileCountingProducts WHERE StockFileCountingId=@Id AND StockFileCountingDeviceId=@DeviceId;";
+                    const string selectQuery = @"SELECT ProductId,ProductDeviceId,Code,CountingQuantity,AveragePrice,UnitPrice FROM StockFileCountingProducts WHERE StockFileCountingId=@Id AND StockFileCountingDeviceId=@DeviceId;";
 
                     var products = connection.Query<StockFileCountingProducts>(selectQuery, new { Id = fileCounting.Id, DeviceId = fileCounting.DeviceId }, transaction);
 
@@ -63,11 +63,11 @@ namespace EvneZo.Services.Database
                             ProductDeviceId = product.ProductDeviceId,
                             ProductId = product.ProductId,
                             ProductCode = product.Code,
-                            Quantity = product.Quantity,
+                            Quantity = product.CountingQuantity,
                             PurchasePrice = product.AveragePrice,
                             SellingPrice = product.UnitPrice,
                             StartStock = 0,
-                            Stock = product.Quantity,
+                            Stock = product.CountingQuantity,
                             SystemDate = DateTime.Now,
                             MovementType = StockMovementType.Counting
                         };

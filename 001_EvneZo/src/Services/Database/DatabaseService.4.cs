@@ -212,9 +212,9 @@ public sealed partial class DatabaseService : DataBaseMain, IDatabaseRepository,
         using DbTransaction transaction = conn.BeginTransaction();
         try
         {
-            const string docSql = "INSERT INTO SupplierDocument(Id,DeviceId,DocumentDate,TaxFree,SupplierId,SupplierDeviceId) \r\nVALUES (@Id,@DeviceId,@DocumentDate,@TaxFree,@SupplierId,@SupplierDeviceId);";
+            const string docSql = "INSERT INTO SupplierDocument(Id,DeviceId,DocumentDate,TaxFree,SupplierId,SupplierDeviceId,Total,AffectedTotal,TypeId) \r\nVALUES (@Id,@DeviceId,@DocumentDate,@TaxFree,@SupplierId,@SupplierDeviceId,@Total,@AffectedTotal,@TypeId);";
             const string lineSql =
-                "INSERT INTO SupplierDocLine(Id,DeviceId,ProductCode,ProductName,Quantity,ProductId,ProductDeviceId) \r\nVALUES (@Id,@DeviceId,@ProductCode,@ProductName,@Quantity,@ProductId,@ProductDeviceId);";
+                "INSERT INTO SupplierDocLine(Id,DeviceId,DocumentId,DocumentDeviceId,ProductCode,ProductName,Quantity,UnitPrice,ProductId,ProductDeviceId) \r\nVALUES (@Id,@DeviceId,@DocumentId,@DocumentDeviceId,@ProductCode,@ProductName,@Quantity,@UnitPrice,@ProductId,@ProductDeviceId);";
             // COALESCE treats a NULL stock as 0, so a first delivery of 5 gives 5 instead of NULL.
             // Each line adds its quantity, so repeated product lines add up.
             const string stockSql = "UPDATE Product SET StockQuantity=COALESCE(StockQuantity, 0)+@Quantity,LastUpdateDate=CURRENT_TIMESTAMP \r\nWHERE Id=@ProductId AND DeviceId=@ProductDeviceId;";
