@@ -46,6 +46,17 @@ public class BackOfficeTests
         await page.EditCustomerCommand.ExecuteAsync(null);
         Assert.Contains(Shell.Calls, c => c.Method == "ShowMessageBox" && Equals(c.Args[1], Resources.Strings.AppResources.NoCustomerAssociatedToCard));
 
+        // A second card can't take the first card's number; the cards list finds a card by its number.
+        await page.NewCustomerCommand.ExecuteAsync(null);
+        details.Customer.CardNumber = card;
+        SaveDialog(details);
+        Assert.Equal($"O cartão {card} já está atribuído a outro cliente", details.Message);
+        var list = new CustomerLoyaltyListPageViewModel();
+        await list.OnInitAsync(null);
+        list.Search = card;
+        await list.SearchRecordsCommand.ExecuteAsync(null);
+        Assert.Equal(card, Assert.Single(list.Records).CardNumber);
+
         // Options: months of validity must be above zero.
         var options = new CustomerLoyaltyOptionsPageViewModel();
         options.OnInit(null);
@@ -68,7 +79,7 @@ public class BackOfficeTests
         var movements = new CustomerLoyaltyMovementsPageViewModel();
         await movements.OnInitAsync(customer);
         await movements.NewMovementCommand.ExecuteAsync(null);
-        Assert.Equal(50, Assert.Single(movements.Records).Points);
+        Assert.Equal((50, 1), (Assert.Single(movements.Records).Points, movements.NumberOfRecords));
         Assert.Equal(50, (await Db.DecryptLoyaltyCustomer(customer.Id, customer.DeviceId)).TotalPoints);
     }
 
@@ -257,8 +268,8 @@ public class BackOfficeTests
         Assert.Null(Db.UserGetById(operador.UserId).Logo);
 
         vm.Modules.Single(m => m.Module == AppModule.SAFT).IsOn = false;
-        vm.User.Logo = null;
         await vm.SaveDialogCommand.ExecuteAsync(null);
+        Assert.Null(Db.UserGetById(operador.UserId).Logo);
         Assert.Equal(AppModule.SAFT, Assert.Single(Db.GetUserDeniedModules(operador.UserId)).DeniedModule);
         Assert.False(cache.HavePermission(AppModule.SAFT));
         cache.UserDeniedModules = null;
@@ -282,6 +293,18 @@ public class BackOfficeTests
         Assert.Equal(new[] { "Audi", "Renault" }, vm.Brands);
         Assert.Equal(new[] { "Clio", "Gasóleo", "Azul" }, vm.Models.Concat(vm.Fuels).Concat(vm.Colors));
 
+        // A second edit replaces a list; an emptied list is saved empty.
+        Shell.Answers["ShowDialog"] = a =>
+        {
+            var categories = (DialogVehicleCategoriesViewModel)a[0];
+            (categories.Brands, categories.Fuels) = ("Seat", null);
+            categories.SaveCommand.ExecuteAsync(null).GetAwaiter().GetResult();
+            return true;
+        };
+        await vm.ShowVehicleCategoriesCommand.ExecuteAsync(null);
+        Assert.Equal(new[] { "Seat" }, vm.Brands);
+        Assert.Empty(vm.Fuels);
+
         Shell.Answers["ShowDialog"] = a =>
         {
             var choose = (DialogChooseCustomerViewModel)a[0];
@@ -296,6 +319,8 @@ public class BackOfficeTests
         vm.SaveCommand.Execute(null);
         var saved = Db.GetVehicle("AA-00-BB");
         Assert.Equal((vm.Customer.Id, vm.Customer.DeviceId, "Audi"), (saved.CustomerId, saved.CustomerDeviceId, saved.Brand));
+        Assert.Equal(1, Db.GetVehiclesCount(null, vm.Customer.Id, vm.Customer.DeviceId));
+        Assert.Equal("AA-00-BB", Assert.Single(Db.GetVehiclesRange(0, 10, null, vm.Customer.Id, vm.Customer.DeviceId, null, SortDirection.NONE)).Registration);
 
         vm.DeleteCommand.Execute(null);
         Assert.Null(Db.GetVehicle("AA-00-BB"));
@@ -312,16 +337,28 @@ public class BackOfficeTests
         // The products page (the caller) prints what the popup hands back.
         var cards = new PopupPrintProductsCardsViewModel();
         cards.Init(new PrintProductsPubSub { MaxProducts = 2 }, c => print.PrintProductsLabelReport(products.Skip(c.SkipProducts).Take(c.TakeProducts), c.ReportSettings, c.ReportId).GetAwaiter().GetResult());
-        cards.ReportSettings.DisplayName = "Loja Centro";
+        // Shop and product names on, code and price off; a second print updates the settings saved by the first.
+        (cards.ReportSettings.DisplayName, cards.ReportSettings.PrintName, cards.ReportSettings.PrintProductName) = ("Loja Centro", true, true);
         cards.PrintCommand.Execute(null);
-        Assert.Equal("Loja Centro", (await Db.LabelReportSettingsGetAsync(LabelReportSettingsType.ProductIdentification)).DisplayName);
+        cards.ReportSettings.DisplayName = "Loja Sul";
+        cards.PrintCommand.Execute(null);
+        var stored = await Db.LabelReportSettingsGetAsync(LabelReportSettingsType.ProductIdentification);
+        Assert.Equal((cards.ReportSettings.Id, "Loja Sul"), (stored.Id, stored.DisplayName));
 
         var food = new PopupPrintFoodReportsViewModel();
         food.Init(new PrintProductsPubSub { Organization = Db.GetCurrentOrganization() }, c => print.PrintFoodReportAsync(products, c.ReportSettings, c.ReportId).GetAwaiter().GetResult());
-        food.Lote = "L-7";
+        var date = new DateTime(2026, 3, 1);
+        (food.Lote, food.Peso, food.Data) = ("L-7", 1.25m.ToString(), date.ToShortDateString());
         food.PrintCommand.Execute(null);
         Assert.Equal("EvneZo Formação", (await Db.LabelReportSettingsGetAsync(LabelReportSettingsType.Food)).DisplayName);
-        Jobs(folder, 2);
+        string printed = string.Concat(Jobs(folder, 3).Select(f => System.Text.Encoding.Latin1.GetString(File.ReadAllBytes(f))));
+        Assert.Contains("Loja Sul", printed);
+        Assert.Contains("T-shirt", printed);
+        Assert.DoesNotContain("VES01", printed);
+        Assert.DoesNotContain(products[0].UnitPrice.ToString("C"), printed);
+        Assert.Contains("Batch: L-7", printed);
+        Assert.Contains("Quantity: " + 1.25m, printed);
+        Assert.Contains("ExpirationDate: " + date, printed);
 
         cards.OpenDesignerCommand.Execute(null);
         food.OpenDesignerCommand.Execute(null);

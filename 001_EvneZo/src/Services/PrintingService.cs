@@ -546,25 +546,32 @@ namespace EvneZo.Services
 
         public Task PrintProductsLabelReport(IEnumerable<Product> productsList, LabelReportSettings reportSettings, int reportId)
         {
+            // Each part prints only when its setting is on; the display name is the settings' own.
             var labels = productsList.Select(p => new ProductCards
             {
-                DisplayName = p.POSName ?? p.Name,
-                Code = p.Code,
-                Name = p.Name,
-                MainBarCode = p.MainBarCode,
-                UnitPrice = p.UnitPrice.ToString("C", CultureInfo.CurrentCulture),
+                DisplayName = reportSettings.PrintName ? reportSettings.DisplayName : null,
+                Code = reportSettings.PrintCode ? p.Code : null,
+                Name = reportSettings.PrintProductName ? p.Name : null,
+                MainBarCode = reportSettings.PrintMainBarCode ? p.MainBarCode : null,
+                UnitPrice = reportSettings.PrintUnitPrice ? p.UnitPrice.ToString("C", CultureInfo.CurrentCulture) : null,
             }).ToList();
             return Task.Run(() => PrintLabels(ReportsNames.POS_PRODUCT_LABELS_REPORT, labels, reportId));
         }
 
         public Task PrintFoodReportAsync(IEnumerable<Product> productsList, LabelReportSettings reportSettings, int reportId)
         {
+            // The batch, weight and date typed in the popup go on every label.
+            decimal.TryParse(reportSettings.Peso, NumberStyles.Number, CultureInfo.CurrentCulture, out decimal weight);
+            DateTime.TryParse(reportSettings.Data, CultureInfo.CurrentCulture, DateTimeStyles.None, out DateTime date);
             var labels = productsList.Select(p => new ProductFood
             {
-                Nome = p.Name,
-                Codigo = p.Code,
-                Barcode = p.MainBarCode,
-                UnitPrice = p.UnitPrice,
+                Nome = reportSettings.PrintProductName ? p.Name : null,
+                Codigo = reportSettings.PrintCode ? p.Code : null,
+                Barcode = reportSettings.PrintMainBarCode ? p.MainBarCode : null,
+                UnitPrice = reportSettings.PrintUnitPrice ? p.UnitPrice : 0,
+                Batch = reportSettings.Lote,
+                Quantity = weight,
+                ExpirationDate = date,
                 SystemDate = DateTime.Now,
             }).ToList();
             return Task.Run(() => PrintLabels(ReportsNames.POS_ALLERGENICS_REPORT, labels, reportId));

@@ -104,8 +104,8 @@ namespace EvneZo.ViewDialogModels
         [RelayCommand]
         private async Task OnDeleteUserImage()
         {
-            // Only the stored picture is cleared; User.Logo keeps its bytes, so a later save
-            // writes them back.
+            // The picture is cleared in the dialog too, so a later save does not write it back.
+            User.Logo = null;
             await DatabaseRepository.UserImageUpdate(null, User.UserId);
         }
         #endregion

@@ -233,7 +233,7 @@ namespace EvneZo.ViewModels
             MainWindow.ShowDialog(vm, true);
 
             // Updates the grid
-            await this.GetRecordsPageAsync();
+            await this.InitPaggerAsync();
         }
 
         #endregion Private Methods

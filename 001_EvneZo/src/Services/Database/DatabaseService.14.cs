@@ -562,7 +562,7 @@ namespace EvneZo.Services.Database
         {
             using (var connection = InitConnection())
             {
-                const string query = "SELECT * FROM LabelReportSettings WHERE TypeId=@type;";
+                const string query = "SELECT * FROM LabelReportSettings WHERE TypeId=@type ORDER BY Id DESC LIMIT 1;";
 
                 var localSettings = await connection.QueryFirstOrDefaultAsync<LabelReportSettings>(query, new { type })
                     .ConfigureAwait(false);

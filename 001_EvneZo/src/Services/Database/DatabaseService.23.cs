@@ -68,26 +68,26 @@ namespace EvneZo.Services.Database
         public void UpdateVehicleBrands(string brands)
         {
             using DbConnection connection = InitConnection(isAttachedInternalDB: false);
-            // REPLACE inserts the value, or replaces a row that conflicts with it on a unique key.
-            connection.Execute("REPLACE INTO VehicleBrand (Code) VALUES (@brands);", new { brands });
+            // The one row holding the whole list is replaced; an empty list is kept as an empty text.
+            connection.Execute("DELETE FROM VehicleBrand; INSERT INTO VehicleBrand (Code) VALUES (COALESCE(@brands,''));", new { brands });
         }
 
         public void UpdateVehicleModels(string models)
         {
             using DbConnection connection = InitConnection(isAttachedInternalDB: false);
-            connection.Execute("REPLACE INTO VehicleModel (Code) VALUES (@models);", new { models });
+            connection.Execute("DELETE FROM VehicleModel; INSERT INTO VehicleModel (Code) VALUES (COALESCE(@models,''));", new { models });
         }
 
         public void UpdateVehicleFuels(string fuels)
         {
             using DbConnection connection = InitConnection(isAttachedInternalDB: false);
-            connection.Execute("REPLACE INTO VehicleFuel (Code) VALUES (@fuels);", new { fuels });
+            connection.Execute("DELETE FROM VehicleFuel; INSERT INTO VehicleFuel (Code) VALUES (COALESCE(@fuels,''));", new { fuels });
         }
 
         public void UpdateVehicleColors(string colors)
         {
             using DbConnection connection = InitConnection(isAttachedInternalDB: false);
-            connection.Execute("REPLACE INTO VehicleColor (Code) VALUES (@colors);", new { colors });
+            connection.Execute("DELETE FROM VehicleColor; INSERT INTO VehicleColor (Code) VALUES (COALESCE(@colors,''));", new { colors });
         }
 
         #endregion

@@ -33,8 +33,8 @@ namespace EvneZo.Services.Database
 
         #region LabelReportSettings
         /// <summary>
-        /// An Id greater than 0 updates that row, otherwise a row is inserted. The insert leaves Id
-        /// to the database and does not write it back.
+        /// An Id greater than 0 updates that row, otherwise a row is inserted and its new Id written
+        /// back, so the next save updates it.
         /// </summary>
         public void UpdateLabelReportSettings(LabelReportSettings labelReportSettings)
         {
@@ -52,10 +52,10 @@ WHERE Id=@Id; ",
                 }
                 else
                 {
-                    connection.Execute(@"INSERT INTO LabelReportSettings 
+                    labelReportSettings.Id = connection.ExecuteScalar<int>(@"INSERT INTO LabelReportSettings 
 (DeviceId,DisplayName,PrintCode,PrintMainBarCode,PrintMainBarCodeText,PrintName,PrintUnitPrice,TypeId,PrintProductName)
 VALUES
-(@DeviceId,@DisplayName,@PrintCode,@PrintMainBarCode,@PrintMainBarCodeText,@PrintName,@PrintUnitPrice,@TypeId,@PrintProductName);",
+(@DeviceId,@DisplayName,@PrintCode,@PrintMainBarCode,@PrintMainBarCodeText,@PrintName,@PrintUnitPrice,@TypeId,@PrintProductName); SELECT last_insert_rowid();",
                         labelReportSettings
                         );
                 }

@@ -16,15 +16,14 @@ namespace EvneZo.Services.Database
 	{
 		#region LoyaltyDB
 		/// <summary>
-		/// A row counts only when both its Id and its DeviceId differ from the given customer's. A
-		/// row that shares either value with the customer is never counted.
+		/// Every row but the given customer's own counts.
 		/// </summary>
 		public bool IsCardNumberInUse(string cardNumber, int customerId, int customerDeviceId)
 		{
 			using DbConnection conn = InitConnection();
 			// COUNT(*) never returns null, so the result is zero or more and the comparison with
 			// zero decides the answer.
-			return conn.ExecuteScalar<int>("SELECT COUNT(*) FROM LoyaltyCustomer WHERE CardNumber=@cardNumber AND Id<>@customerId AND DeviceId<>@customerDeviceId;"
+			return conn.ExecuteScalar<int>("SELECT COUNT(*) FROM LoyaltyCustomer WHERE CardNumber=@cardNumber AND NOT (Id=@customerId AND DeviceId=@customerDeviceId);"
 				, new { cardNumber, customerId, customerDeviceId }) > 0;
 		}
 		public void SaveCustomerLoyalty(LoyaltyCustomer customer)

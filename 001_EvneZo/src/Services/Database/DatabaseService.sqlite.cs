@@ -578,7 +578,7 @@ VALUES
             using (var connection = InitConnection())
             {
                 return connection.Query<LoyaltyCustomer>(sqlQuery,
-                    new { filter, hashedFilter, birthday = birthday.Value.ToString("MM-dd", CultureInfo.CurrentCulture), skip, take });
+                    new { filter, filterHash = hashedFilter, birthday = birthday.Value.ToString("MM-dd", CultureInfo.CurrentCulture), skip, take });
 
             }
         }

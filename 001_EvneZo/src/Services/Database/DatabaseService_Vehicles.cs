@@ -24,7 +24,7 @@ namespace EvneZo.Services.Database
             // A customerId of 0 or less means the results are not limited to one customer.
             if (customerId > 0)
             {
-                sql += "AND CustomerId=@CustomerId AND CustomerDeviceId=@CustomerDeviceId ";
+                sql += "AND CustomerId=@customerId AND CustomerDeviceId=@customerDeviceId ";
             }
 
             // This must keep the same WHERE clauses as GetVehiclesRange, so that the count matches
@@ -45,7 +45,7 @@ namespace EvneZo.Services.Database
 
             if (customerId > 0)
             {
-                sql += "AND CustomerId=@CustomerId AND CustomerDeviceId=@CustomerDeviceId ";
+                sql += "AND CustomerId=@customerId AND CustomerDeviceId=@customerDeviceId ";
             }
 
             if (sortDirection != SortDirection.NONE && !string.IsNullOrWhiteSpace(sortColumn))
