@@ -30,6 +30,31 @@ public class PrintingTests
     }
 
     /// <summary>
+    /// The reports page prints the products sold in the chosen period on the page printer.
+    /// </summary>
+    [Fact]
+    public async Task Reports_page_prints_the_products_sold_in_the_period_on_the_page_printer()
+    {
+        var device = await Till.StartAsync();
+        string jobs = Directory.CreateTempSubdirectory("posjobs").FullName;
+        using var printer = new Stub("PrinterServer", $"--out {jobs} --port {{port}}");
+        device.PrinterNameA4 = $"127.0.0.1:{printer.Port}";
+        var pos = await Till.OpenAsync();
+        await Till.AddAsync(pos, "VES03");
+        await PosSaleTests.PayCashAsync(pos, 35m);
+
+        var page = new ViewModels.ReportsPageViewModel();
+        await page.OnInitAsync(null);
+        page.Report = nameof(Interfaces.IPrintingService.PrintProductsSell);
+        (page.StartDate, page.EndDate) = (DateTime.Today, DateTime.Today.AddDays(1).AddTicks(-1));
+        await page.PrintReportCommand.ExecuteAsync(null);
+
+        string pdf = Till.PrinterJobs(jobs, printer.Port, "Resumo faturação - Produtos");
+        Assert.Contains("Resumo faturação - Produtos", pdf);
+        Assert.Matches(@"ProductsSell\[\d+\]\.Code: VES03", pdf);
+    }
+
+    /// <summary>
     /// The drawer button kicks the drawer through the roll printer (ESC p 0 25 250) only on a
     /// device that uses a drawer.
     /// </summary>
