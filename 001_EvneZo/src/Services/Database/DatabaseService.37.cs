@@ -626,9 +626,6 @@ VALUES
                     {
                         connection.Execute(@"INSERT INTO UserDeniedModule (DeniedModule,UserId)VALUES(@DeniedModule,@UserId);", modules);
                     }
-
-                    // Clearing the cached list makes the next read load the new restrictions.
-                    cacheService.UserDeniedModules = null;
                 }
             });
         }
