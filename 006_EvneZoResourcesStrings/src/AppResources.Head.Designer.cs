@@ -231,6 +231,12 @@ namespace EvneZo.Resources.Strings {
             }
         }
         
+        public static string CoinerMachineNotPaid {
+            get {
+                return ResourceManager.GetString("CoinerMachineNotPaid", resourceCulture);
+            }
+        }
+        
         public static string ConfirmSetInvoicePayed {
             get {
                 return ResourceManager.GetString("ConfirmSetInvoicePayed", resourceCulture);

@@ -136,10 +136,6 @@ namespace EvneZo.Infrastructure
                     : new Alice();
             });
             services.AddSingleton<ICustomerDisplayService, CustomerDisplayService>();
-
-            // Written by other parts of the work, to be registered here once they exist:
-            //   the view models.
-            // Until then Resolve of these interfaces fails with "No service for type ...".
         }
 
         private static Uri ToBaseAddress(string url)

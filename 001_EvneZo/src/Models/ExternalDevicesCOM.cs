@@ -16,7 +16,7 @@ namespace EvneZo.Models
     public sealed class ExternalDevicesCOM
     {
         static SerialPort spCustomerDisplay;
-        // One write at a time: a second worker opening or closing the shared port mid-write made both fail.
+        // One write at a time: the background workers share the one port, which a write may open or close.
         static readonly object portLock = new object();
 
         /// <summary>
@@ -76,38 +76,40 @@ namespace EvneZo.Models
                     return;
 
                 lock (portLock)
-                try
                 {
-                    InitCustomerDisplay(display);
-
-                    CleanDisplay();
-
-                    // Each part is cut or padded to exactly MaxColumns so the second part starts
-                    // on the display's second line. Empty parts are dropped, so ";X" puts X on the
-                    // first line.
-                    if (display.Message.Contains(';'))
+                    try
                     {
-                        //split message in both lines
-                        var allBytes = new List<byte>();
-                        var split = display.Message.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
-                        foreach (var item in split)
+                        InitCustomerDisplay(display);
+
+                        CleanDisplay();
+
+                        // Each part is cut or padded to exactly MaxColumns so the second part starts
+                        // on the display's second line. Empty parts are dropped, so ";X" puts X on the
+                        // first line.
+                        if (display.Message.Contains(';'))
                         {
-                            allBytes.AddRange(System.Text.Encoding.ASCII.GetBytes(item.Substring(0, Math.Min(item.Length, display.MaxColumns)).PadRight(display.MaxColumns)));
-                        }
+                            //split message in both lines
+                            var allBytes = new List<byte>();
+                            var split = display.Message.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
+                            foreach (var item in split)
+                            {
+                                allBytes.AddRange(System.Text.Encoding.ASCII.GetBytes(item.Substring(0, Math.Min(item.Length, display.MaxColumns)).PadRight(display.MaxColumns)));
+                            }
 
-                        spCustomerDisplay.Write(allBytes.ToArray(), 0, allBytes.ToArray().Length);
+                            spCustomerDisplay.Write(allBytes.ToArray(), 0, allBytes.ToArray().Length);
+                        }
+                        else
+                        {
+                            // A single-line message is sent as is, without trimming to the display
+                            // width.
+                            var bytes = System.Text.Encoding.ASCII.GetBytes(display.Message);
+                            spCustomerDisplay.Write(bytes, 0, bytes.Length);
+                        }
                     }
-                    else
+                    catch
                     {
-                        // A single-line message is sent as is, without trimming to the display
-                        // width.
-                        var bytes = System.Text.Encoding.ASCII.GetBytes(display.Message);
-                        spCustomerDisplay.Write(bytes, 0, bytes.Length);
+                        spCustomerDisplay?.Close();
                     }
-                }
-                catch
-                {
-                    spCustomerDisplay?.Close();
                 }
             }
         }
@@ -119,15 +121,17 @@ namespace EvneZo.Models
             if (display != null)
             {
                 lock (portLock)
-                try
                 {
-                    InitCustomerDisplay(display);
+                    try
+                    {
+                        InitCustomerDisplay(display);
 
-                    CleanDisplay();
-                }
-                catch
-                {
-                    spCustomerDisplay?.Close();
+                        CleanDisplay();
+                    }
+                    catch
+                    {
+                        spCustomerDisplay?.Close();
+                    }
                 }
             }
         }

@@ -164,8 +164,7 @@ namespace ServiceVies {
     
     /// <summary>
     /// Address of the VIES checkVat service. It starts from the environment variable
-    /// EVNEZO_VIES_CHECKVAT when that is set, and can be changed at run time (for example to
-    /// http://127.0.0.1:port/ of the stand-in stubs/ViesServer).
+    /// EVNEZO_VIES_CHECKVAT when that is set, and can be changed at run time.
     /// </summary>
     public static class ViesSettings {
         

@@ -175,7 +175,7 @@ public sealed class DocumentSignSAFE : IDocumentSignSAFE
 /// <summary>
 /// Addresses of the sign-in and SAFE services and the program's SAFE credentials. Each value
 /// starts from the environment variable named beside it when that is set, and can be changed at
-/// run time (for example to http://127.0.0.1:port/ of the stand-in stubs/SafeServer).
+/// run time.
 /// </summary>
 public static class SAFESettings
 {

@@ -79,10 +79,6 @@ WHERE OrganizationId=@OrganizationId;", config)
         }
 
         /// <summary>
-        /// orgId is not used in the query. Every stored certificate is returned, and an empty table
-        /// gives an empty list rather than null.
-        /// </summary>
-        /// <summary>
         /// Removes the organization's account row and its stored certificates.
         /// </summary>
         public async Task CancelAccount(int orgId)
@@ -92,6 +88,10 @@ WHERE OrganizationId=@OrganizationId;", config)
             await connection.ExecuteAsync("DELETE FROM SafeConfig WHERE OrganizationId=@orgId;", new { orgId }).ConfigureAwait(false);
         }
 
+        /// <summary>
+        /// orgId is not used in the query. Every stored certificate is returned, and an empty table
+        /// gives an empty list rather than null.
+        /// </summary>
         public async Task<IList<X509Certificate2>?> ReadCertificates(int orgId)
         {
             using var connection = InitConnection();

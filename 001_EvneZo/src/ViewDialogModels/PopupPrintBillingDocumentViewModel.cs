@@ -849,7 +849,7 @@ namespace EvneZo.ViewDialogModels
 
                 if (!paid)
                 {
-                    MainWindow.ShowMessageBox(AppResources.Error, "A máquina de pagamentos não recebeu o valor.", dialogIcon: Icons.PackIconMaterialKind.InformationOutline);
+                    MainWindow.ShowMessageBox(AppResources.Error, AppResources.CoinerMachineNotPaid, dialogIcon: Icons.PackIconMaterialKind.InformationOutline);
                     return false;
                 }
             }

@@ -1,8 +1,8 @@
 #pragma warning disable 1591
 
 namespace EvneZo.Reports.Definitions.Billing {
-    // Designer half of GC_report_A5, written for this tree (the original was missing): the bands,
-    // parameters and data source that the goods-document layouts (see GT_report_A5) bind by name.
+    // Designer half of GC_report_A5: the bands, parameters and data source that the
+    // goods-document layouts (see GT_report_A5) bind by name.
     partial class GC_report_A5 {
         private DevExpress.XtraReports.UI.TopMarginBand TopMargin;
         private DevExpress.XtraReports.UI.BottomMarginBand BottomMargin;
