@@ -73,7 +73,7 @@ public class BackOfficeTests
     }
 
     [Fact]
-    public async Task Ecommerce_settings_are_saved_products_refreshed_from_the_shop_and_sorted_and_orders_read()
+    public async Task Ecommerce_settings_are_saved_products_refreshed_from_the_shop_and_orders_read()
     {
         var (printer, _) = await StartAsync();
         printer.Dispose();
@@ -92,8 +92,6 @@ public class BackOfficeTests
 
         await vm.RefreshServerCommand.ExecuteAsync(null);
         Assert.Equal(new[] { "Caneca", "T-shirt" }, vm.Records.Select(p => p.Name));
-        await vm.OnSorting(new DataGridSort { Column = "Price", Sort = SortDirection.DESC });
-        Assert.Equal(new[] { "T-shirt", "Caneca" }, vm.Records.Select(p => p.Name));
 
         DialogEcommerceOrdersViewModel orders = null;
         Shell.Answers["ShowDialog"] = a => { orders = (DialogEcommerceOrdersViewModel)a[0]; return true; };

@@ -2838,7 +2838,7 @@ namespace EvneZo.Interfaces
 
         int GetEcommerceProductsCount(string filter);
 
-        IList<Models.Ecommerce.Product> GetEcommerceProductsRange(string filter, int skip, int take, string sortColumn = null, SortDirection sortDirection = SortDirection.NONE);
+        IList<Models.Ecommerce.Product> GetEcommerceProductsRange(string filter, int skip, int take);
 
         /// <summary>
         /// Returns the last order update time. UpdateEcommerceOrders stores the orders.

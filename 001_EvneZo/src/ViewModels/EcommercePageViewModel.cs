@@ -89,7 +89,7 @@ public sealed class EcommercePageViewModel : BaseViewModelPaggedMaster<Product>
     }
     
     /// <summary>
-    /// The sort column and direction are stored and passed to the range query.
+    /// The sort column and direction are stored but the range query does not receive them.
     /// </summary>
     public async Task OnSorting(DataGridSort dataGridSort)
     {
@@ -112,7 +112,7 @@ public sealed class EcommercePageViewModel : BaseViewModelPaggedMaster<Product>
 
     private async Task GetProductsPageAsync()
     {
-        Records = await Task.Run(() => DatabaseRepository.GetEcommerceProductsRange(Search, Skip, Take, sortColumn, sortDirection));
+        Records = await Task.Run(() => DatabaseRepository.GetEcommerceProductsRange(Search, Skip, Take));
         // Selects the first row of each new page; an empty page leaves the previous selection.
         if (Records is not null && Records.Any())
         {

@@ -277,11 +277,8 @@ VALUES
             }
         }
 
-        public IList<Product> GetEcommerceProductsRange(string filter, int skip, int take, string sortColumn = null, SortDirection sortDirection = SortDirection.NONE)
+        public IList<Product> GetEcommerceProductsRange(string filter, int skip, int take)
         {
-            // Only a column of the table may name the order; any other sorts by name.
-            string column = new[] { "Id", "Name", "Type", "Reference", "EAN13", "Price", "Active", "Created", "Updated" }
-                .FirstOrDefault(c => string.Equals(c, sortColumn, StringComparison.OrdinalIgnoreCase)) ?? "Name";
             using (var connection = InitConnection())
             {
                 var sqlQuery = "SELECT * FROM Ecommerce_Products WHERE 1=1 ";
@@ -290,7 +287,7 @@ VALUES
                     sqlQuery += "AND Reference LIKE @filter OR Name LIKE @filter ";
                 }
 
-                sqlQuery += $"ORDER BY {column}{(sortDirection == SortDirection.DESC ? " DESC" : "")} LIMIT @skip,@take;";
+                sqlQuery += "ORDER BY Name LIMIT @skip,@take;";
 
                 // When filter is empty the pattern is "%%", which LIKE matches for any non-null
                 // value, but the clause is not appended then, so the parameter goes unused.
