@@ -7,14 +7,16 @@
 //   /sgdtws/documentosTransporte   envioDocumentoTransporte
 //   /eTaxFree/TaxFreeService       TaxFreeSubmission, TaxFreeAnnulment
 // Every request needs a WS-Security UsernameToken (user "NIF" or "NIF/n" with a valid NIF, a
-// password, nonce and creation time); without one the answer is a SOAP fault. Requests are
+// password, nonce and creation time); without one the answer is a SOAP fault. Only the user and
+// password given at start are accepted; any other pair gets the WS-Security fault
+// wsse:FailedAuthentication, as the AT answers wrong credentials. Requests are
 // checked for mandatory fields and tax numbers (NIF check digit); what is registered (series,
 // documents, transport movements, tax-free forms) is kept in memory for the life of the process
 // and the answers come from it. The result codes are this stand-in's own:
 //   0 done; -1 field missing or malformed; -2 invalid NIF; -3 already registered; -4 not found;
 //   -5 the state doesn't allow it; -6 NIF isn't the authenticated user's; -7 ATCUD doesn't match
 //   a registered series.
-// Start: dotnet run --project stubs/ATServer -- --urls http://127.0.0.1:5090
+// Start: dotnet run --project stubs/ATServer -- --urls http://127.0.0.1:5090 --user 599999993/1 --password PASSWORD
 // (port 0 picks a free port; the line "ATServer listening on <url>" is written once it listens).
 using System.Globalization;
 using System.Security.Cryptography;
@@ -23,6 +25,8 @@ using System.Text.RegularExpressions;
 using System.Xml;
 using System.Xml.Linq;
 
+int user = Array.IndexOf(args, "--user"), password = Array.IndexOf(args, "--password");
+Soap.Accepted = (user >= 0 && user + 1 < args.Length ? args[user + 1] : null, password >= 0 && password + 1 < args.Length ? args[password + 1] : null);
 WebApplicationBuilder builder = WebApplication.CreateBuilder(args);
 if (string.IsNullOrEmpty(builder.Configuration["urls"]))
 {
@@ -643,6 +647,9 @@ internal static class Soap
     private static readonly XNamespace Wsse = "http://docs.oasis-open.org/wss/2004/01/oasis-200401-wss-wssecurity-secext-1.0.xsd";
     private static readonly XNamespace Wsu = "http://docs.oasis-open.org/wss/2004/01/oasis-200401-wss-wssecurity-utility-1.0.xsd";
 
+    /// <summary>The one user and password the services accept (given at start); null accepts none.</summary>
+    public static (string User, string Password) Accepted;
+
     /// <summary>Reads the envelope, checks the UsernameToken, and writes the operation's answer or a fault.</summary>
     public static async Task Serve(HttpContext context, Func<string, XElement, XElement> operation)
     {
@@ -685,6 +692,11 @@ internal static class Soap
         if (parts.Length > 2 || !Nif.Valid(parts[0]) || (parts.Length == 2 && (parts[1].Length == 0 || !parts[1].All(char.IsAsciiDigit))))
         {
             throw new SoapFault(Wsse + "FailedAuthentication", $"Utilizador inválido: '{user}' (NIF ou NIF/subutilizador).");
+        }
+
+        if (Accepted.User == null || user != Accepted.User || token.Element(Wsse + "Password").Value != Accepted.Password)
+        {
+            throw new SoapFault(Wsse + "FailedAuthentication", "The security token could not be authenticated or authorized");
         }
 
         return parts[0];

@@ -26,6 +26,13 @@ var seed = Json.Parse(File.ReadAllText(builder.Configuration["Seed"] ?? Path.Com
 var global = Org.Load(0, seed?["Global"]);
 var orgs = (seed?["Organizations"]?.AsArray() ?? new JsonArray()).OfType<JsonObject>().Select(o => Org.Load(Json.Int(o["Id"]), o)).ToList();
 var tokens = new Dictionary<string, (Org Org, int DeviceId)>();
+// The transport documents communicated to the tax authority: (organisation, document number) -> ATDocCodeID.
+var movements = new Dictionary<(int Org, string Number), string>();
+// Users sign in on a device with the PasswordHash they are synced with, made from the password the server holds.
+foreach (var user in orgs.SelectMany(o => o.All("users")).Where(u => u["PasswordHash"] is null && Json.Str(u["Password"]) is not null))
+{
+    user["PasswordHash"] = Json.HashPassword(Json.Str(user["Password"]));
+}
 var gate = new object();
 var jsonOptions = new JsonSerializerOptions { PropertyNamingPolicy = null, Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
 
@@ -233,11 +240,39 @@ CloudGet("billing/GetBillingNumbers", c => c.Org.All("billingnumbers"));
 CloudGet("billing/InternalBillingNumbers", c => c.Org.All("internalbillingnumbers"));
 Cloud("billing/UpdateBillingNumberV2", c => new { Error = false, Message = "", Data = c.Org.Save("billingnumbers", c.Payload).FirstOrDefault() });
 Cloud("billing/UpdateInternalBillingNumber", c => new { Error = false, Message = "", Data = c.Org.Save("internalbillingnumbers", c.Payload).FirstOrDefault() });
-// The tax authority is out of reach of this stand-in: the answer says so, in AT's response shape.
-Cloud("billing/TransportDocumentComunicateAT", c => new
+// The server communicates the movement to the tax authority for the organisation; here it checks and
+// registers it itself, in AT's response shape: 0 with a new ATDocCodeID, -1 a field missing, -2 an invalid
+// NIF, -3 a document number already communicated (with the code it got).
+Cloud("billing/TransportDocumentComunicateAT", c =>
 {
-    ResponseStatus = new[] { new { ReturnCode = "-1", ReturnMessage = "Comunicação com a AT indisponível neste servidor" } },
-    DocumentNumber = Json.Str(c.Payload?["DocumentNumber"])
+    var number = Json.Str(c.Payload?["DocumentNumber"]);
+    var lines = c.Payload?["Line"] as JsonArray;
+    var (code, message) = ("0", "Documento de transporte registado com sucesso.");
+    var missing = new[] { "TaxRegistrationNumber", "CompanyName", "DocumentNumber", "MovementStartTime", "Item" }
+        .FirstOrDefault(f => string.IsNullOrWhiteSpace(Json.Str(c.Payload?[f])));
+    if (missing is not null || lines is null || lines.Count == 0)
+    {
+        (code, message) = ("-1", $"Campo obrigatório em falta: {missing ?? "Line"}.");
+    }
+    else if (!Json.Nif(Json.Str(c.Payload["TaxRegistrationNumber"]))
+        || ((Json.Str(c.Payload["CustomerAddress"]?["Country"]) ?? "PT") == "PT" && !Json.Nif(Json.Str(c.Payload["Item"]))))
+    {
+        (code, message) = ("-2", "NIF do emitente ou do destinatário inválido.");
+    }
+    else if (movements.TryGetValue((c.Org.Id, number), out var existing))
+    {
+        (code, message) = ("-3", $"O documento {number} já foi comunicado (código {existing}).");
+    }
+    else
+    {
+        movements[(c.Org.Id, number)] = Random.Shared.Next(100000000, 1000000000).ToString();
+    }
+    return new
+    {
+        ResponseStatus = new[] { new { ReturnCode = code, ReturnMessage = message } },
+        DocumentNumber = number,
+        ATDocCodeID = code == "0" ? movements[(c.Org.Id, number)] : null
+    };
 });
 
 // ---- AtWebservice ----

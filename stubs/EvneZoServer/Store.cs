@@ -3,6 +3,7 @@
 // PascalCase) and a few single objects. A record is replaced by its key (Id + DeviceId, or the *Id fields
 // of a link row, or Code) and carries the server time it was stored, which the LastUpdateDate filters use.
 using System.Globalization;
+using System.Security.Cryptography;
 using System.Text.Json.Nodes;
 
 namespace EvneZoServer;
@@ -220,6 +221,26 @@ static class Json
             return string.Join("|", ids);
         }
         return Str(o["Code"]) ?? System.Guid.NewGuid().ToString("N");
+    }
+
+    /// <summary>A Portuguese tax number: nine digits, the last the modulo-11 check digit of the others.</summary>
+    public static bool Nif(string nif)
+    {
+        if (nif is null || nif.Length != 9 || !nif.All(char.IsAsciiDigit))
+        {
+            return false;
+        }
+        int check = 11 - Enumerable.Range(0, 8).Sum(i => (nif[i] - '0') * (9 - i)) % 11;
+        return nif[8] - '0' == (check >= 10 ? 0 : check);
+    }
+
+    /// <summary>The app's password hash: base64 of 0x00, a 16-byte salt and the PBKDF2-HMAC-SHA1 subkey (1000 rounds, 32 bytes).</summary>
+    public static string HashPassword(string password)
+    {
+        var output = new byte[1 + 16 + 32];
+        RandomNumberGenerator.Fill(output.AsSpan(1, 16));
+        Rfc2898DeriveBytes.Pbkdf2(password, output.AsSpan(1, 16).ToArray(), 1000, HashAlgorithmName.SHA1, 32).CopyTo(output, 17);
+        return Convert.ToBase64String(output);
     }
 
     /// <summary>A copy without the fields only the server may see (passwords).</summary>

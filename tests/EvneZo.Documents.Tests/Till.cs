@@ -105,7 +105,7 @@ public sealed class Till : IDisposable
     /// <summary>The tax authority's stand-in, with the organization's credentials to it.</summary>
     public Stub TaxAuthority(bool transport = false, bool taxFree = false)
     {
-        var at = new Stub("ATServer", "--urls http://127.0.0.1:{port}");
+        var at = new Stub("ATServer", $"--urls http://127.0.0.1:{{port}} --user {Cache.Organization.TaxID}/1 --password segredo");
         AT.Client.ATSettings.ETaxFreeTest = AT.Client.ATSettings.ETaxFreeProduction = at.Url + "/eTaxFree/TaxFreeService";
         AT.Client.ATSettings.TransportTest = AT.Client.ATSettings.TransportProduction = at.Url + "/sgdtws/documentosTransporte";
         Db.UpdateFiscalComunication(new FiscalComunication

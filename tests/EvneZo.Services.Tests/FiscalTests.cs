@@ -23,7 +23,7 @@ public sealed class FiscalTests : IDisposable
     public FiscalTests()
     {
         _ = App.Instance;
-        server = new Stub("ATServer", "--urls http://127.0.0.1:{port}");
+        server = new Stub("ATServer", $"--urls http://127.0.0.1:{{port}} --user {Nif}/1 --password segredo");
         ATSettings.SeriesTest = ATSettings.SeriesProduction = server.Url + "/SeriesWSService";
         ATSettings.FaturasTest = ATSettings.FaturasProduction = server.Url + "/fews/faturas";
         ATSettings.TransportTest = ATSettings.TransportProduction = server.Url + "/sgdtws/documentosTransporte";
@@ -155,6 +155,9 @@ public sealed class FiscalTests : IDisposable
             UserID = cache.Organization.TaxID + "/1", UserPass = App.Resolve<IHashService>().ProtectString("segredo"),
         };
         db.UpdateFiscalComunication(fiscal);
+        // The demo organisation's own AT account.
+        using var at = new Stub("ATServer", $"--urls http://127.0.0.1:{{port}} --user {fiscal.UserID} --password segredo");
+        ATSettings.FaturasTest = ATSettings.FaturasProduction = at.Url + "/fews/faturas";
 
         var number = db.GetBillingNumbersActive(type: DocumentType.FT).First();
         var customer = db.GetDefaultCustomer();
