@@ -1,3 +1,5 @@
+using System.Globalization;
+using System.Text.RegularExpressions;
 using ClosedXML.Excel;
 using EvneZo.Infrastructure;
 using EvneZo.Models;
@@ -15,9 +17,16 @@ public class InvoicesToPayTests
         foreach (var earlier in till.Db.GetBillingDocumentsToPayRange(0, 1000, null, 0, 0, null, null, "", SortDirection.NONE))
             till.Db.SetBillingDocumentPayed(earlier.Id, earlier.DeviceId);
         var products = till.Products;
-        var first = till.Document(DocumentType.FT, null, (products[0], 2));
+        // The first invoice, its total to pay set as the payment saves it, is corrected in part by
+        // a credit note on its line.
+        var first = till.NewDocument(DocumentType.FT, null, (products[0], 2));
+        first.TotalToPay = first.Total;
+        till.Save(first);
         var second = till.Document(DocumentType.FT, null, (products[1], 1));
-        var credit = till.Document(DocumentType.NC, first, (products[0], 1));
+        var note = till.NewDocument(DocumentType.NC, first, (products[0], 1));
+        (note.AssociatedDocumentId, note.AssociatedDocumentDeviceId) = (first.Id, first.DeviceId);
+        (note.DocumentLines[0].AssociatedDocLineId, note.DocumentLines[0].AssociatedDocLineDeviceId) = (first.DocumentLines[0].Id, first.DocumentLines[0].DeviceId);
+        var credit = till.Save(note);
         string excel = Path.Combine(App.Instance.Home, "unpaid.xlsx");
         DialogInvoicesListViewModel associated = null;
         till.Shell.Answers["SaveFile"] = a => excel;
@@ -39,13 +48,20 @@ public class InvoicesToPayTests
         using (var book = new XLWorkbook(excel))
             Assert.Equal(first.Total, book.Worksheet(1).Cell(2, 3).GetValue<decimal>());
         vm.PdfFileCommand.Execute(null);
-        Assert.StartsWith("%PDF", Assert.Single(till.Printed(1)));
+        string pdf = Assert.Single(till.Printed(1));
+        Assert.StartsWith("%PDF", pdf);
+        Assert.Contains($"Number: FT {first.BillingNumber.Code}/{first.Number}", pdf);
+        Assert.Equal(first.Total - credit.Total, decimal.Parse(Regex.Match(pdf, @"TotalToPay: ([\d.]+)").Groups[1].Value, CultureInfo.InvariantCulture));
 
         await vm.ViewAssociatedDocumentsCommand.ExecuteAsync(null);
         Assert.Equal(credit.Id, Assert.Single(associated.Documents).Id);
         associated.Document = associated.Documents.First();
         await associated.PrintCommand.ExecuteAsync(null);
-        Assert.Equal(2, till.Printed(2).Length);
+        // The copy goes to its series' paper (A4), numbered in its series, the customer's name in clear.
+        string copy = till.Printed(2)[1];
+        Assert.StartsWith("%PDF", copy);
+        Assert.Contains($"NC {credit.BillingNumber.Code}/{credit.Number}", copy);
+        Assert.Contains($"CustomerName: {till.Db.GetDefaultCustomer().Name}", copy);
 
         await vm.LastPageCommand.ExecuteAsync(null);
         Assert.Equal(second.Id, Assert.Single(vm.Records).Id);

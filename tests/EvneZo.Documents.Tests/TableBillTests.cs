@@ -43,10 +43,12 @@ public class TableBillTests
     }
 
     [Fact]
-    public async Task Splitting_a_table_bill_by_persons_saves_one_equal_bill_per_person()
+    public async Task Splitting_a_table_bill_by_persons_saves_one_bill_per_person_the_last_taking_what_is_left()
     {
         using var till = new Till();
-        var bill = till.TableBill(3, (till.Products[0], 3));
+        var products = till.Products;
+        var shared = products.Single(p => p.Code == "PRA01");
+        var bill = till.TableBill(3, (products[0], 3), (shared, 1));
         decimal total = bill.Total;
         till.Shell.Answers["ShowDialog"] = a => { ((DialogKeypadPageViewModel)a[0]).Value = 3; ((DialogKeypadPageViewModel)a[0]).DialogCanceled = false; return true; };
         var vm = new TableDivideDocumentPageViewModel();
@@ -54,9 +56,10 @@ public class TableBillTests
 
         await vm.DivideNumberPersonsCommand.ExecuteAsync(null);
 
-        var bills = (await till.Db.GetTablePendingDocumentAsync(3, 1)).ToList();
+        var bills = (await till.Db.GetTablePendingDocumentAsync(3, 1)).OrderBy(b => b.Id).ToList();
         Assert.Equal(3, bills.Count);
-        Assert.All(bills, b => Assert.Equal(total / 3, b.Total));
-        Assert.All(bills, b => Assert.Equal(1m, Assert.Single(till.Db.GetPendingDocumentLines(b.Id, b.DeviceId)).Quantity));
+        Assert.Equal(total, bills.Sum(b => b.Total));
+        var lines = bills.Select(b => till.Db.GetPendingDocumentLines(b.Id, b.DeviceId).OrderBy(l => l.ProductId == shared.Id).Select(l => l.Quantity));
+        Assert.Equal(new[] { new[] { 1m, 0.333m }, new[] { 1m, 0.333m }, new[] { 1m, 0.334m } }, lines);
     }
 }

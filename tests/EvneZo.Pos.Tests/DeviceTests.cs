@@ -17,6 +17,7 @@ public class DeviceTests
     {
         var device = await Till.StartAsync("demo:frutaria@pos-demo.example");
         device.UseScale = true;
+        device.ShowScaleTareButton = true;
         using var pair = protocol == ScaleProtocol.DELTA ? new Pty() : null;
         int port = Stub.FreePort();
         // The service looks for a process named ScaleConnector, so Dibal's runs as its own program.
@@ -32,6 +33,10 @@ public class DeviceTests
         await Till.AddAsync(pos, "FRU01");
         var line = Assert.Single(pos.DocumentLines);
         Assert.Equal(("FRU01", 1.25m, 2.25m), (line.ProductCode, line.Quantity, pos.Document.Total));
+
+        // The fixed-tare button fixes the tare (a command Dibal's connector has; the serial scales have none).
+        pos.PosActions.Single(a => a.Text == Resources.Strings.AppResources.TareFix).Command.Execute(null);
+        Assert.True(protocol != ScaleProtocol.DIBAL || scale.WaitFor("CMD #TF#"), scale.Output);
     }
 
     /// <summary>

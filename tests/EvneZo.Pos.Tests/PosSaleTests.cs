@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Security.Cryptography;
 using System.Text;
 using EvneZo.Models;
@@ -16,6 +17,7 @@ public class PosSaleTests
     public async Task Cash_sale_is_saved_signed_in_its_series_and_printed_on_the_roll()
     {
         var device = await Till.StartAsync();
+        CultureInfo.CurrentCulture = new CultureInfo("pt-PT");
         string jobs = Directory.CreateTempSubdirectory("posjobs").FullName;
         using var printer = new Stub("PrinterServer", $"--out {jobs} --port {{port}}");
         Till.Cache.RollPrinter = new RollPrinter { PrintPosLan = true, PrintRawInput = true, PosPrinterLanAddress = "127.0.0.1", PosPrinterLanPort = printer.Port, DoCutPaper = true };
@@ -46,8 +48,14 @@ public class PosSaleTests
         Assert.Equal(new[] { ("ACE01", 1m, 9m, 23m, 9m), ("VES02", 2m, 25m, 23m, 50m) }, lines);
         Assert.Equal((59m, 11.03m, 100m, 1), (first.Total, first.VATValue, first.PaymentCustomer, first.PaymentMechanismCustomerId));
 
-        // The next sale (default customer) follows it in the series, its hash chained to the first.
+        // The next sale (default customer) follows it in the series, its hash chained to the first;
+        // the line's quantity edited in the grid changes the total at once.
         await Till.AddAsync(pos, "VES01");
+        await Till.AddAsync(pos, "VES01");
+        Assert.Equal(24m, pos.Document.Total);
+        pos.SelectedDocumentLine.Quantity = 1;
+        pos.SelectedDocumentLine.EndEdit();
+        Assert.Equal(12m, pos.Document.Total);
         var second = await PayCashAsync(pos, 12m);
         Assert.Equal((number + 1, 12m), (second.Number, second.Total));
         Assert.EndsWith($";FS FSDEMO/{number + 1};12.00;" + first.HashString, second.HashLog);
@@ -59,6 +67,14 @@ public class PosSaleTests
         Assert.Contains($"FS FSDEMO/{number + 1}", printed);
         Assert.Contains("Ana Silva", printed);
         Assert.Contains("\x1b@", printed);
+        // In code page 858, with the euro sign; the hash's four characters and the certified-program
+        // line instead of the signature; the QR code of the document after the lines (GS ( k).
+        string receipt = CodePagesEncodingProvider.Instance.GetEncoding(858)!.GetString(Encoding.Latin1.GetBytes(printed));
+        Assert.Contains("\x1bt\x13", printed);
+        Assert.Contains(12m.ToString("C"), receipt);
+        Assert.Contains(second.GetHashStringCode() + "-Processado por programa certificado", receipt);
+        Assert.DoesNotContain(second.HashString, receipt);
+        Assert.Contains("1P0" + second.ATQrCode + "\x1d(k\x03\u00001Q0", printed);
     }
 
     /// <summary>
@@ -68,11 +84,14 @@ public class PosSaleTests
     [Fact]
     public async Task Devolution_of_one_line_saves_a_credit_note_linked_to_the_sale()
     {
-        await Till.StartAsync();
+        var device = await Till.StartAsync();
         var pos = await Till.OpenAsync();
         await Till.AddAsync(pos, "ACE01");
         await Till.AddAsync(pos, "VES02");
         var sale = await PayCashAsync(pos, 34m);
+        string jobs = Directory.CreateTempSubdirectory("posjobs").FullName;
+        using var printer = new Stub("PrinterServer", $"--out {jobs} --port {{port}}");
+        device.PrinterNameA4 = $"127.0.0.1:{printer.Port}";
 
         App.Instance.Shell.Answers["ShowMessageInput"] = a => sale.Number.ToString();
         pos.DevolutionCommand.Execute(null);
@@ -87,6 +106,9 @@ public class PosSaleTests
         var line = Assert.Single(await Till.Db.GetBillingDocumentLinesAsync(note.Id, note.DeviceId));
         var original = (await Till.Db.GetBillingDocumentLinesAsync(sale.Id, sale.DeviceId)).Single(l => l.ProductCode == "ACE01");
         Assert.Equal(("ACE01", 1m, sale.Id, original.Id), (line.ProductCode, line.Quantity, line.AssociatedDocId, line.AssociatedDocLineId));
+        // Its QR code names the tax region of its line's VAT, and the printed note (A4) names the sale.
+        Assert.Contains("*I1:PT*", note.ATQrCode);
+        Assert.Contains($"FS FSDEMO/{sale.Number}", Till.PrinterJobs(jobs, printer.Port, "%%EOF"));
     }
 
     /// <summary>

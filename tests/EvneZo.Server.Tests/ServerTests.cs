@@ -72,6 +72,9 @@ public class ServerTests
         Assert.Contains(device.Db.GetVatsAll(), v => v.Code == "NOR");
         Assert.Contains(device.Db.GetUsersAll(), u => u.UserName == "admin");
         Assert.Equal(new[] { 1, 2 }, device.Db.GetDevices().Select(d => d.Id).Order());
+        // The server's currencies are stored and listed.
+        Assert.Equal(string.Empty, await device.Api.GetCurrencies());
+        Assert.Equal("EUR", Assert.Single(device.Db.GetCurrencies(null, false)).Code);
     }
 
     /// <summary>A simplified invoice saved by the core in training mode (where the licence rule lets it save).</summary>

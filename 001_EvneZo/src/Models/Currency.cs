@@ -7,5 +7,6 @@ namespace EvneZo.Models
         public int DecimalPlaces { get; set; }
         public decimal ExchangeRate { get; set; }
         public bool IsActive { get; set; }
+        public DateTime? LastUpdate { get; set; }
     }
 }

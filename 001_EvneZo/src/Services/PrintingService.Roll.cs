@@ -26,10 +26,10 @@ namespace EvneZo.Services
         private static readonly byte[] DefaultCutSequence = { 29, 86, 0 };
         /// <summary>ESC p 0 25 250: pulse on drawer pin 2, 50 ms on, 500 ms off.</summary>
         private static readonly byte[] DefaultDrawerSequence = { 27, 112, 0, 25, 250 };
-        /// <summary>ESC t 2: code page PC850 (Multilingual), which has the Portuguese letters.</summary>
-        private static readonly byte[] CodePage850 = { 27, 116, 2 };
+        /// <summary>ESC t 19: code page PC858 (Multilingual with the euro sign), which has the Portuguese letters.</summary>
+        private static readonly byte[] CodePage858 = { 27, 116, 19 };
 
-        private static readonly Encoding RollEncoding = CodePagesEncodingProvider.Instance.GetEncoding(850);
+        private static readonly Encoding RollEncoding = CodePagesEncodingProvider.Instance.GetEncoding(858);
 
         #region Tests and drawer
 
@@ -299,9 +299,10 @@ namespace EvneZo.Services
         /// <summary>
         /// Prints text lines on the roll: in ESC/POS mode with the printer's initial, final and
         /// cut sequences (empty lines and a wait before the cut as set), in text mode the bare
-        /// lines. Long lines wrap at the roll's columns (half of them in double width).
+        /// lines. Long lines wrap at the roll's columns (half of them in double width). A QR code
+        /// text prints as a QR code after the lines (ESC/POS only).
         /// </summary>
-        private void WriteRoll(RollPrinter rollPrinter, IEnumerable<string> lines, byte[] style = null)
+        private void WriteRoll(RollPrinter rollPrinter, IEnumerable<string> lines, byte[] style = null, string qrCode = null)
         {
             bool escPos = rollPrinter.PrintRawInput;
             int width = Math.Max(1, style != null && (style[2] & 0x10) != 0 ? rollPrinter.NumColumns / 2 : rollPrinter.NumColumns);
@@ -310,7 +311,7 @@ namespace EvneZo.Services
                 if (escPos)
                 {
                     printer.WriteRaw(SerialDevice.ConvertSequence(rollPrinter.InitialSequence, DefaultInitialSequence));
-                    printer.WriteRaw(CodePage850);
+                    printer.WriteRaw(CodePage858);
                     if (style != null)
                     {
                         printer.WriteRaw(style);
@@ -320,6 +321,11 @@ namespace EvneZo.Services
                 foreach (string line in lines.SelectMany(l => Wrap(l ?? "", width)))
                 {
                     printer.WriteRaw(RollEncoding.GetBytes(line + "\n"));
+                }
+
+                if (escPos && !string.IsNullOrEmpty(qrCode))
+                {
+                    printer.WriteRaw(QrCode(RollEncoding.GetBytes(qrCode)));
                 }
 
                 for (int i = 0; i < rollPrinter.NumberEmptyLinesBeforeCut; i++)
@@ -338,6 +344,17 @@ namespace EvneZo.Services
                     }
                 }
             });
+        }
+
+        /// <summary>
+        /// GS ( k: a centred QR code of the data (model 2, module size 4, error correction M).
+        /// </summary>
+        private static byte[] QrCode(byte[] data)
+        {
+            int length = data.Length + 3;
+            return new byte[] { 27, 97, 1, 29, 40, 107, 4, 0, 49, 65, 50, 0, 29, 40, 107, 3, 0, 49, 67, 4, 29, 40, 107, 3, 0, 49, 69, 49,
+                    29, 40, 107, (byte)(length % 256), (byte)(length / 256), 49, 80, 48 }
+                .Concat(data).Concat(new byte[] { 29, 40, 107, 3, 0, 49, 81, 48, 10, 27, 97, 0 }).ToArray();
         }
 
         private static IEnumerable<string> Wrap(string line, int width)

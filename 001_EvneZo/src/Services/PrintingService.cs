@@ -462,7 +462,7 @@ namespace EvneZo.Services
                     VatValue = d.VATValue,
                     Discount = d.Discount,
                     Total = d.Total,
-                    TotalToPay = d.TotalToPay ?? d.MissingPayment ?? d.Total,
+                    TotalToPay = d.MissingPayment ?? d.TotalToPay ?? d.Total,
                     AffectedValueString = d.AffectedValue.ToString("C", CultureInfo.CurrentCulture),
                     VatValueString = d.VATValue.ToString("C", CultureInfo.CurrentCulture),
                     DiscountString = d.Discount.ToString("C", CultureInfo.CurrentCulture),
@@ -607,7 +607,7 @@ namespace EvneZo.Services
             }
 
             EvneZoBillingReport.BoundDataSource(report, data, copy, config.PrintRowNumber, config.PrintMeasureUnit, config.PrintDiscountLines);
-            Output(report, paper, () => ReceiptLines(data, copy));
+            Output(report, paper, () => ReceiptLines(data, copy), qrCode: data.ATQrCode);
         }
 
         /// <summary>
@@ -652,7 +652,7 @@ namespace EvneZo.Services
                 PaymentCustomer = d.PaymentCustomer?.ToString("C", CultureInfo.CurrentCulture),
                 Change = config.ShowChange && d.PaymentCustomer > d.Total ? (d.PaymentCustomer.Value - d.Total).ToString("C", CultureInfo.CurrentCulture) : null,
                 WithholdingValue = d.WithholdingValue,
-                HashString = d.HashString,
+                HashString = string.IsNullOrEmpty(d.HashString) ? d.HashString : d.GetHashStringPrint(),
                 ATCUD = d.ATCUD,
                 ATQrCode = d.ATQrCode,
                 DocumentDescription = d.DocumentDescription,
@@ -781,10 +781,10 @@ namespace EvneZo.Services
 
         /// <summary>
         /// Preview (asked for, or the page printers' default setting), export, or print: the roll
-        /// in ESC/POS or text mode gets rollText; every other paper gets the report's PDF on the
+        /// in ESC/POS or text mode gets rollText (and qrCode, in ESC/POS); every other paper gets the report's PDF on the
         /// device's printer for it.
         /// </summary>
-        private byte[] Output(XtraReport report, ReportPaperSizes paper, Func<IEnumerable<string>> rollText, bool? preview = null, bool export = false)
+        private byte[] Output(XtraReport report, ReportPaperSizes paper, Func<IEnumerable<string>> rollText, bool? preview = null, bool export = false, string qrCode = null)
         {
             if (preview ?? (!export && paper != ReportPaperSizes.Roll && Config.ShowPrintPreview))
             {
@@ -795,7 +795,7 @@ namespace EvneZo.Services
             RollPrinter rollPrinter = paper == ReportPaperSizes.Roll && !export ? RollPrinter : null;
             if (rollPrinter != null && (rollPrinter.PrintRawInput || rollPrinter.PrintText))
             {
-                WriteRoll(rollPrinter, rollText());
+                WriteRoll(rollPrinter, rollText(), qrCode: qrCode);
                 return null;
             }
 

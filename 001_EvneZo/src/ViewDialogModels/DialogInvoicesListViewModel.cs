@@ -87,13 +87,9 @@ namespace EvneZo.ViewDialogModels
                 return;
             }
 
-            var billingNumber = Document.BillingNumber;
-            // The header may arrive without its billing number loaded, so it is fetched by id for
-            // the print dialog only; the header itself is not updated.
-            if (Document.BillingNumber == null)
-            {
-                billingNumber = DatabaseRepository.GetBillingNumber(Document.BillingNumberId);
-            }
+            // The header may arrive without its billing number loaded, so it is fetched by id and
+            // set on the header, whose copy takes its number and paper from it.
+            Document.BillingNumber ??= DatabaseRepository.GetBillingNumber(Document.BillingNumberId);
 
             // The customer is loaded only for a positive id. It is stored on the header so the
             // print dialog gets the customer's invoice language; with no customer, a null language
@@ -104,7 +100,7 @@ namespace EvneZo.ViewDialogModels
             }
 
             var dialog = new DialogPrintBillingDocCopyViewModel();
-            dialog.Init(billingNumber, Document.Customer?.InvoiceLanguage);
+            dialog.Init(Document.BillingNumber, Document.Customer?.InvoiceLanguage);
             MainWindow.ShowDialog(dialog, addOwner: true);
             // Printing is skipped when the dialog is cancelled or returns no options.
             if (dialog.DialogCanceled || dialog.PrintOptions == null)

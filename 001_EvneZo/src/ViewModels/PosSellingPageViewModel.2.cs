@@ -161,7 +161,7 @@ public sealed partial class PosSellingPageViewModel
         }
         else if (Room != null)
         {
-            var roomDocument = await DatabaseRepository.GetBookingAdmissionPendingDocumentAsync(Room.Id, Room.DeviceId);
+            var roomDocument = await DatabaseRepository.GetBookingAdmissionPendingDocumentAsync(Room.BookingAdmission.Id, Room.BookingAdmission.DeviceId);
             if (roomDocument == null)
             {
                 Document.RoomId = Room.Id;
@@ -240,6 +240,12 @@ public sealed partial class PosSellingPageViewModel
     private async Task OnTarePlate()
     {
         await WeightScaleService.TarePlate();
+    }
+
+    [RelayCommand]
+    private async Task OnFixTare()
+    {
+        await WeightScaleService.FixTare();
     }
 
     [RelayCommand]
@@ -326,10 +332,12 @@ public sealed partial class PosSellingPageViewModel
         }
 
         InitDocumentLines();
+        original.BillingNumber ??= DatabaseRepository.GetBillingNumber(original.BillingNumberId);
         foreach (var originalLine in original.DocumentLines)
         {
             var line = originalLine.DeepClone();
             line.Id = 0;
+            line.AssociatedDocName = original.GetSaftID();
             line.AssociatedDocId = original.Id;
             line.AssociatedDocDeviceId = original.DeviceId;
             line.AssociatedDocLineId = originalLine.Id;
@@ -662,6 +670,18 @@ public sealed partial class PosSellingPageViewModel
     #endregion
 
     #region Helpers used by the other half
+
+    /// <summary>
+    /// A line edited in the lines grid (quantity, discount) ends its edit on the selected line:
+    /// the document is then recomputed.
+    /// </summary>
+    partial void OnSelectedDocumentLineChanged(DocumentLine value)
+    {
+        if (value != null)
+        {
+            value.OnEndEdit = line => UpdateLineValues(line.Quantity, line.Discount, false);
+        }
+    }
 
     private void DocumentChanged()
     {

@@ -77,7 +77,7 @@ public sealed partial class PosSellingPageViewModel : BasePageViewModel
             PosActions.Add(
                 new MenuOptions
                 {
-                    Command = TarePlateCommand, Text = AppResources.TareFix, Icon = PackIconMaterialKind.Scale
+                    Command = FixTareCommand, Text = AppResources.TareFix, Icon = PackIconMaterialKind.Scale
                 }
             );
         }

@@ -107,7 +107,8 @@ public sealed partial class TableDivideDocumentPageViewModel : BasePageViewModel
         var numberPersons = (int)dialog.Value;
 
         // Each quantity is divided in place and rounded to three decimals, for example 2 / 3 =
-        // 0.667, so the split bills can total slightly more or less than the original.
+        // 0.667; the last bill takes what is left (0.666), so the split bills add up to the original.
+        var rest = DocumentLines.ToDictionary(l => l, l => l.Quantity - Math.Round(l.Quantity / numberPersons, 3) * (numberPersons - 1));
         foreach (var documentLine in DocumentLines)
             documentLine.Quantity = Math.Round(documentLine.Quantity / numberPersons, 3);
 
@@ -136,9 +137,9 @@ public sealed partial class TableDivideDocumentPageViewModel : BasePageViewModel
             finalDocument.DocumentDate = DateTime.Now;
 
             // Each extra bill copies the already divided quantities, so every bill holds the same
-            // share as the original.
+            // share as the original; the last one holds what is left.
             foreach (var documentLine in Document.DocumentLines)
-                finalDocument.DocumentLines.Add(CreateLine(documentLine, documentLine.Quantity));
+                finalDocument.DocumentLines.Add(CreateLine(documentLine, i == numberPersons - 1 ? rest[documentLine] : documentLine.Quantity));
 
             finalDocument.UpdateTotalsSummary();
 

@@ -251,10 +251,11 @@ public sealed partial class DatabaseService : DataBaseMain, IDatabaseRepository,
                     // Matching on both DocumentId and DocumentDeviceId keeps lines of another
                     // device's document with the same id out of this document.
                     doc.DocumentLines = details.Where(l => l.DocumentId == doc.Id && l.DocumentDeviceId == doc.DeviceId).ToArray();
+                    doc.BillingNumber = GetBillingNumber(doc.BillingNumberId);
                 }
             }
         }
-        return documents;
+        return DecryptDocuments(documents, false);
     }
 
     public bool IsDocumentBilled(int documentId, int deviceId)

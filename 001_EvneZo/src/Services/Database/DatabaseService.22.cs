@@ -302,7 +302,7 @@ LIMIT 1;";
                         // The admission is the one that is open and not deleted, and whose Start
                         // to End range contains the current local time. At most one row is taken.
                         room.BookingAdmission = connection.QueryFirstOrDefault<BookingAdmission>(sqlAdmission, new { id, deviceId = deviceid, Now = DateTime.Now });
-                        room.PendingDocument = connection.QueryFirstOrDefault<DocumentHeader>("SELECT * FROM PendingDocumentHeader WHERE RoomId=@Id AND RoomDeviceId=@DeviceId AND COALESCE(MarkAsClosed, 0)=0;", new BaseEntity { Id = id, DeviceId = deviceid });
+                        room.PendingDocument = DecryptDocuments(connection.QueryFirstOrDefault<DocumentHeader>("SELECT * FROM PendingDocumentHeader WHERE RoomId=@Id AND RoomDeviceId=@DeviceId AND COALESCE(MarkAsClosed, 0)=0;", new BaseEntity { Id = id, DeviceId = deviceid }));
                     }
 
                     return room;

@@ -324,6 +324,10 @@ namespace EvneZo.Services.Database
       query += "LIMIT @skip,@take;";
 
       var docs = connection.Query<DocumentHeader>(query, new { filter, customerId, customerDeviceId, skip, take, start, end }, buffered: true);
+      // Each document gets its series, which its printed number shows.
+      var billingNumbers = connection.Query<BillingNumber>("SELECT * FROM BillingNumber WHERE Id IN @ids;", new { ids = docs.Select(d => d.BillingNumberId).Distinct().ToArray() });
+      foreach (var doc in docs)
+        doc.BillingNumber = billingNumbers.FirstOrDefault(b => b.Id == doc.BillingNumberId);
       return DecryptDocuments(docs.ToArray());
     }
 

@@ -58,9 +58,10 @@ namespace EvneZo.Services.Database
             // command database is absent.
             if (!File.Exists(this.DbSqlPath)) this.DbSqlPath = Path.Combine(Environment.CurrentDirectory, "SQLite", "evnezo_commands.db");
 
-            // Registers the Guid handler for Dapper so that Guid parameters and columns map
-            // through SQLiteGuidHandler.
+            // Registers the Guid and TimeSpan handlers for Dapper so that their parameters and
+            // columns map through SQLiteGuidHandler and SQLiteTimeSpanHandler.
             SqlMapper.AddTypeHandler(new SQLiteGuidHandler());
+            SqlMapper.AddTypeHandler(new SQLiteTimeSpanHandler());
 
         }
 
