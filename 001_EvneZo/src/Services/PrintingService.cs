@@ -781,8 +781,8 @@ namespace EvneZo.Services
 
         /// <summary>
         /// Preview (asked for, or the page printers' default setting), export, or print: the roll
-        /// in ESC/POS or text mode gets rollText (and qrCode, in ESC/POS); every other paper gets the report's PDF on the
-        /// device's printer for it.
+        /// in ESC/POS or text mode gets rollText (and qrCode, in ESC/POS); every other paper gets
+        /// the report's PDF on the device's printer for it.
         /// </summary>
         private byte[] Output(XtraReport report, ReportPaperSizes paper, Func<IEnumerable<string>> rollText, bool? preview = null, bool export = false, string qrCode = null)
         {

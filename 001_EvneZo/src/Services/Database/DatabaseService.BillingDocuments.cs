@@ -228,7 +228,8 @@ ORDER BY DocumentDate DESC; ";
                 {
                     foreach (var document in result.Data)
                     {
-                        // Saved lines carry no VatRegionId: it comes from the line's VAT, as in the other line readers.
+                        // Saved lines carry no VatRegionId: it comes from the line's VAT, as in the
+                        // other line readers.
                         document.DocumentLines = connection.Query<DocumentLine>("SELECT l.*, COALESCE(l.VatRegionId, v.RegionId) AS 'VatRegionId' FROM DocumentLine l " +
                             "LEFT OUTER JOIN VatHistory vh ON vh.Id = l.VatsHistoryId LEFT OUTER JOIN Vat v ON v.Id = vh.VatId " +
                             "WHERE l.DocumentId=@Id AND l.DocumentDeviceId=@DeviceId;", new { document.Id, document.DeviceId }).ToList();
