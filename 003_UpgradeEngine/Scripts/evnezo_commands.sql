@@ -17,7 +17,8 @@ CREATE TABLE [SqlCommand] (
 -- * self-billing series (BillingNumber.SelfBillingIndicator = 1) have their own files and are left out of
 --   the normal one;
 -- * lines: the stored price without VAT and after both line discounts; NC, GD and CC lines are debits;
--- * Customer/Supplier name and tax id are stored encrypted and decrypted by the caller (key of DeviceId);
+-- * Customer/Supplier name and tax id are stored encrypted and decrypted by the caller (key of DeviceId), so are
+--   the customer's address detail and zip code id when encrypted (AddressDetailEcp, ZipCodeIdEcp; key of AddressDeviceId);
 -- * money and quantities go through ROUND_ACCOUNTING (text) or CAST AS REAL: a NUMERIC column holds INTEGER or REAL
 --   row by row, and Dapper reads every row with the type of the first.
 INSERT INTO [SqlCommand] ([Code], [Sql]) VALUES
@@ -29,6 +30,7 @@ INSERT INTO [SqlCommand] ([Code], [Sql]) VALUES
 , COALESCE(CONCAT(z.Code, ''-'', z.ZipCodeExtension), ''Desconhecido'') AS BillingAddressPostalCode
 , COALESCE(co.Code, ''Desconhecido'') AS BillingAddressCountry
 , CASE WHEN c.SelfBillingIndicator = 1 THEN ''1'' ELSE ''0'' END AS SelfBillingIndicator
+, a.DeviceId AS AddressDeviceId, CASE WHEN a.DetailAddressEcp = 1 THEN a.DetailAddress END AS AddressDetailEcp, a.ZipCodeIdEcp
 FROM Customer c
 LEFT JOIN Address a ON a.Id = c.BillingAddressId AND a.DeviceId = c.BillingAddressDeviceId
 LEFT JOIN ZipCode z ON z.Id = a.ZipCodeId AND z.Id > 1
@@ -277,9 +279,13 @@ FROM DocumentHeader dh
 WHERE dh.WithholdingValue > 0 AND dh.TypeId IN (1, 2, 3, 4, 5, 12, 21)
 AND date(dh.DocumentDate) BETWEEN date(@start) AND date(@end) AND (@deviceId IS NULL OR dh.DeviceId = @deviceId);'),
 
--- Goods-movement documents; transport data (start/end time, AT code) from TransportDocument when there is one.
+-- Goods-movement documents; transport data (start/end time, AT code, the ship-to and ship-from addresses with a
+-- known zip code, as the transport communication reads them) from TransportDocument when there is one.
 -- A document with a supplier (GD) names the supplier only: the format takes one of the two.
-('SQLite.SaftMovementGoodsDocumentsV4', 'SELECT dh.Id, dh.DeviceId, CONCAT(dt.Code, '' '', bn.Code, ''/'', dh.Number) AS DocumentNumber, COALESCE(NULLIF(dh.ATCUD, ''''), ''0'') AS ATCUD
+('SQLite.SaftMovementGoodsDocumentsV4', 'WITH ship AS (SELECT a.Id, a.DeviceId, COALESCE(z.Name, ''Desconhecido'') AS City, COALESCE(CONCAT(z.Code, ''-'', z.ZipCodeExtension), ''Desconhecido'') AS PostalCode, ''PT'' AS Country
+, substr(COALESCE(NULLIF(a.DetailAddress, ''''), CONCAT(COALESCE(NULLIF(a.StreetName, ''''), z.DetailAddress), COALESCE(CONCAT('' nº '', a.FloorNumber), '''')), ''Desconhecido''), 1, 210) AS AddressDetail
+FROM Address a INNER JOIN ZipCode z ON z.Id = a.ZipCodeId)
+SELECT dh.Id, dh.DeviceId, CONCAT(dt.Code, '' '', bn.Code, ''/'', dh.Number) AS DocumentNumber, COALESCE(NULLIF(dh.ATCUD, ''''), ''0'') AS ATCUD
 , CASE WHEN dh.Status = 2 THEN ''A'' ELSE ''N'' END AS DocumentStatusMovementStatus, datetime(COALESCE(dh.SystemModifiedDate, dh.SystemEntryDate)) AS DocumentStatusMovementStatusDate
 , CASE WHEN dh.Status = 2 THEN substr(dh.RevokeReason, 1, 50) END AS DocumentStatusReason, substr(replace(dh.IssuerUserId, ''-'', ''''), 1, 30) AS DocumentStatusSourceID
 , CASE WHEN bn.ManualDocuments = 1 OR bn.DuplicatedDocuments = 1 THEN ''M'' ELSE ''P'' END AS DocumentStatusSourceBilling
@@ -290,10 +296,14 @@ AND date(dh.DocumentDate) BETWEEN date(@start) AND date(@end) AND (@deviceId IS 
 , datetime(COALESCE(td.CargoDate, dh.SystemEntryDate)) AS MovementStartTime
 , datetime(td.DischargeDate) AS MovementEndTime, td.DischargeDate IS NOT NULL AS MovementEndTimeSpecified
 , NULLIF(td.DocumentCode, '''') AS ATDocCodeID
+, st.AddressDetail AS ShipToAddressDetail, st.City AS ShipToCity, st.PostalCode AS ShipToPostalCode, st.Country AS ShipToCountry
+, sf.AddressDetail AS ShipFromAddressDetail, sf.City AS ShipFromCity, sf.PostalCode AS ShipFromPostalCode, sf.Country AS ShipFromCountry
 FROM DocumentHeader dh
 INNER JOIN BillingDocumentType dt ON dt.Id = dh.TypeId
 INNER JOIN BillingNumber bn ON bn.Id = dh.BillingNumberId
 LEFT JOIN TransportDocument td ON td.DocumentHeaderId = dh.Id AND td.DocumentHeaderDeviceId = dh.DeviceId
+LEFT JOIN ship st ON st.Id = td.ShipToAddressId AND st.DeviceId = td.ShipToAddressDeviceId
+LEFT JOIN ship sf ON sf.Id = td.ShipFromAddressId AND sf.DeviceId = td.ShipFromAddressDeviceId
 WHERE dh.TypeId IN (7, 8, 9, 10, 11)
 AND date(dh.DocumentDate) BETWEEN date(@start) AND date(@end) AND (@deviceId IS NULL OR dh.DeviceId = @deviceId)
 ORDER BY dh.TypeId, dh.BillingNumberId, dh.Number;'),

@@ -218,6 +218,45 @@ public class SaftTests
         Assert.Equal(1, resume.Lines.Single(l => l.Name == "Documentos de conferência").Entries);
         Assert.Equal((2, 3m), resume.Lines.Where(l => l.Name == "Documentos de transporte").Select(l => (l.Entries, l.TotalDebit)).Single());
         Assert.DoesNotContain(xml.Descendants(Saft + "InvoiceNo"), n => n.Value.Contains("AFDEMO"));
+
+        // A customer made in the customer dialog with its address, invoiced twice in a month of its own (in a
+        // series of its own, as the server sends it): that month's file carries the customer's billing address.
+        var form = new DialogCustomerEditViewModel();
+        await form.InitAsync(null);
+        form.Record.Name = "Ana Costa";
+        form.Record.TaxRegistrationNumber = "123456789";
+        form.Record.Address = new Address { DetailAddress = "Rua das Flores 12" };
+        await form.SaveDialogCommand.ExecuteAsync(null);
+        var customer = form.Customer;
+        var product = (await Db.ProductsGetAsync(0, 1, null, 0, 0, null)).Data.First();
+        await Db.InitDbBillingDataAsync(new BillingData { BillingNumber = new[] { new BillingNumber
+        {
+            Id = 10, DeviceId = 1, OrganizationId = 1, DocumentTypeId = (int)DocumentType.FT, Code = "FTCLI", Description = "Fatura", ATCode = "0", DemoMode = true, IsActive = true,
+            IsTaxIncluded = true, CopyNumber = 1, PaperSizeId = 1, StartDate = new DateTime(2000, 1, 1), EndDate = new DateTime(2099, 12, 31),
+        } } }, false);
+        foreach (int day in new[] { 10, 11 })
+        {
+            var invoice = Header(DocumentType.FT, 10, new[] { Line(product, 1, 12.30m) });
+            (invoice.CustomerId, invoice.CustomerDeviceId, invoice.CustomerName, invoice.CustomerTaxID) = (customer.Id, customer.DeviceId, customer.Name, customer.TaxRegistrationNumber);
+            invoice.DocumentDate = new DateTime(2001, 3, day);
+            invoice.UpdateTotalsSummary();
+            Assert.Equal(string.Empty, await Db.AddBillingDocumentAsync(invoice));
+        }
+        (page, folder) = OpenPage();
+        (page.StartDate, page.EndDate, page.ValidateFile) = (new DateTime(2001, 3, 1), new DateTime(2001, 3, 31), false);
+        await page.GenerateSaftCommand.ExecuteAsync(null);
+        var saftCustomer = ValidatedFile(folder).Descendants(Saft + "Customer").Single(c => c.Element(Saft + "CustomerID")!.Value == $"{customer.DeviceId}{customer.Id}");
+        Assert.Equal(("Ana Costa", "Rua das Flores 12"), (saftCustomer.Element(Saft + "CompanyName")!.Value, saftCustomer.Element(Saft + "BillingAddress")!.Element(Saft + "AddressDetail")!.Value));
+
+        // With validation on, the second invoice's signature is checked against the product's public key, which
+        // the throwaway key doesn't match: the page shows the error and writes no file.
+        calls = shell.Calls.Count;
+        (page, folder) = OpenPage();
+        (page.StartDate, page.EndDate) = (new DateTime(2001, 3, 1), new DateTime(2001, 3, 31));
+        Assert.True(page.ValidateFile);
+        await page.GenerateSaftCommand.ExecuteAsync(null);
+        Assert.Contains(shell.Calls.Skip(calls), c => c.Method == "ShowMessageBox" && ((string)c.Args[1]).Contains("A assinatura do documento FT FTCLI/2 é inválida"));
+        Assert.Empty(Directory.GetFiles(folder));
     }
 
     [Fact]
@@ -265,7 +304,7 @@ public class SaftTests
     [Fact]
     public async Task Saft_reports_reach_the_page_printer_and_AT_credentials_follow_the_licence()
     {
-        await Documents();
+        var docs = await Documents();
         string jobs = Directory.CreateTempSubdirectory("jobs").FullName;
         using var printer = new Stub("PrinterServer", $"--out {jobs} --port {{port}}");
         var cache = App.Resolve<ICacheService>();
@@ -285,6 +324,13 @@ public class SaftTests
         var files = Directory.GetFiles(jobs, $"{printer.Port}-*.prn").Where(f => new FileInfo(f).Length > 0).ToArray();
         Assert.Equal(4, files.Length);
         Assert.All(files, f => Assert.StartsWith("%PDF", Encoding.ASCII.GetString(File.ReadAllBytes(f), 0, 4)));
+        // The period ends with the chosen day (today): the SAF-T summary, the documents report and the documents
+        // list hold today's invoice, and the resume its totals.
+        string[] texts = files.Select(f => Encoding.Latin1.GetString(File.ReadAllBytes(f))).ToArray();
+        var ft = docs.Single(d => d.TypeId == DocumentType.FT);
+        Assert.Equal(3, texts.Count(t => t.Contains($"{ft.BillingNumber.Code}/{ft.Number}")));
+        decimal net = docs.Where(d => d.TypeId is DocumentType.FT or DocumentType.FS or DocumentType.FR).Sum(d => d.AffectedValue) - docs.Single(d => d.TypeId == DocumentType.NC).AffectedValue;
+        Assert.Single(texts, t => t.Contains("Totals.NetTotal: " + net.ToString("C", CultureInfo.CurrentCulture)));
         // The resume as bytes (the SAF-T mail's attachment) is the same PDF without a print job.
         var pdf = await App.Resolve<IPrintingService>().PrintResume(page.StartDate, page.EndDate, null, null, false, false, true);
         Assert.StartsWith("%PDF", Encoding.ASCII.GetString(pdf, 0, 4));

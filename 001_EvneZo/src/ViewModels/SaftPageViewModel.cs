@@ -281,25 +281,25 @@ namespace EvneZo.ViewModels
         [RelayCommand]
         private async Task OnPrintSAFTDocumentsReport()
         {
-            await PrintingService.PrintSAFTDocumentsReport(StartDate, EndDate, Customer, Supplier).CaptureContext();
+            await PrintingService.PrintSAFTDocumentsReport(StartDate, EndDate.EndOfDay(), Customer, Supplier).CaptureContext();
         }
 
         [RelayCommand]
         private async Task OnPrintBillingDocumentsReport()
         {
-            await PrintingService.PrintBillingDocumentsReport(StartDate, EndDate, Device?.Id, Device?.Name, payload.SelfBilling, Customer, Supplier).CaptureContext();
+            await PrintingService.PrintBillingDocumentsReport(StartDate, EndDate.EndOfDay(), Device?.Id, Device?.Name, payload.SelfBilling, Customer, Supplier).CaptureContext();
         }
 
         [RelayCommand]
         private async Task OnPrintMonthResumeA4()
         {
-            await PrintingService.PrintResume(StartDate, EndDate, Device?.Id, Device?.Name, false).CaptureContext();
+            await PrintingService.PrintResume(StartDate, EndDate.EndOfDay(), Device?.Id, Device?.Name, false).CaptureContext();
         }
 
         [RelayCommand]
         private async Task OnPrintMonthResumeRoll()
         {
-            await PrintingService.PrintResume(StartDate, EndDate, Device?.Id, Device?.Name, true, false).CaptureContext();
+            await PrintingService.PrintResume(StartDate, EndDate.EndOfDay(), Device?.Id, Device?.Name, true, false).CaptureContext();
         }
         #endregion Grid Commands
 
@@ -420,25 +420,25 @@ namespace EvneZo.ViewModels
         }
 
         /// <summary>
-        /// Post-processing for one generated file, in this order: existence check, validation
+        /// Post-processing for one generated file, in this order: validation check, existence
         /// check, email, AT submission or open folder, resume dialog. openFolder and showResume are
         /// true only for the plain sales file.
         /// </summary>
         private async Task ProcessSaftFile(Models.SaftV4.SaftPtFileV1_04_01 saftFile, string saftFileName, bool openFolder = false, bool showResume = false)
         {
-            // If generation did not write the file, the user is told the document could not be
-            // saved and nothing else happens.
-            if (!File.Exists(saftFileName))
-            {
-                _ = MainWindow.ShowMessageBox(AppResources.Info, AppResources.CannotSaveDocument, false, 20d, PackIconMaterialKind.InformationOutline, AlertType.Info);
-                return;
-            }
-
             // Any text in ValidationsErrors stops processing here. With validation errors no email
             // is sent, no AT submission runs and auditFile is not refreshed.
             if (!string.IsNullOrWhiteSpace(saftFile.ValidationsErrors.ToString()))
             {
                 _ = MainWindow.ShowMessageBox(AppResources.Validate, saftFile.ValidationsErrors.ToString(), false, 20d, PackIconMaterialKind.InformationOutline, AlertType.Info);
+                return;
+            }
+
+            // If generation did not write the file, the user is told the document could not be
+            // saved and nothing else happens.
+            if (!File.Exists(saftFileName))
+            {
+                _ = MainWindow.ShowMessageBox(AppResources.Info, AppResources.CannotSaveDocument, false, 20d, PackIconMaterialKind.InformationOutline, AlertType.Info);
                 return;
             }
 
@@ -551,7 +551,7 @@ namespace EvneZo.ViewModels
                     {
                         // The billing resume is rendered as bytes with no device filter, for the
                         // same period as the SAFT file.
-                        resume = await PrintingService.PrintResume(StartDate, EndDate, null, null, false, false, true).CaptureContext();
+                        resume = await PrintingService.PrintResume(StartDate, EndDate.EndOfDay(), null, null, false, false, true).CaptureContext();
                     }
                     List<string> attachments = new List<string>() { saftFileName };
 

@@ -131,6 +131,7 @@ public class SaftPtFileBase
         _log.LogInfo(message);
 
         ValidationsErrors.AppendLine(message);
+        ErrorFound = true;
     }
 
     protected void AddError(Exception message)

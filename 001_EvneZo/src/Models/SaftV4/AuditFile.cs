@@ -170,6 +170,16 @@ namespace EvneZo.Models.SaftV4
         [XmlIgnore]
         public string BillingAddressCountry { get => BillingAddress?.Country; set => (BillingAddress ??= new AddressStructure()).Country = value; }
 
+        // The stored (encrypted) address columns that SaftGetCustomersV4 decrypts with the key of AddressDeviceId.
+        [XmlIgnore]
+        public int AddressDeviceId { get; set; }
+
+        [XmlIgnore]
+        public string AddressDetailEcp { get; set; }
+
+        [XmlIgnore]
+        public string ZipCodeIdEcp { get; set; }
+
         // SaftGetCustomersV4 takes Distinct() of one row per document: a customer is one CustomerID.
         public override bool Equals(object obj) => obj is Customer other && string.Equals(CustomerID, other.CustomerID, StringComparison.Ordinal);
 

@@ -2233,8 +2233,8 @@ namespace EvneZo.Models.SaftV4
         /// <param name="auditFile">Ficheiro SAFT</param>
         private void ValidateSaftHash(AuditFile auditFile)
         {
-            // Every message the hash service returns is logged as an error. AddError is assumed to
-            // set ErrorFound, which then stops the file from being written.
+            // Every message the hash service returns is logged as an error. AddError sets
+            // ErrorFound, which then stops the file from being written.
             IEnumerable<string> erros = hashService.ValidateSaftHash(auditFile.SourceDocuments);
 
             if (erros.Any())

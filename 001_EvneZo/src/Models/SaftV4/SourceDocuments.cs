@@ -299,6 +299,30 @@ namespace EvneZo.Models.SaftV4
 
         [XmlIgnore]
         public SAFTPTSourceBilling DocumentStatusSourceBilling { get => DocumentStatus?.SourceBilling ?? default; set => (DocumentStatus ??= new()).SourceBilling = value; }
+
+        [XmlIgnore]
+        public string ShipToAddressDetail { get => ShipTo?.Address?.AddressDetail; set => ((ShipTo ??= new()).Address ??= new()).AddressDetail = value; }
+
+        [XmlIgnore]
+        public string ShipToCity { get => ShipTo?.Address?.City; set => ((ShipTo ??= new()).Address ??= new()).City = value; }
+
+        [XmlIgnore]
+        public string ShipToPostalCode { get => ShipTo?.Address?.PostalCode; set => ((ShipTo ??= new()).Address ??= new()).PostalCode = value; }
+
+        [XmlIgnore]
+        public string ShipToCountry { get => ShipTo?.Address?.Country; set => ((ShipTo ??= new()).Address ??= new()).Country = value; }
+
+        [XmlIgnore]
+        public string ShipFromAddressDetail { get => ShipFrom?.Address?.AddressDetail; set => ((ShipFrom ??= new()).Address ??= new()).AddressDetail = value; }
+
+        [XmlIgnore]
+        public string ShipFromCity { get => ShipFrom?.Address?.City; set => ((ShipFrom ??= new()).Address ??= new()).City = value; }
+
+        [XmlIgnore]
+        public string ShipFromPostalCode { get => ShipFrom?.Address?.PostalCode; set => ((ShipFrom ??= new()).Address ??= new()).PostalCode = value; }
+
+        [XmlIgnore]
+        public string ShipFromCountry { get => ShipFrom?.Address?.Country; set => ((ShipFrom ??= new()).Address ??= new()).Country = value; }
     }
 
     [Serializable]

@@ -393,6 +393,18 @@ namespace EvneZo.Services.Database
 					c.CompanyName = CryptoString.Decrypt(c.CompanyName, key);
 					c.CustomerTaxID = CryptoString.Decrypt(c.CustomerTaxID, key);
 				}
+				// The billing address is encrypted with its own device's key: the detail, and the zip
+				// code id of an address encrypted after a sync (its plain ZipCodeId is then 1).
+				if (localSettings.Devices.TryGetValue(c.AddressDeviceId, out string addressKey))
+				{
+					string detail = CryptoString.Decrypt(c.AddressDetailEcp, addressKey);
+					if (!string.IsNullOrWhiteSpace(detail))
+						c.BillingAddressAddressDetail = detail.Substring(0, Math.Min(210, detail.Length));
+					if (int.TryParse(CryptoString.Decrypt(c.ZipCodeIdEcp, addressKey), out int zipCodeId) && conn.QueryFirstOrDefault<SaftV4.AddressStructure>(
+						"SELECT CONCAT(z.Code, '-', z.ZipCodeExtension) AS PostalCode, COALESCE(d.Name, 'Desconhecido') AS City FROM ZipCode z LEFT JOIN District d ON d.Id = z.DistrictId WHERE z.Id = @zipCodeId AND z.Id > 1;",
+						new { zipCodeId }) is { } zipCode)
+						(c.BillingAddressPostalCode, c.BillingAddressCity) = (zipCode.PostalCode, zipCode.City);
+				}
 			}
 
 			return customers.ToArray();
