@@ -1,5 +1,6 @@
 using System.Diagnostics;
 using System.Net.Sockets;
+using Dapper;
 using EvneZo.Interfaces;
 using EvneZo.Models;
 using EvneZo.Resources.Strings;
@@ -7,6 +8,7 @@ using EvneZo.ViewDialogModels;
 using EvneZo.ViewModels;
 using MailKit;
 using MailKit.Net.Imap;
+using Microsoft.Data.Sqlite;
 using Xunit;
 
 namespace EvneZo.App.Tests;
@@ -45,15 +47,13 @@ public sealed class SaftMailTests
                 catch (SocketException) when (DateTime.Now < until && !server.HasExited) { await Task.Delay(250); }
             }
 
-            // Mail settings as the credentials dialog saves them, encrypted with the device key.
-            var settings = App.Resolve<ILocalSettingsManager>();
-            var local = settings.GetLocalSettings();
-            local.Devices[0] = "chave-do-posto";
-            settings.SaveLocalSettings(local);
+            // Mail settings as the credentials dialog saves them, encrypted with the device's key.
             var credentials = db.GetMailCredentials() ?? new EmailConfig();
             credentials.Name = "Loja Demo"; credentials.Email = "loja@pos-demo.example"; credentials.SmtpHost = "127.0.0.1"; credentials.SmtpPort = smtp;
             credentials.SmtpUsername = "saft"; credentials.SmtpPassword = "secret"; credentials.UseSSL = false; credentials.StartTls = false;
             db.UpdateMailCredentials(credentials);
+            using (var stored = new SqliteConnection($"Data Source={new LocalSettings().DatabaseFolderTrainingMode};Pooling=False"))
+                Assert.NotEqual("secret", stored.ExecuteScalar<string>("SELECT SmtpPassword FROM EmailConfig;"));
             db.UpdateMailContacts(new[] { new MailContacts { Name = "Contabilista", Email = "contas@gabinete.example" } });
 
             var cache = App.Resolve<ICacheService>();

@@ -82,11 +82,6 @@ public sealed class OutsideServicesTests
         SAFESettings.Credentials = new Models.SAFE.BasicAuth { ClientName = "EvneZo ERP", Username = "evnezo", Password = "evnezo" };
         Seed();
         var store = App.Resolve<IDatabaseService>();
-        // The tokens are kept encrypted with the installation's key (device slot 0).
-        var settings = App.Resolve<ILocalSettingsManager>();
-        var local = settings.GetLocalSettings();
-        local.Devices.TryAdd(0, "f3b1c2d4e5a6978812345678abcdef01");
-        settings.SaveLocalSettings(local);
         DialogWebBrowserViewModel browser = null;
         App.Instance.Shell.Answers["ShowDialog"] = a => { browser = a[0] as DialogWebBrowserViewModel; return (bool?)true; };
 
@@ -99,6 +94,7 @@ public sealed class OutsideServicesTests
         using var signIn = await http.GetAsync(browser.Url);
         await browser.NavigatedAsync(signIn.Headers.Location!.ToString());
 
+        // The account is stored and read back with the device's key.
         Config config = await store.GetSafeConfig(cache.Organization.Id);
         Assert.False(string.IsNullOrEmpty(config?.AccessToken));
         Assert.False(string.IsNullOrEmpty(config.CredentialID));
@@ -110,7 +106,5 @@ public sealed class OutsideServicesTests
         // Cancelled at SAFE too: the account's token no longer reads its credentials.
         await Assert.ThrowsAnyAsync<Exception>(() => App.Resolve<IDocumentSignSAFE>().GetCredentialID(config));
         App.Instance.Shell.Answers.Clear();
-        local.Devices.Remove(0);
-        settings.SaveLocalSettings(local);
     }
 }

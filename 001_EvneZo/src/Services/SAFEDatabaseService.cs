@@ -50,9 +50,9 @@ namespace EvneZo.Services
                 config = new Config();
             config.CredentialID = credentialID;
             config.ValidUntil = validUntil;
-            // The PIN comes from device slot 0 of the local settings. Without it nothing is
-            // written, and the call still completes normally.
-            if (!_localSettingsManager.GetLocalSettings().Devices.TryGetValue(0, out var pin))
+            // The PIN is the device's key (the first device entry of the local settings). Without
+            // it nothing is written, and the call still completes normally.
+            if (_localSettingsManager.GetLocalSettings().Devices.Values.FirstOrDefault() is not string pin)
             {
                 return;
             }
@@ -149,7 +149,7 @@ VALUES
                 .ConfigureAwait(false);
             if (config == null)
                 config = new Config();
-            if (!_localSettingsManager.GetLocalSettings().Devices.TryGetValue(0, out var pin))
+            if (_localSettingsManager.GetLocalSettings().Devices.Values.FirstOrDefault() is not string pin)
             {
                 return;
             }
@@ -203,7 +203,7 @@ WHERE OrganizationId=@OrganizationId;", config)
 
             if (config == null)
                 return null!;
-            if (!_localSettingsManager.GetLocalSettings().Devices.TryGetValue(0, out var pin))
+            if (_localSettingsManager.GetLocalSettings().Devices.Values.FirstOrDefault() is not string pin)
             {
                 return null!;
             }
@@ -219,7 +219,7 @@ WHERE OrganizationId=@OrganizationId;", config)
         /// </summary>
         public async Task UpdateSafeConfig(Config config)
         {
-            if (!_localSettingsManager.GetLocalSettings().Devices.TryGetValue(0, out var pin))
+            if (_localSettingsManager.GetLocalSettings().Devices.Values.FirstOrDefault() is not string pin)
             {
                 return;
             }

@@ -466,9 +466,9 @@ WHERE MeasureUnitId=@Id AND MeasureUnitDeviceId=@DeviceId;",
 
         public EmailConfig? DecryptEmailConfig(EmailConfig emailConfig)
         {
-            // The key for device 0 protects the mail settings. Without that key, the stored values
-            // are returned unchanged.
-            if (!GetLocalSettings().Devices.TryGetValue(0, out var key))
+            // The device's key (the first device entry) protects the mail settings. Without that
+            // key, the stored values are returned unchanged.
+            if (GetLocalSettings().Devices.Values.FirstOrDefault() is not string key)
             {
                 return emailConfig;
             }
@@ -516,9 +516,9 @@ WHERE Id=@Id;", mailCredentials);
                 return default;
             }
 
-            // Without a device-0 key the credentials are saved as they are, and reading them back
+            // Without a device key the credentials are saved as they are, and reading them back
             // returns them as they are.
-            if (!GetLocalSettings().Devices.TryGetValue(0, out var key))
+            if (GetLocalSettings().Devices.Values.FirstOrDefault() is not string key)
             {
                 return credentials;
             }
