@@ -22,8 +22,9 @@ public class ETaxFreeTests
         form.EtaxFree.TravelerCardNumber = "P1234567";
         form.EtaxFree.TravelerCardType = "PASSAPORTE";
         form.EtaxFree.TravelerBirthdate = new DateTime(1980, 5, 1);
-        // The country list comes from the vendor's data files, absent here: the codes as the pickers set them.
-        form.EtaxFree.TravelerCardCountry = form.EtaxFree.TravelerResidenceCountry = "US";
+        // The country list comes from the vendor's data files, absent here: the codes as the pickers set them. A French
+        // passport of a traveller living in Angola: the AT refuses a residence inside the EU.
+        (form.EtaxFree.TravelerCardCountry, form.EtaxFree.TravelerResidenceCountry) = ("FR", "AO");
         form.CloseDialogCommand.Execute(null);
         Assert.Equal(AppResources.CheckLinesWithNoProductClass, form.Message);
         form.EtaxFree.Lines.First().ProductClass = "VES";
@@ -41,11 +42,13 @@ public class ETaxFreeTests
         var sent = (await till.Db.GetETaxFreeRangeAsync(100, 0)).Single(r => r.DocumentHeaderId == sale.Id);
         Assert.StartsWith("TF", sent.TaxFreeCommCode);
         Assert.Contains("C:P1234567", sent.QrCode);
-        Assert.Single(till.Printed(1));
+        Assert.Contains("RegistryCode: " + sent.TaxFreeCommCode, Assert.Single(till.Printed(1)));
 
         await resume.FileXmlCommand.ExecuteAsync(null);
         string xml = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Desktop), $"{sale.TypeId}_{sale.Number}_eTaxFree.xml");
-        Assert.Contains("P1234567", File.ReadAllText(xml));
+        var buyer = System.Xml.Linq.XDocument.Load(xml).Descendants().Single(e => e.Name.LocalName == "Buyer");
+        Assert.Equal(("P1234567", "AO", "1980-05-01"), (buyer.Descendants().Single(e => e.Name.LocalName == "Number").Value,
+            buyer.Elements().Single(e => e.Name.LocalName == "ResidenceCountryCode").Value, buyer.Elements().Single(e => e.Name.LocalName == "BirthDate").Value));
 
         await resume.CancelCommand.ExecuteAsync(null);
         Assert.NotNull((await till.Db.GetETaxFreeRangeAsync(100, 0)).Single(r => r.DocumentHeaderId == sale.Id).AnnulmentDateTime);

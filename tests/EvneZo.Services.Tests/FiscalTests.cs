@@ -1,8 +1,8 @@
 using System.Security.Cryptography;
-using System.Text.RegularExpressions;
 using EvneZo.AT.Client;
 using EvneZo.Interfaces;
 using EvneZo.Models;
+using EvneZo.ViewModels;
 using TransportDocument = EvneZo.Models.WebServiceAT.TransportDocument;
 using TransporteAddress = EvneZo.Models.WebServiceAT.TransporteAddress;
 using TransporteDocumentLine = EvneZo.Models.WebServiceAT.TransporteDocumentLine;
@@ -67,21 +67,34 @@ public sealed class FiscalTests : IDisposable
 
     private static ETaxFree TaxFree() => new()
     {
-        TravelerName = "John Smith", TravelerCardType = "PASSAPORTE", TravelerCardNumber = "P" + Guid.NewGuid().ToString("N")[..7], TravelerCardCountry = "US",
+        TravelerName = "John Smith", TravelerCardType = "PASSAPORTE", TravelerCardNumber = "P" + Guid.NewGuid().ToString("N")[..7], TravelerCardCountry = "US", TravelerResidenceCountry = "US",
         TravelerBirthdate = new DateTime(1980, 5, 1),
         Lines = new[] { new ETaxFreeLine { ProductClass = "VES", ProductDescription = "Casaco", Quantity = 1, TaxBaseTotal = 100, TaxPercentage = 23, TaxAmount = 23 } },
     };
 
     [Fact]
-    public async Task A_series_is_registered_and_an_invoice_with_its_ATCUD_is_accepted()
+    public async Task A_new_series_saved_on_the_billing_numbers_page_is_registered_and_an_invoice_with_its_ATCUD_is_accepted()
     {
+        var db = App.Resolve<IDatabaseRepository>();
+        Assert.Equal(string.Empty, await db.InitDatabaseTrainingModeAsync("demo:loja@pos-demo.example"));
+        await new LoginPageViewModel { Username = "admin", Password = "x" }.LoginCommand.ExecuteAsync(null);
+        FiscalComunication fiscal = Fiscal();
+        (fiscal.Id, fiscal.OrganizationId, fiscal.ComunicateBillingNumbers) = (1, 1, true);
+        db.UpdateFiscalComunication(fiscal);
+        // A new series as the server sends it, without a validation code; the user saves it on the page.
         BillingNumber series = Series(DocumentType.FT);
-        var answer = await service.RegisterBillingNumberAsync(series, "SI", "1", Fiscal(), false);
-        Match code = Regex.Match(answer.infoResultOper.msgResultOper, "Código de validação: (\\w+)\\.");
-        Assert.True(code.Success, answer.infoResultOper.msgResultOper);
+        (series.Id, series.DeviceId, series.OrganizationId, series.DemoMode, series.IsActive, series.EndDate) = (20, 1, 1, true, true, DateTime.Today.AddYears(1));
+        await db.InitDbBillingDataAsync(new BillingData { BillingNumber = new[] { series } }, false);
+        var page = new BillingNumbersPageViewModel();
+        await page.OnInitAsync(null);
+        page.SelectedRecord = page.Records.Single(b => b.Id == series.Id);
+        await page.SaveCommand.ExecuteAsync(null);
+        series = db.GetBillingNumber(series.Id);
+        Assert.Matches("^[A-Z0-9]{8}$", series.ATCode);
 
+        // An invoice of the series carries the code in its ATCUD (as saving sets it), which the AT matches to the series.
         DocumentHeader invoice = Document(DocumentType.FT, series);
-        invoice.ATCUD = code.Groups[1].Value + "-1";
+        invoice.ATCUD = invoice.GetATCUD();
         ResponseType sent = await service.RegisterInvoiceAsync(invoice, Fiscal(), false, false);
         Assert.True(sent.CodigoResposta == 0, sent.Mensagem);
         // The same invoice a second time is refused as already registered.

@@ -921,7 +921,7 @@ namespace EvneZo.Services
                         Number = eTaxFree.TravelerCardNumber,
                         Type = docType
                     },
-                    ResidenceCountryCode = eTaxFree.TravelerCardCountry,
+                    ResidenceCountryCode = eTaxFree.TravelerResidenceCountry,
                     TaxRegistrationNumber = eTaxFree.TravelerTaxID,
                     BirthDate = eTaxFree.TravelerBirthdate
                 };
@@ -1076,9 +1076,10 @@ namespace EvneZo.Services
                     Number = eTaxFree.TravelerCardNumber,
                     Type = docType
                 },
-                ResidenceCountryCode = eTaxFree.TravelerCardCountry,
+                ResidenceCountryCode = eTaxFree.TravelerResidenceCountry,
                 TaxRegistrationNumber = eTaxFree.TravelerTaxID,
-                BirthDate = eTaxFree.TravelerBirthdate
+                BirthDate = eTaxFree.TravelerBirthdate,
+                BirthDateSpecified = true
             };
 
             ETaxFreeXml.InvoiceIdentifiersType atInvoice = new ETaxFreeXml.InvoiceIdentifiersType

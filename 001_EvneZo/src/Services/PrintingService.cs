@@ -152,7 +152,7 @@ namespace EvneZo.Services
                 Models.ETaxFree taxFree = document.ETaxFree ?? new Models.ETaxFree();
                 var data = new Reports.Entities.ETaxFree
                 {
-                    RegistryCode = taxFree.RegistryCode,
+                    RegistryCode = taxFree.TaxFreeCommCode,
                     RegistryDate = taxFree.RegistryDate.ToString("g", CultureInfo.CurrentCulture),
                     QrCode = taxFree.QrCode,
                     TravelerName = taxFree.TravelerName,

@@ -182,7 +182,8 @@ namespace EvneZo.AT.Client.SeriesWS {
         public EvneZo.AT.Client.SeriesWS.seriesResp anularSerieResp;
     }
     
-    // Answer of registarSerie, finalizarSerie and anularSerie. Only the result message is read.
+    // Answer of registarSerie, finalizarSerie and anularSerie. The result message and the series'
+    // validation code are read.
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://at.gov.pt/")]
@@ -190,6 +191,18 @@ namespace EvneZo.AT.Client.SeriesWS {
         
         [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public operationResultInfo infoResultOper { get; set; }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public seriesInfo infoSerie { get; set; }
+    }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://at.gov.pt/")]
+    public partial class seriesInfo {
+        
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public string codValidacaoSerie { get; set; }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
