@@ -1,6 +1,8 @@
+using System.Xml.Linq;
 using EvneZo.Models;
 using EvneZo.Resources.Strings;
 using EvneZo.ViewDialogModels;
+using EvneZo.ViewModels;
 using Xunit;
 
 namespace EvneZo.App.Tests;
@@ -15,8 +17,8 @@ public class TransportTests
         guide.Transport = new Models.TransportDocument
         {
             CargoDate = DateTime.Now.AddMinutes(5), VehicleID = "AA-00-BB",
-            ShipFromAddress = new Address { DetailAddress = "Rua A 1", CountryId = 175, PostalCodeId = 1 },
-            ShipToAddress = new Address { DetailAddress = "Rua B 2", CountryId = 175, PostalCodeId = 1 },
+            ShipFromAddress = new Address { DetailAddress = "Rua A 1", CountryId = 175, PostalCodeId = 2 },
+            ShipToAddress = new Address { DetailAddress = "Rua B 2", CountryId = 175, PostalCodeId = 2 },
         };
         till.Save(guide);
         string result = Path.Combine(App.Instance.Home, "result.xml");
@@ -36,5 +38,18 @@ public class TransportTests
         await vm.ImportSaftCommand.ExecuteAsync(null);
         Assert.Equal("ATX123", (await till.Db.GetBillingTransportAsync(guide.Id, guide.DeviceId)).DocumentCode);
         Assert.Contains(till.Shell.Calls, c => c.Method == "SetTextAsync" && (string)c.Args[0] == "Linha 3: NIF inválido" + Environment.NewLine);
+
+        // The day's SAF-T carries the guide's ship-to and ship-from addresses (the demo's postal code; validation off,
+        // as the till's documents are signed with a throwaway key).
+        string folder = Directory.CreateTempSubdirectory("saft").FullName;
+        till.Shell.Answers["ChooseFolder"] = _ => folder;
+        till.Shell.Answers["ShowDialog"] = _ => true;
+        var saft = new SaftPageViewModel();
+        saft.OnInit(new SaftViewPayload { StartDate = DateTime.Today, EndDate = DateTime.Today });
+        (saft.SaftFolder, saft.ValidateFile) = (null, false);
+        await saft.GenerateSaftCommand.ExecuteAsync(null);
+        XNamespace ns = "urn:OECD:StandardAuditFile-Tax:PT_1.04_01";
+        var movement = XDocument.Load(Directory.GetFiles(folder, "*.xml").Single()).Descendants(ns + "StockMovement").Single(m => m.Element(ns + "DocumentNumber")!.Value == $"GT {guide.BillingNumber.Code}/{guide.Number}");
+        Assert.Equal(("Rua B 2", "Rua A 1"), (movement.Element(ns + "ShipTo")!.Descendants(ns + "AddressDetail").Single().Value, movement.Element(ns + "ShipFrom")!.Descendants(ns + "AddressDetail").Single().Value));
     }
 }

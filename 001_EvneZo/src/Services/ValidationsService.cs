@@ -248,6 +248,7 @@ namespace EvneZo.Services
             address ??= new Address();
             transport.ShipToAddress = new Address()
             {
+                ZipCodeId = address.ZipCodeId,
                 BuildingNumber = address.BuildingNumber,
                 FloorNumber = address.FloorNumber,
                 DetailAddress = address.DetailAddress,
