@@ -4,7 +4,11 @@ namespace EvneZo.Models;
 
 public sealed class LocalSettings
 {
-    public string AppLocalCode { get; set; }
+    /// <summary>
+    /// The device's own code (a Guid in Base64), made when the settings are first created and kept
+    /// with them.
+    /// </summary>
+    public string AppLocalCode { get; set; } = Convert.ToBase64String(Guid.NewGuid().ToByteArray());
     public string AppServerCode { get; set; }
     /// <summary>
     /// Default is a "EvneZo backups" folder under the user's personal folder. It is not created

@@ -173,13 +173,26 @@ public sealed class ApiService : IApiService
     public async Task<bool> AuthenticateLocalAsync(string username, string password)
     {
         // The status message shows a local login attempt. On success the user becomes the cached
-        // current user; on failure the message is switched to the failure text.
+        // current user and the session the pages need is loaded afresh: the organisation, this
+        // device with the roll printer, scale and customer display chosen in its settings, the
+        // document types and, as after a refresh, the customer/supplier/card cache. On failure the
+        // message is switched to the failure text.
         ConnectionMessage = AppResources.LoginLocal;
         var user = await databaseRepository.VerifyHashedPasswordAsync(username, password).ConfigureAwait(false);
 
         if (user is not null)
         {
             cacheService.CurrentUser = user;
+            cacheService.Organization = null;
+            cacheService.LocalDevice = null;
+            cacheService.DocumentTypes = null;
+            databaseRepository.GetCurrentOrganization();
+            var device = databaseRepository.LocalDeviceGet();
+            cacheService.RollPrinter = databaseRepository.LocalRollPrinterGet(device.RollPrinterId ?? 0);
+            cacheService.Scale = databaseRepository.GetLocalScale(device.ScalesId ?? 0);
+            cacheService.CustomerDisplay = databaseRepository.GetLocalCustomerDisplay(device.CustomerDisplayId ?? 0);
+            databaseRepository.GetBillingDocumentTypes();
+            await databaseRepository.ResetCacheAsync().ConfigureAwait(false);
             return true;
         }
 

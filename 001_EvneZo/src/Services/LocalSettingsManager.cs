@@ -30,7 +30,8 @@ namespace EvneZo.Services
         }
 
         /// <summary>
-        /// The defaults of LocalSettings when nothing has been saved yet.
+        /// The defaults of LocalSettings when nothing has been saved yet; they are saved then, so
+        /// the device's code made with them is kept.
         /// </summary>
         public LocalSettings GetLocalSettings()
         {
@@ -38,7 +39,9 @@ namespace EvneZo.Services
             {
                 if (!File.Exists(filePath))
                 {
-                    return new LocalSettings();
+                    var created = new LocalSettings();
+                    SaveLocalSettings(created);
+                    return created;
                 }
 
                 return JsonConvert.DeserializeObject<LocalSettings>(File.ReadAllText(filePath)) ?? new LocalSettings();

@@ -21,7 +21,7 @@ namespace EvneZo.ViewModels
 
         public override async Task GetRecordsPageAsync()
         {
-            Records = await DatabaseRepository.GetCustomersAllAsync(Search, Skip, Take, null, null, SortDirection.NONE);
+            Records = await DatabaseRepository.GetCustomersAllAsync(Search, Skip, Take, new FilterDataGridCustomer(), null, SortDirection.NONE);
             await base.GetRecordsPageAsync();
         }
 
