@@ -45,10 +45,7 @@ public class DataRulesTests
         local.Devices[0] = local.Devices[1] = "00112233445566778899aabbccddeeff";
         settings.SaveLocalSettings(local);
         Assert.Equal(string.Empty, await Db.InitDatabaseTrainingModeAsync("demo:restaurante@pos-demo.example"));
-        Cache.CurrentUser = Db.UserGetByUsername("admin");
-        Cache.Organization = Db.GetCurrentOrganization();
-        // The customer cache, as the login's refresh builds it once the data is in place.
-        await Db.ResetCacheAsync();
+        await App.SignInAsync();
     }
 
     private static DocumentLine Line(decimal unitPrice, decimal vat = 13, string exemption = null) => new()

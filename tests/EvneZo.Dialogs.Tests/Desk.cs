@@ -26,8 +26,7 @@ public sealed class Desk : IDisposable
         }
         Assert.Equal(string.Empty, Db.InitDatabaseTrainingModeAsync("demo:restaurante@pos-demo.example").Result);
         Db.InitDbDevices(new[] { new ApiDevice { Id = 1, DeviceLocalId = new Guid("6f1c2a3b-0d4e-4f5a-9b8c-7d6e5f4a3b2c"), Name = "POS 1" } });
-        Cache.Organization = Db.GetCurrentOrganization();
-        Cache.CurrentUser = Db.GetUsersActive().First();
+        Task.Run(() => App.SignInAsync()).Wait();
         Shell.Answers.Clear();
         Shell.Calls.Clear();
     }

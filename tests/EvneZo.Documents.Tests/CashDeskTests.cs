@@ -9,7 +9,6 @@ public class CashDeskTests
     public async Task Closing_the_cash_desk_saves_the_count_and_prints_the_closing_report_on_the_roll()
     {
         using var till = new Till();
-        till.Cache.CurrentUser.SimpleOpenCloseCashDesk = false;
         var desk = await till.Db.WorkingCaskDeskAddAsync(50m);
         till.Shell.Answers["ShowDialog"] = a =>
         {

@@ -13,7 +13,7 @@ public class CurrentAccountTests
     public async Task Current_account_prints_the_opening_balance_pays_a_document_and_settles_small_differences()
     {
         using var till = new Till();
-        till.Cache.PrintConfiguration.ShowPrintPreview = true;
+        till.Db.UpdatePrintingConfiguration(new PrintConfiguration { ShowPrintPreview = true });
         var products = till.Products;
         var before = till.Document(DocumentType.FT, null, (products[0], 2));
         Thread.Sleep(1100);

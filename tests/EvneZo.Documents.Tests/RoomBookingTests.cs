@@ -11,8 +11,7 @@ public class RoomBookingTests
     [Fact]
     public async Task A_room_is_booked_only_with_an_open_cash_desk_then_billed_and_cleaned()
     {
-        using var till = new Till();
-        till.Cache.LocalDevice.MustUseWorkingCashDesk = true;
+        using var till = new Till(options: d => d.MustUseWorkingCashDesk = true);
         till.Shell.Answers["ShowMessageBox"] = a => true;
         till.Shell.Answers["ShowDialog"] = a =>
         {

@@ -18,7 +18,7 @@ public sealed class Till : IDisposable
     public ICacheService Cache { get; } = App.Resolve<ICacheService>();
     public Shell Shell => App.Instance.Shell;
 
-    public Till(string demo = "demo:restaurante@pos-demo.example")
+    public Till(string demo = "demo:restaurante@pos-demo.example", Action<LocalDevice> options = null)
     {
         string key = Path.Combine(App.Instance.Home, "Documents", "EvneZo ERP", "signature.key");
         if (!File.Exists(key))
@@ -31,16 +31,15 @@ public sealed class Till : IDisposable
         Assert.Equal(string.Empty, Db.InitDatabaseTrainingModeAsync(demo).Result);
         // The device registered with the server: its key encrypts the customer fields of documents.
         Db.InitDbDevices(new[] { new ApiDevice { Id = 1, DeviceLocalId = new Guid("6f1c2a3b-0d4e-4f5a-9b8c-7d6e5f4a3b2c"), Name = "POS 1" } });
-        Cache.Organization = Db.GetCurrentOrganization();
-        Cache.CurrentUser = Db.GetUsersActive().First();
-        // A desk left open by an earlier test is closed: the till starts without one.
-        if (Db.GetWorkingCashDeskOpened(Cache.CurrentUser.UserId) is WorkingCashDesk open) Db.CloseWorkingCaskDeskAsync(open).Wait();
         Jobs = Directory.CreateTempSubdirectory("jobs").FullName;
         Printer = new Stub("PrinterServer", $"--out {Jobs} --port {{port}}");
-        Cache.LocalDevice.PrinterNameA4 = Cache.LocalDevice.PrinterNameA5 = $"127.0.0.1:{Printer.Port}";
-        Cache.RollPrinter = new RollPrinter { PrintPosLan = true, PrintRawInput = true, PosPrinterLanAddress = "127.0.0.1", PosPrinterLanPort = Printer.Port };
-        Cache.PrintConfiguration = Db.GetPrintConfigurations() ?? new PrintConfiguration();
-        Cache.PrintConfiguration.ShowPrintPreview = false;
+        // The device's page and roll printers saved as its settings page saves them, then the sign-in.
+        App.SaveDevice(d => { d.PrinterNameA4 = d.PrinterNameA5 = $"127.0.0.1:{Printer.Port}"; options?.Invoke(d); },
+            new RollPrinter { PrintPosLan = true, PrintRawInput = true, PosPrinterLanAddress = "127.0.0.1", PosPrinterLanPort = Printer.Port });
+        Db.UpdatePrintingConfiguration(new PrintConfiguration { ShowPrintPreview = false });
+        Task.Run(() => App.SignInAsync()).Wait();
+        // A desk left open by an earlier test is closed: the till starts without one.
+        if (Db.GetWorkingCashDeskOpened(Cache.CurrentUser.UserId) is WorkingCashDesk open) Db.CloseWorkingCaskDeskAsync(open).Wait();
         Shell.Answers.Clear();
         Shell.Calls.Clear();
     }

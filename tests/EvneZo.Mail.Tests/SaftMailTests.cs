@@ -56,9 +56,9 @@ public sealed class SaftMailTests
             db.UpdateMailCredentials(credentials);
             db.UpdateMailContacts(new[] { new MailContacts { Name = "Contabilista", Email = "contas@gabinete.example" } });
 
-            var cache = App.Resolve<ICacheService>();
-            cache.Organization ??= db.GetCurrentOrganization();
-            db.LocalDeviceGet().SaftFolder = Directory.CreateTempSubdirectory("saft").FullName;
+            string saft = Directory.CreateTempSubdirectory("saft").FullName;
+            App.SaveDevice(d => d.SaftFolder = saft);
+            await App.SignInAsync();
 
             DialogMailMessageViewModel dialog = null;
             app.Shell.Answers["ShowDialog"] = a =>
@@ -75,7 +75,7 @@ public sealed class SaftMailTests
 
             var boxes = app.Shell.Calls.Where(c => c.Method == "ShowMessageBox").Select(c => (string)c.Args[1]).ToList();
             Assert.True(boxes.Contains(AppResources.EmailSendOk), string.Join("\n", boxes));
-            string file = Directory.GetFiles(cache.LocalDevice.SaftFolder, "*.xml").Single();
+            string file = Directory.GetFiles(saft, "*.xml").Single();
             using var client = new ImapClient();
             await client.ConnectAsync("127.0.0.1", imap, MailKit.Security.SecureSocketOptions.None);
             await client.AuthenticateAsync("saft", "secret");

@@ -15,18 +15,18 @@ public class DeviceTests
     [InlineData(ScaleProtocol.DELTA)]
     public async Task Weighed_product_takes_its_quantity_from_the_scale(ScaleProtocol protocol)
     {
-        var device = await Till.StartAsync("demo:frutaria@pos-demo.example");
-        device.UseScale = true;
         using var pair = protocol == ScaleProtocol.DELTA ? new Pty() : null;
-        int port = Stub.FreePort();
+        // The scales table keeps no IP or port, so a Dibal scale saved in the settings is reached
+        // at the connector's default, 127.0.0.1:9090.
+        const int port = 9090;
         // The service looks for a process named ScaleConnector, so Dibal's runs as its own program.
         using var scale = protocol == ScaleProtocol.DIBAL
             ? new StandIn("ScaleConnector", $"--port {port} --weight 1.250", apphost: true)
             : new StandIn("SerialScale", $"{pair.Device} DELTA --weight 1.250");
         Assert.True(scale.WaitFor(protocol == ScaleProtocol.DIBAL ? port.ToString() : "OPEN"), scale.Output);
-        Till.Cache.Scale = protocol == ScaleProtocol.DIBAL
-            ? new Scale { ComunitationProtocol = protocol, IP = "127.0.0.1", Port = port }
-            : new Scale { ComunitationProtocol = protocol, PortName = pair.App, BaudRate = 9600 };
+        await Till.StartAsync("demo:frutaria@pos-demo.example", d => d.UseScale = true, scale: protocol == ScaleProtocol.DIBAL
+            ? new Scale { ComunitationProtocol = protocol }
+            : new Scale { ComunitationProtocol = protocol, PortName = pair.App, BaudRate = 9600 });
         var pos = await Till.OpenAsync();
 
         await Till.AddAsync(pos, "FRU01");
@@ -41,22 +41,21 @@ public class DeviceTests
     [Fact]
     public async Task Cash_payment_goes_through_the_cash_machine_and_a_refused_one_saves_nothing()
     {
-        var device = await Till.StartAsync();
-        device.CoinerMachineType = CoinerMachineType.Cashlogy;
-        device.CoinerMachineIP = "127.0.0.1";
+        void Machine(int port) => App.SaveDevice(d => (d.CoinerMachineType, d.CoinerMachineIP, d.CoinerMachinePort) = (CoinerMachineType.Cashlogy, "127.0.0.1", port));
+        await Till.StartAsync();
         var pos = await Till.OpenAsync();
         await Till.AddAsync(pos, "VES01");
 
         using (var refusing = new Stub("Cashlogy", "--port {port} --refuse"))
         {
-            device.CoinerMachinePort = refusing.Port;
+            Machine(refusing.Port);
             var popup = Till.Pay(pos);
             await popup.PrintDocumentCommand.ExecuteAsync(null);
             Assert.Equal(0, popup.Document.Number);
         }
 
         using var cashlogy = new Stub("Cashlogy", "--port {port}");
-        device.CoinerMachinePort = cashlogy.Port;
+        Machine(cashlogy.Port);
         var sale = await PosSaleTests.PayCashAsync(pos, 12m);
         Assert.Equal(12m, sale.Total);
         Assert.True(cashlogy.WaitFor("PAID 1200"), cashlogy.Output);
@@ -66,11 +65,10 @@ public class DeviceTests
     [Fact]
     public async Task Customer_display_shows_the_total_and_change_of_the_sale()
     {
-        await Till.StartAsync();
         using var pair = new Pty();
         using var display = new StandIn("PoleDisplay", $"{pair.Device} --columns 20");
         Assert.True(display.WaitFor("OPEN"), display.Output);
-        Till.Cache.CustomerDisplay = new CustomerDisplay { PortName = pair.App, MaxColumns = 20, BaudRate = 9600 };
+        await Till.StartAsync(options: d => d.UseCustomerDisplay = true, display: new CustomerDisplay { PortName = pair.App, MaxColumns = 20, BaudRate = 9600 });
         var pos = await Till.OpenAsync();
         await Till.AddAsync(pos, "VES01");
 

@@ -15,10 +15,9 @@ public class PosSaleTests
     [Fact]
     public async Task Cash_sale_is_saved_signed_in_its_series_and_printed_on_the_roll()
     {
-        var device = await Till.StartAsync();
         string jobs = Directory.CreateTempSubdirectory("posjobs").FullName;
         using var printer = new Stub("PrinterServer", $"--out {jobs} --port {{port}}");
-        Till.Cache.RollPrinter = new RollPrinter { PrintPosLan = true, PrintRawInput = true, PosPrinterLanAddress = "127.0.0.1", PosPrinterLanPort = printer.Port, DoCutPaper = true };
+        await Till.StartAsync(rollPrinter: new RollPrinter { PrintPosLan = true, PrintRawInput = true, PosPrinterLanAddress = "127.0.0.1", PosPrinterLanPort = printer.Port, DoCutPaper = true });
         var customer = await Till.Db.CreateNewCustomer(175, new Customer { Name = "Ana Silva", TaxRegistrationNumber = "123456789", Address = new Address { DetailAddress = "Rua Direita 1" } });
         var pos = await Till.OpenAsync();
 

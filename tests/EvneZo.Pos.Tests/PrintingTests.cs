@@ -13,10 +13,9 @@ public class PrintingTests
     [Fact]
     public async Task A4_series_sale_prints_a_pdf_with_number_customer_and_total_on_the_page_printer()
     {
-        var device = await Till.StartAsync();
         string jobs = Directory.CreateTempSubdirectory("posjobs").FullName;
         using var printer = new Stub("PrinterServer", $"--out {jobs} --port {{port}}");
-        device.PrinterNameA4 = $"127.0.0.1:{printer.Port}";
+        await Till.StartAsync(options: d => d.PrinterNameA4 = $"127.0.0.1:{printer.Port}");
         var pos = await Till.OpenAsync();
         pos.BillingNumber.PaperSizeId = (int)ReportPaperSizes.A4;
         await Till.AddAsync(pos, "VES03");
@@ -36,16 +35,16 @@ public class PrintingTests
     [Fact]
     public async Task Cash_drawer_button_sends_the_kick_to_the_roll_printer_only_when_the_device_uses_a_drawer()
     {
-        var device = await Till.StartAsync();
         string jobs = Directory.CreateTempSubdirectory("posjobs").FullName;
         using var printer = new Stub("PrinterServer", $"--out {jobs} --port {{port}}");
-        Till.Cache.RollPrinter = new RollPrinter { PrintPosLan = true, PrintRawInput = true, PosPrinterLanAddress = "127.0.0.1", PosPrinterLanPort = printer.Port };
+        await Till.StartAsync(rollPrinter: new RollPrinter { PrintPosLan = true, PrintRawInput = true, PosPrinterLanAddress = "127.0.0.1", PosPrinterLanPort = printer.Port });
         var pos = await Till.OpenAsync();
         string kick = Encoding.Latin1.GetString(new byte[] { 0x1b, 0x70, 0, 25, 250 });
 
         pos.OpenCashDrawerCommand.Execute(null);
         Assert.DoesNotContain(kick, Till.PrinterJobs(jobs, printer.Port, kick, 2));
-        device.UseCashDrawer = true;
+        App.SaveDevice(d => d.UseCashDrawer = true);
+        pos = await Till.OpenAsync();
         pos.OpenCashDrawerCommand.Execute(null);
         Assert.Contains(kick, Till.PrinterJobs(jobs, printer.Port, kick));
     }

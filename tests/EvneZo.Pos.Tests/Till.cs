@@ -19,24 +19,20 @@ internal static class Till
 
     public static ICacheService Cache => App.Resolve<ICacheService>();
 
-    /// <summary>Reseeds the demo, signs in as admin and sets the device; no printers, scale or display.</summary>
-    public static async Task<LocalDevice> StartAsync(string demo = "demo:loja@pos-demo.example")
+    /// <summary>
+    /// Reseeds the demo, saves the device's settings as its settings page does (pay button and tables,
+    /// then the test's own; a roll printer, scale or display only when given; no print preview) and
+    /// signs in as admin.
+    /// </summary>
+    public static async Task StartAsync(string demo = "demo:loja@pos-demo.example", Action<LocalDevice> options = null,
+        RollPrinter rollPrinter = null, Scale scale = null, CustomerDisplay display = null)
     {
         _ = Key;
         Assert.Equal(string.Empty, await Db.InitDatabaseTrainingModeAsync(demo));
         App.Instance.Shell.Answers.Clear();
-        // The customer cache is rebuilt after the data changed, as after a database update.
-        Cache.LocalDevice ??= new LocalDevice();
-        await Db.ResetCacheAsync();
-        Assert.True(await App.Resolve<IApiService>().AuthenticateLocalAsync("admin", string.Empty));
-        Cache.Organization = Db.GetCurrentOrganization();
-        Cache.PrintConfiguration = new PrintConfiguration { ShowPrintPreview = false };
-        Cache.RollPrinter = null;
-        Cache.Scale = null;
-        Cache.CustomerDisplay = null;
-        Cache.OpenCashDrawerOnDocumentSave = null;
-        Cache.LocalDevice = new LocalDevice { ShowPayButton = true, UseTables = true };
-        return Cache.LocalDevice;
+        App.SaveDevice(d => { d.ShowPayButton = d.UseTables = true; options?.Invoke(d); }, rollPrinter, scale, display);
+        Db.UpdatePrintingConfiguration(new PrintConfiguration { ShowPrintPreview = false });
+        await App.SignInAsync();
     }
 
     public static async Task<PosSellingPageViewModel> OpenAsync(object data = null)

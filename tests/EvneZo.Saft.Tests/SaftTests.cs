@@ -39,9 +39,7 @@ public class SaftTests
             using (var rsa = RSA.Create(1024))
                 File.WriteAllText(HashGenerator.DefaultKeyPath, rsa.ExportRSAPrivateKeyPem());
             Assert.Equal(string.Empty, await Db.InitDatabaseTrainingModeAsync("demo:loja@pos-demo.example"));
-            Assert.True(await App.Resolve<IApiService>().AuthenticateLocalAsync("admin", ""));
-            var cache = App.Resolve<ICacheService>();
-            cache.Organization ??= Db.GetCurrentOrganization();
+            await App.SignInAsync();
             Db.LicenseGetAsync();
 
             var products = (await Db.ProductsGetAsync(0, 2, null, 0, 0, null)).Data.ToList();
@@ -91,8 +89,8 @@ public class SaftTests
             invoice.UpdateTotalsSummary();
             Assert.Equal(string.Empty, await Db.AddBillingDocumentAsync(invoice));
             selfBilling = (supplier, invoice);
-            // The customers and suppliers changed: the lists' cache is rebuilt, as after a data sync.
-            await Db.ResetCacheAsync();
+            // The customers and suppliers changed: signing in again rebuilds the lists' cache.
+            await App.SignInAsync();
             return issued = docs;
         }
         finally
@@ -268,10 +266,8 @@ public class SaftTests
         await Documents();
         string jobs = Directory.CreateTempSubdirectory("jobs").FullName;
         using var printer = new Stub("PrinterServer", $"--out {jobs} --port {{port}}");
-        var cache = App.Resolve<ICacheService>();
-        cache.PrintConfiguration = Db.GetPrintConfigurations() ?? new PrintConfiguration();
-        cache.PrintConfiguration.ShowPrintPreview = false;
-        cache.LocalDevice.PrinterNameA4 = $"127.0.0.1:{printer.Port}";
+        Db.UpdatePrintingConfiguration(new PrintConfiguration { ShowPrintPreview = false });
+        App.SaveDevice(d => d.PrinterNameA4 = $"127.0.0.1:{printer.Port}");
         var (page, _) = OpenPage();
         page.ChooseFolderCommand.Execute(null);
 

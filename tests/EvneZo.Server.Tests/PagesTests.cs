@@ -13,6 +13,10 @@ public class PagesTests
         var shell = App.Instance.Shell;
         var db = App.Resolve<IDatabaseRepository>();
         Assert.Equal(string.Empty, await db.InitDatabaseTrainingModeAsync("demo:loja@pos-demo.example"));
+        // Saved before the sign-in, which loads them: the organisation's new business name, and the roll
+        // printer, scale and customer display chosen in the device's settings.
+        db.ChangeOrganizationBusinessName(new Organization { BusinessName = "Loja Nova Lda" });
+        App.SaveDevice(null, new RollPrinter { Name = "Balcão" }, new Scale { Name = "Balança" }, new CustomerDisplay { Name = "Visor" });
         shell.Answers["ShowMessageBox"] = a => true;
         try
         {
@@ -20,6 +24,13 @@ public class PagesTests
             await login.LoginCommand.ExecuteAsync(null);
             var main = Assert.IsType<MainPageViewModel>(shell.Pages[^1]);
             await main.OnInitAsync(null);
+            var cache = App.Resolve<ICacheService>();
+            Assert.Equal(("Loja Nova Lda", 1), (cache.Organization.BusinessName, cache.LocalDevice.DeviceId));
+            Assert.Equal(("Balcão", "Balança", "Visor"), (cache.RollPrinter?.Name, cache.Scale?.Name, cache.CustomerDisplay?.Name));
+            Assert.NotEmpty(cache.DocumentTypes);
+            // A customer as the server's sync stores it (from a device whose data needs no key here):
+            // the Customers page lists it after the next sign-in.
+            await db.InitDbCustomersAsync(new ApiCustomersModel { Customers = new[] { new Customer { Id = 1, DeviceId = 77, OrganizationId = 1, Name = "Cliente da nuvem", IsActive = true } } });
 
             foreach (var (id, type) in new[] { ("SaftPageViewModel", typeof(SaftPageViewModel)), ("ProductsPageViewModel", typeof(ProductsPageViewModel)) })
             {
@@ -48,11 +59,14 @@ public class PagesTests
             await main.OnInitAsync(null);
             Assert.DoesNotContain(main.MenuItems, m => m.UniqueId == "SaftPageViewModel");
             Assert.Contains(main.MenuItems, m => m.UniqueId == "ProductsPageViewModel");
+            var customers = new CustomersPageViewModel();
+            await customers.OnInitAsync(null);
+            Assert.Contains(customers.Records, c => c.Name == "Cliente da nuvem");
         }
         finally
         {
             shell.Answers.Remove("ShowMessageBox");
-            App.Resolve<ICacheService>().UserDeniedModules = null;
+            await App.SignInAsync();
         }
     }
 

@@ -89,7 +89,7 @@ public class ServerTests
         var settings = App.Resolve<ILocalSettingsManager>().GetLocalSettings();
         settings.Devices[1] = new string('a', 32);
         App.Resolve<ILocalSettingsManager>().SaveLocalSettings(settings);
-        Assert.True(await App.Resolve<IApiService>().AuthenticateLocalAsync("admin", "x"));
+        await App.SignInAsync();
         Assert.NotNull(db.GetCurrentOrganization());
         var series = db.GetBillingNumber("FSDEMO", (int)DocumentType.FS);
         var document = new DocumentHeader
@@ -183,11 +183,6 @@ public class ServerTests
         Assert.Equal(string.Empty, await db.InitDatabaseTrainingModeAsync("demo:loja@pos-demo.example"));
         var api = App.Resolve<IApiService>();
         api.ServerUrl = server.Url;
-        // The installation's local id, which the check sends.
-        var settings = App.Resolve<ILocalSettingsManager>().GetLocalSettings();
-        settings.AppLocalCode ??= Convert.ToBase64String(Guid.NewGuid().ToByteArray());
-        App.Resolve<ILocalSettingsManager>().SaveLocalSettings(settings);
-
         Assert.Equal("99.1.2.3", (await api.CheckForUpdatesAsync()).ProductVersion);
 
         // Training mode's licence is a trial: the updater finds nothing to install.

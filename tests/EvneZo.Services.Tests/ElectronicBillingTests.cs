@@ -26,9 +26,7 @@ public sealed class ElectronicBillingTests
         var db = App.Resolve<IDatabaseRepository>();
         var cache = App.Resolve<ICacheService>();
         Assert.Equal(string.Empty, await db.InitDatabaseTrainingModeAsync("demo:loja@pos-demo.example"));
-        cache.Organization = null;
-        cache.Organization = db.GetCurrentOrganization();
-        cache.CurrentUser = db.GetUsersActive().First();
+        await App.SignInAsync();
         var link = new EletronicBillingBrokers { Name = "ILINK" };
         link.SaveILINK(new ILINK { ApiAddress = broker.Url, TaxID = "123456789", ApiKey = "BROKERKEY" });
         db.InitDbEletronicBillingBrokers(new[] { link });

@@ -147,8 +147,7 @@ public sealed class FiscalTests : IDisposable
         var db = App.Resolve<IDatabaseRepository>();
         var cache = App.Resolve<ICacheService>();
         Assert.Equal(string.Empty, await db.InitDatabaseTrainingModeAsync("demo:loja@pos-demo.example"));
-        cache.Organization = db.GetCurrentOrganization();
-        cache.CurrentUser = db.GetUsersActive().First();
+        await App.SignInAsync();
         var fiscal = new FiscalComunication
         {
             Id = 1, OrganizationId = cache.Organization.Id, ComunicateBillingDocuments = true, ComunicateBillingDocumentsFrom = DateTime.Now.AddSeconds(-1),

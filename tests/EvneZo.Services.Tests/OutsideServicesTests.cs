@@ -19,7 +19,7 @@ public sealed class OutsideServicesTests
     private void Seed(string demo = "demo:loja@pos-demo.example")
     {
         Assert.Equal(string.Empty, db.InitDatabaseTrainingModeAsync(demo).Result);
-        cache.Organization = db.GetCurrentOrganization();
+        Task.Run(() => App.SignInAsync()).Wait();
         App.Instance.Shell.Answers.Clear();
     }
 

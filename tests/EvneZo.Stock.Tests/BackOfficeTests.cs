@@ -206,16 +206,20 @@ public class BackOfficeTests
             (hub.GoToReportsCommand, typeof(ReportsPageViewModel), AppModule.ListReports),
             (hub.GoToEcommerceCommand, typeof(EcommercePageViewModel), AppModule.ListEcommerce),
         };
-        var cache = App.Resolve<ICacheService>();
+        foreach (var (command, page, _) in targets)
+        {
+            command.Execute(null);
+            Assert.IsType(page, Shell.Pages.Last());
+        }
+
+        // The operator, denied one module at a time as the user dialog saves it, is refused its page.
+        const string operador = "00000000-0000-0000-0000-000000000001";
         try
         {
-            foreach (var (command, page, module) in targets)
+            foreach (var (command, _, module) in targets)
             {
-                cache.UserDeniedModules = null;
-                command.Execute(null);
-                Assert.IsType(page, Shell.Pages.Last());
-
-                cache.UserDeniedModules = new[] { new UserDeniedModule { DeniedModule = module } };
+                await Db.UpdateUserDeniedModulesAsync(operador, new[] { new UserDeniedModule { UserId = operador, DeniedModule = module } });
+                await App.SignInAsync("operador");
                 int pages = Shell.Pages.Count;
                 command.Execute(null);
                 Assert.Equal(pages, Shell.Pages.Count);
@@ -224,7 +228,7 @@ public class BackOfficeTests
         }
         finally
         {
-            cache.UserDeniedModules = null;
+            await Db.UpdateUserDeniedModulesAsync(operador, null);
         }
     }
 
@@ -233,9 +237,9 @@ public class BackOfficeTests
     {
         var (printer, _) = await StartAsync();
         printer.Dispose();
+        await App.SignInAsync("operador");
         var cache = App.Resolve<ICacheService>();
         var operador = Db.UserGetById("00000000-0000-0000-0000-000000000001");
-        cache.CurrentUser = operador;
         string picture = Path.Combine(Directory.CreateTempSubdirectory("pic").FullName, "foto.png");
         using (var bitmap = new SKBitmap(300, 150))
         using (var image = SKImage.FromBitmap(bitmap))
@@ -261,7 +265,6 @@ public class BackOfficeTests
         await vm.SaveDialogCommand.ExecuteAsync(null);
         Assert.Equal(AppModule.SAFT, Assert.Single(Db.GetUserDeniedModules(operador.UserId)).DeniedModule);
         Assert.False(cache.HavePermission(AppModule.SAFT));
-        cache.UserDeniedModules = null;
     }
 
     [Fact]

@@ -18,24 +18,18 @@ public class StockTests
 
     internal static IDatabaseRepository Db => App.Resolve<IDatabaseRepository>();
 
-    /// <summary>Reseeds the shop demo and points every printer of the device at the printer stand-in.</summary>
+    /// <summary>Reseeds the shop demo, points every printer of the device at the printer stand-in (saved as its settings page saves them) and signs in.</summary>
     internal static async Task<(Stub Printer, string Folder)> StartAsync()
     {
         Assert.Equal(string.Empty, await Db.InitDatabaseTrainingModeAsync("demo:loja@pos-demo.example"));
         Shell.Answers.Clear();
-        Shell.Calls.Clear();
         string folder = Directory.CreateTempSubdirectory("prn").FullName;
         var printer = new Stub("PrinterServer", $"--out {folder} --port {{port}}");
-        var cache = App.Resolve<ICacheService>();
         string name = $"127.0.0.1:{printer.Port}";
-        cache.LocalDevice = new LocalDevice { PrinterNameA4 = name, PrinterNameA5 = name, PrinterNameRoll = name, PrinterNameLabels = name };
-        cache.RollPrinter = null;
-        cache.PrintConfiguration = new PrintConfiguration { ShowPrintPreview = false };
-        cache.Organization = Db.GetCurrentOrganization();
-        cache.UserDeniedModules = null;
-        cache.CurrentUser = Db.UserGetById("00000000-0000-0000-0000-000000000000");
-        // As after the shell's sign-in: the in-memory cache of cards and suppliers.
-        await Db.ResetCacheAsync();
+        App.SaveDevice(d => d.PrinterNameA4 = d.PrinterNameA5 = d.PrinterNameRoll = d.PrinterNameLabels = name);
+        Db.UpdatePrintingConfiguration(new PrintConfiguration { ShowPrintPreview = false });
+        await App.SignInAsync();
+        Shell.Calls.Clear();
         return (printer, folder);
     }
 
@@ -130,8 +124,11 @@ public class StockTests
         vm.PrintReportCommand.Execute(null);
         Jobs(folder, 1);
 
-        // Integration applies the counts as stock (organisations keeping stock movements).
-        App.Resolve<ICacheService>().Organization.UseOfflineStorage = true;
+        // Integration applies the counts as stock for organisations keeping stock movements, as the
+        // server's organisation data says.
+        var keeping = Newtonsoft.Json.Linq.JObject.FromObject(org, new() { NullValueHandling = Newtonsoft.Json.NullValueHandling.Ignore }).ToObject<ApiOrganization>();
+        (keeping.UseOfflineStorage, keeping.LastUpdateDate) = (true, DateTime.Now);
+        await Db.InitDbOrganizationAsync(keeping);
         await vm.IntegrateCommand.ExecuteAsync(null);
         Assert.Equal(7.5m, Product("CAL01").StockQuantity);
         Assert.Equal(3m, Product("VES01").StockQuantity);

@@ -38,4 +38,34 @@ public sealed class App
     }
 
     public static T Resolve<T>() => started.Value is not null ? AppBootstrap.Resolve<T>() : default;
+
+    /// <summary>
+    /// Signs in through the login page as the user does (training mode lets its two users in with any
+    /// password); the sign-in loads the session that the pages need.
+    /// </summary>
+    public static async Task SignInAsync(string username = "admin")
+    {
+        var login = new ViewModels.LoginPageViewModel { Username = username, Password = "x" };
+        await login.LoginCommand.ExecuteAsync(null);
+        Assert.IsType<ViewModels.MainPageViewModel>(Instance.Shell.Pages[^1]);
+    }
+
+    /// <summary>
+    /// Saves this device's settings as its settings page does: its options, and a roll printer, scale
+    /// or customer display saved and chosen for it (those not given stay as they are). The next sign-in
+    /// loads the device's roll printer, scale and display.
+    /// </summary>
+    public static void SaveDevice(Action<Models.LocalDevice> options, Models.RollPrinter rollPrinter = null, Models.Scale scale = null, Models.CustomerDisplay display = null)
+    {
+        var db = Resolve<Interfaces.IDatabaseRepository>();
+        var device = db.LocalDeviceGet();
+        options?.Invoke(device);
+        db.UpdateLocalRollPaper(rollPrinter);
+        db.UpdateLocalScale(scale);
+        db.UpdateLocalCustomerDisplay(display);
+        if (rollPrinter is not null) device.RollPrinterId = db.LocalRollPrinterListGet().Max(p => p.Id);
+        if (scale is not null) device.ScalesId = db.GetLocalScalesList().Max(s => s.Id);
+        if (display is not null) device.CustomerDisplayId = db.GetLocalCustomerDisplayList().Max(d => d.Id);
+        db.UpdateLocalDevice(device);
+    }
 }
