@@ -16,11 +16,10 @@ public class PosSaleTests
     [Fact]
     public async Task Cash_sale_is_saved_signed_in_its_series_and_printed_on_the_roll()
     {
-        var device = await Till.StartAsync();
         CultureInfo.CurrentCulture = new CultureInfo("pt-PT");
         string jobs = Directory.CreateTempSubdirectory("posjobs").FullName;
         using var printer = new Stub("PrinterServer", $"--out {jobs} --port {{port}}");
-        Till.Cache.RollPrinter = new RollPrinter { PrintPosLan = true, PrintRawInput = true, PosPrinterLanAddress = "127.0.0.1", PosPrinterLanPort = printer.Port, DoCutPaper = true };
+        await Till.StartAsync(rollPrinter: new RollPrinter { PrintPosLan = true, PrintRawInput = true, PosPrinterLanAddress = "127.0.0.1", PosPrinterLanPort = printer.Port, DoCutPaper = true });
         var customer = await Till.Db.CreateNewCustomer(175, new Customer { Name = "Ana Silva", TaxRegistrationNumber = "123456789", Address = new Address { DetailAddress = "Rua Direita 1" } });
         var pos = await Till.OpenAsync();
 
@@ -84,14 +83,14 @@ public class PosSaleTests
     [Fact]
     public async Task Devolution_of_one_line_saves_a_credit_note_linked_to_the_sale()
     {
-        var device = await Till.StartAsync();
+        await Till.StartAsync();
         var pos = await Till.OpenAsync();
         await Till.AddAsync(pos, "ACE01");
         await Till.AddAsync(pos, "VES02");
         var sale = await PayCashAsync(pos, 34m);
         string jobs = Directory.CreateTempSubdirectory("posjobs").FullName;
         using var printer = new Stub("PrinterServer", $"--out {jobs} --port {{port}}");
-        device.PrinterNameA4 = $"127.0.0.1:{printer.Port}";
+        App.SaveDevice(d => d.PrinterNameA4 = $"127.0.0.1:{printer.Port}");
 
         App.Instance.Shell.Answers["ShowMessageInput"] = a => sale.Number.ToString();
         pos.DevolutionCommand.Execute(null);
