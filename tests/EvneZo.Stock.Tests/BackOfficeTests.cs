@@ -274,6 +274,12 @@ public class BackOfficeTests
         Assert.Null(Db.UserGetById(operador.UserId).Logo);
         Assert.Equal(AppModule.SAFT, Assert.Single(Db.GetUserDeniedModules(operador.UserId)).DeniedModule);
         Assert.False(cache.HavePermission(AppModule.SAFT));
+
+        // Saving another user's permissions leaves the signed-in user's own in force.
+        var admin = new DialogUserPropertiesViewModel();
+        admin.Init(Db.UserGetByUsername("admin"));
+        await admin.SaveDialogCommand.ExecuteAsync(null);
+        Assert.False(cache.HavePermission(AppModule.SAFT));
     }
 
     [Fact]
