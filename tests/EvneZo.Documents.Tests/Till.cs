@@ -115,7 +115,7 @@ public sealed class Till : IDisposable
         return at;
     }
 
-    /// <summary>The jobs the printer kept so far, as text (roll jobs are code page 850).</summary>
+    /// <summary>The jobs the printer kept so far, as text (roll jobs are code page 858).</summary>
     public string[] Printed(int count, int seconds = 10)
     {
         var until = DateTime.Now.AddSeconds(seconds);
@@ -123,7 +123,7 @@ public sealed class Till : IDisposable
         while (Jobs().Length < count && DateTime.Now < until) Thread.Sleep(50);
         Thread.Sleep(200);
         // The stand-in's readiness probe leaves an empty job.
-        return Jobs().Select(f => CodePagesEncodingProvider.Instance.GetEncoding(850)!.GetString(File.ReadAllBytes(f))).ToArray();
+        return Jobs().Select(f => CodePagesEncodingProvider.Instance.GetEncoding(858)!.GetString(File.ReadAllBytes(f))).ToArray();
     }
 
     public void Dispose()
