@@ -190,10 +190,6 @@ public class DataRulesTests
     {
         await StartAsync();
         string folder = Directory.CreateDirectory(Path.Combine(App.Instance.Home, "backups")).FullName;
-        // The installation's .aps file beside the database goes into the zip too.
-        string database = new LocalSettings().DatabaseFolderTrainingMode;
-        File.WriteAllText(Path.ChangeExtension(database, ".aps"), "aps");
-
         string zip = Db.BackupDatabase(folder);
 
         Assert.Equal(folder, Path.GetDirectoryName(zip));
@@ -202,8 +198,8 @@ public class DataRulesTests
         Assert.NotNull(entry);
         using var header = new BinaryReader(entry.Open());
         Assert.Equal("SQLite format 3\0", Encoding.ASCII.GetString(header.ReadBytes(16)));
-        using (var aps = new StreamReader(archive.GetEntry("evnezo.aps")!.Open()))
-            Assert.Equal("aps", aps.ReadToEnd());
+        // The installation's .aps file, which the update tool puts beside the database, goes in too.
+        Assert.NotNull(archive.GetEntry("evnezo.aps"));
         // The temporary copy the zip was made from is gone.
         Assert.Equal(zip, Assert.Single(Directory.GetFiles(folder)));
     }

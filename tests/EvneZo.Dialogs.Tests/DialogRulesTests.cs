@@ -1,6 +1,8 @@
+using Dapper;
 using EvneZo.Interfaces;
 using EvneZo.Models;
 using EvneZo.ViewDialogModels;
+using Microsoft.Data.Sqlite;
 using Xunit;
 
 namespace EvneZo.App.Tests;
@@ -38,6 +40,13 @@ public class DialogRulesTests
         // Once stored, a real number stays; the final consumer's may be replaced.
         await edit.InitAsync(saved);
         Assert.False(edit.CanEditTaxNumber);
+        // An edit is stored encrypted, as the new customer was, and still reads back and is found in clear.
+        edit.Record.Name = "Rui Costa Lda";
+        await edit.SaveDialogCommand.ExecuteAsync(null);
+        using (var file = new SqliteConnection($"Data Source={new LocalSettings().DatabaseFolderTrainingMode};Pooling=False"))
+            Assert.DoesNotContain("Rui", file.QuerySingle<string>("SELECT Name FROM Customer WHERE Id=@Id AND DeviceId=@DeviceId;", new { saved.Id, saved.DeviceId }));
+        Assert.Equal(("Rui Costa Lda", "123456789"), (desk.Db.GetCustomerById(saved.Id, saved.DeviceId).Name, edit.Customer.TaxRegistrationNumber));
+        Assert.Contains(await desk.Db.GetCustomersAllAsync("Costa Lda", 0, 10, new FilterDataGridCustomer(), null, SortDirection.NONE), c => c.Id == saved.Id);
         var consumer = desk.Db.GetDefaultCustomer();
         Assert.Equal(DialogCustomerEditViewModel.FinalConsumerTaxID, consumer.TaxRegistrationNumber);
         await edit.InitAsync(consumer);

@@ -62,6 +62,10 @@ public class InvoicesToPayTests
         Assert.StartsWith("%PDF", copy);
         Assert.Contains($"NC {credit.BillingNumber.Code}/{credit.Number}", copy);
         Assert.Contains($"CustomerName: {till.Db.GetDefaultCustomer().Name}", copy);
+        // It prints its line, its tax table and the invoice the line corrects.
+        Assert.Contains($"ProductCode: {products[0].Code}", copy);
+        Assert.Contains($"AssociatedDocument: FT {first.BillingNumber.Code}/{first.Number}", copy);
+        Assert.Contains("TaxAmount: ", copy);
 
         await vm.LastPageCommand.ExecuteAsync(null);
         Assert.Equal(second.Id, Assert.Single(vm.Records).Id);

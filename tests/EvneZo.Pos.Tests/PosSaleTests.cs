@@ -108,6 +108,13 @@ public class PosSaleTests
         // Its QR code names the tax region of its line's VAT, and the printed note (A4) names the sale.
         Assert.Contains("*I1:PT*", note.ATQrCode);
         Assert.Contains($"FS FSDEMO/{sale.Number}", Till.PrinterJobs(jobs, printer.Port, "%%EOF"));
+
+        // Reprinted from the POS after a new start, the note is read back with its line and still names the sale.
+        foreach (string job in Directory.GetFiles(jobs)) File.Delete(job);
+        await (await Till.OpenAsync()).OpenLastDocumentChangeCommand.ExecuteAsync(null);
+        var change = App.Instance.Shell.Calls.Select(c => c.Args.FirstOrDefault()).OfType<PopupDocumentTotalChangeViewModel>().Last();
+        await change.PrintLastDocumentCommand.ExecuteAsync(null);
+        Assert.Contains($"FS FSDEMO/{sale.Number}", Till.PrinterJobs(jobs, printer.Port, "%%EOF"));
     }
 
     /// <summary>

@@ -29,7 +29,7 @@ public class PrintingTests
     }
 
     /// <summary>
-    /// The reports page prints the products sold in the chosen period on the page printer.
+    /// The reports page prints the products sold in the chosen period, to the end of its last day, on the page printer.
     /// </summary>
     [Fact]
     public async Task Reports_page_prints_the_products_sold_in_the_period_on_the_page_printer()
@@ -44,7 +44,8 @@ public class PrintingTests
         var page = new ViewModels.ReportsPageViewModel();
         await page.OnInitAsync(null);
         page.Report = nameof(Interfaces.IPrintingService.PrintProductsSell);
-        (page.StartDate, page.EndDate) = (DateTime.Today, DateTime.Today.AddDays(1).AddTicks(-1));
+        // A period of one day, today, as the date pickers give it.
+        (page.StartDate, page.EndDate) = (DateTime.Today, DateTime.Today);
         await page.PrintReportCommand.ExecuteAsync(null);
 
         string pdf = Till.PrinterJobs(jobs, printer.Port, "Resumo faturação - Produtos");

@@ -68,10 +68,11 @@ public class BackOfficeTests
         Assert.Equal(18, Db.GetLoyaltyOptions().ValidPointsInMonths);
         Assert.IsType<CustomerLoyaltyInitialPageViewModel>(Shell.Pages.Last());
 
+        decimal points = 50;
         Shell.Answers["ShowDialog"] = a =>
         {
             var movement = (DialogCustomerLoyaltyMovementViewModel)a[0];
-            (movement.Points, movement.Description) = (50, "Oferta de abertura");
+            (movement.Points, movement.Description) = (points, "Oferta de abertura");
             SaveDialog(movement);
             return true;
         };
@@ -81,6 +82,13 @@ public class BackOfficeTests
         await movements.NewMovementCommand.ExecuteAsync(null);
         Assert.Equal((50, 1), (Assert.Single(movements.Records).Points, movements.NumberOfRecords));
         Assert.Equal(50, (await Db.DecryptLoyaltyCustomer(customer.Id, customer.DeviceId)).TotalPoints);
+        // The movements sort by their points, both ways.
+        points = 20;
+        await movements.NewMovementCommand.ExecuteAsync(null);
+        await movements.OnSorting(new DataGridSort { Column = nameof(LoyaltyMovement.Points), Sort = SortDirection.ASC });
+        Assert.Equal(new[] { 20m, 50m }, movements.Records.Select(m => m.Points));
+        await movements.OnSorting(new DataGridSort { Column = nameof(LoyaltyMovement.Points), Sort = SortDirection.DESC });
+        Assert.Equal(new[] { 50m, 20m }, movements.Records.Select(m => m.Points));
     }
 
     [Fact]

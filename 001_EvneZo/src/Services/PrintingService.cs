@@ -599,6 +599,7 @@ namespace EvneZo.Services
             if ((document.DocumentLines == null || document.DocumentLines.Count == 0) && document.Id != 0)
             {
                 document = await db.GetBillingDocumentAsync(document.Id, document.DeviceId) ?? document;
+                document.DocumentLines = await db.GetBillingDocumentLinesAsync(document.Id, document.DeviceId);
             }
 
             return document;

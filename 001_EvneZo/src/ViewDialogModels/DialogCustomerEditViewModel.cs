@@ -72,7 +72,9 @@ namespace EvneZo.ViewDialogModels
             Record.TaxRegistrationNumber = Record.TaxRegistrationNumber.Trim();
             if (Record.Id > 0)
             {
-                await DatabaseRepository.UpdateCustomerAsync(Record, Record.TaxRegistrationNumber);
+                // Stored encrypted, as a new customer is; the tax number is compared in clear.
+                string taxID = Record.TaxRegistrationNumber;
+                await DatabaseRepository.UpdateCustomerAsync(DatabaseRepository.EncryptCustomerData(Record), taxID);
                 Customer = DatabaseRepository.GetCustomerById(Record.Id, Record.DeviceId);
             }
             else

@@ -90,6 +90,9 @@ namespace EvneZo.ViewDialogModels
             // The header may arrive without its billing number loaded, so it is fetched by id and
             // set on the header, whose copy takes its number and paper from it.
             Document.BillingNumber ??= DatabaseRepository.GetBillingNumber(Document.BillingNumberId);
+            // Its lines are read again with the name of the document each one corrects, which the
+            // copy prints.
+            Document.DocumentLines = await DatabaseRepository.GetBillingDocumentLinesAsync(Document.Id, Document.DeviceId);
 
             // The customer is loaded only for a positive id. It is stored on the header so the
             // print dialog gets the customer's invoice language; with no customer, a null language

@@ -40,7 +40,7 @@ namespace EvneZo.ViewModels
         private async Task OnSave()
         {
             await SaveRecordAsync(SelectedRecord);
-            await GetRecordsPageAsync();
+            await InitPaggerAsync();
         }
 
         /// <summary>

@@ -64,12 +64,12 @@ namespace EvneZo.ViewModels
             EndDate = StartDate.EndOfMonth();
             reports = new Dictionary<string, Func<Task>>
             {
-                [nameof(IPrintingService.PrintProductsSell)] = () => PrintingService.PrintProductsSell(StartDate, EndDate, Device?.Id, Device?.Name, OrderBy, null),
-                [nameof(IPrintingService.PrintCustomersSell)] = () => PrintingService.PrintCustomersSell(StartDate, EndDate, Device?.Id, Device?.Name, OrderBy, Details, null),
-                [nameof(IPrintingService.PrintTaxResume)] = () => PrintingService.PrintTaxResume(StartDate, EndDate, Device?.Id, Details),
+                [nameof(IPrintingService.PrintProductsSell)] = () => PrintingService.PrintProductsSell(StartDate, EndDate.EndOfDay(), Device?.Id, Device?.Name, OrderBy, null),
+                [nameof(IPrintingService.PrintCustomersSell)] = () => PrintingService.PrintCustomersSell(StartDate, EndDate.EndOfDay(), Device?.Id, Device?.Name, OrderBy, Details, null),
+                [nameof(IPrintingService.PrintTaxResume)] = () => PrintingService.PrintTaxResume(StartDate, EndDate.EndOfDay(), Device?.Id, Details),
                 [nameof(IPrintingService.PrintDashboard)] = () => PrintingService.PrintDashboard(StartDate.Year, EndDate.Year, User?.UserId, User?.Name, Device?.Id, Charts),
-                [nameof(IPrintingService.PrintLoyalty)] = () => PrintingService.PrintLoyalty(StartDate, EndDate, OrderBy, Details, null),
-                [nameof(IPrintingService.PrintBillingDocumentsToPayReport)] = () => PrintingService.PrintBillingDocumentsToPayReport(StartDate, EndDate),
+                [nameof(IPrintingService.PrintLoyalty)] = () => PrintingService.PrintLoyalty(StartDate, EndDate.EndOfDay(), OrderBy, Details, null),
+                [nameof(IPrintingService.PrintBillingDocumentsToPayReport)] = () => PrintingService.PrintBillingDocumentsToPayReport(StartDate, EndDate.EndOfDay()),
                 [nameof(IPrintingService.PrintSuppliers)] = () => PrintingService.PrintSuppliers(),
                 [nameof(IPrintingService.PrintCustomersReport)] = () => PrintingService.PrintCustomersReport(),
                 [nameof(IPrintingService.PrintProductsReport)] = () => PrintingService.PrintProductsReport(RollPaper),

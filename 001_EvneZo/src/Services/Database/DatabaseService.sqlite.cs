@@ -495,7 +495,7 @@ VALUES
 
         public LoyaltyMovement[] GetCustomerLoyaltyMovementsRange(int customerId, int customerDeviceId, string sortByColumn, SortDirection sortDirection, int skip, int take)
         {
-            var sqlQuery = "SELECT * FROM LoyaltyMovement " +
+            var sqlQuery = "SELECT * FROM LoyaltyMovement c " +
                            CustomerLoyaltyMovementsSearchQuery(sortByColumn, sortDirection);
             // Falls back to newest movements first when no sort column is given, so paging stays
             // in a stable order.

@@ -97,6 +97,8 @@ namespace EvneZo.Erp.Mobile.DatabaseUpdate
                 {
                     Console.WriteLine("A atualizar a base de dados: {0}", databasePath);
                     Log(UpdateDatabaseSchemaAsync(databasePath, pathToSchemaSql, pathToDbUpdate));
+                    // The installation's .aps file sits beside each database; backups zip it with it.
+                    CopyFile(Path.Combine(currentFolder, "Scripts", "evnezo.aps"), Path.ChangeExtension(databasePath, ".aps"), true);
                 }
 
                 if (option == 0)
