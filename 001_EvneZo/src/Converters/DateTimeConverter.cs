@@ -11,8 +11,10 @@ namespace EvneZo.Converters
     {
         public override DateTime ReadJson(JsonReader reader, Type objectType, DateTime existingValue, bool hasExistingValue, JsonSerializer serializer)
         {
-            // A non-string token makes this cast throw.
-            string value = (string)reader.Value;
+            // A date token already parsed by the reader is turned back into text; any other non-string token makes this cast throw.
+            string value = reader.Value is DateTime parsed
+                ? parsed.ToString("yyyy-MM-ddTHH:mm:ss", System.Globalization.CultureInfo.InvariantCulture)
+                : (string)reader.Value;
 
             if (string.IsNullOrWhiteSpace(value))
             {
