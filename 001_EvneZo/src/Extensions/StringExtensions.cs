@@ -38,13 +38,14 @@ public static class StringExtensions
     /// <summary>
     /// Translates a SQL LIKE pattern to a regex: % becomes a lazy any-run, _ one character, and
     /// escaped brackets and caret are restored so [abc] and [^abc] classes keep working. The match
-    /// is unanchored, so "ab%" also matches inside "xxabyy".
+    /// is anchored to the whole string, so "ab%" does not match "xxabyy".
     /// </summary>
     public static bool IsSqlLikeMatch(string input, string pattern)
     {
         pattern = Regex.Escape(pattern);
         pattern = pattern.Replace("%", ".*?").Replace("_", ".");
         pattern = pattern.Replace(@"\[", "[").Replace(@"\]", "]").Replace(@"\^", "^");
+        pattern = @"\A" + pattern + @"\z";
         // The five-second timeout raises RegexMatchTimeoutException rather than hanging on a
         // pathological pattern.
         return Regex.IsMatch(input, pattern, RegexOptions.IgnoreCase, TimeSpan.FromSeconds(5));
