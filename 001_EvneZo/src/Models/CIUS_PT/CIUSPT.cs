@@ -815,7 +815,7 @@ namespace EvneZo.Models.CIUS_PT
                         {
                             ID = new ID()
                             {
-                                Value = "NOR"
+                                Value = t.VatCode
                             },
 
                             Percent = t.TaxCode.ToString(
@@ -874,7 +874,7 @@ namespace EvneZo.Models.CIUS_PT
                 LineExtensionAmount = new AmountType
                 {
                     CurrencyID = "EUR",
-                    Value = (l.Quantity * unitPrice).ToString(
+                    Value = ((l.Quantity * unitPrice) - l.GetDiscountAmountNoTax(header.IsTaxIncluded)).ToString(
                             "0.00",
                             System.Globalization.CultureInfo.InvariantCulture)
                 },
