@@ -62,8 +62,8 @@ public class CurrentUser : MVVM.NotifyPropertyChanged
         // Empty rather than null, so callers can compare the result without a null check.
         if (string.IsNullOrEmpty(username)) return string.Empty;
         // The admin prefix is tested first, so a name carrying both prefixes is cleaned as admin.
-        if (username.StartsWith(ADMIN, StringComparison.OrdinalIgnoreCase)) return username.Replace(ADMIN, string.Empty);
-        if (username.StartsWith(DEMO, StringComparison.OrdinalIgnoreCase)) return username.Replace(DEMO, string.Empty);
+        if (username.StartsWith(ADMIN, StringComparison.OrdinalIgnoreCase)) return username.Replace(ADMIN, string.Empty, StringComparison.OrdinalIgnoreCase);
+        if (username.StartsWith(DEMO, StringComparison.OrdinalIgnoreCase)) return username.Replace(DEMO, string.Empty, StringComparison.OrdinalIgnoreCase);
         return string.Empty; 
     }
 }
