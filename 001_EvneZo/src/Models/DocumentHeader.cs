@@ -637,13 +637,13 @@ namespace EvneZo.Models
                         // amount. An entry with a non-zero rate and a VAT code other than NOR, INT
                         // or RED adds no field at all.
                         if (index.TaxCode == 0)
-                            ATQrCode.AppendFormat(CultureInfo.InvariantCulture, "*{0}2:{1:N2}", letter, index.TaxBase);
+                            ATQrCode.AppendFormat(CultureInfo.InvariantCulture, "*{0}2:{1:F2}", letter, index.TaxBase);
                         else if (string.Equals(index.VatCode, "NOR", StringComparison.OrdinalIgnoreCase))
-                            ATQrCode.AppendFormat(CultureInfo.InvariantCulture, "*{0}7:{1:N2}*{0}8:{2:N2}", letter, index.TaxBase, index.TaxAmount);
+                            ATQrCode.AppendFormat(CultureInfo.InvariantCulture, "*{0}7:{1:F2}*{0}8:{2:F2}", letter, index.TaxBase, index.TaxAmount);
                         else if (string.Equals(index.VatCode, "INT", StringComparison.OrdinalIgnoreCase))
-                            ATQrCode.AppendFormat(CultureInfo.InvariantCulture, "*{0}5:{1:N2}*{0}6:{2:N2}", letter, index.TaxBase, index.TaxAmount);
+                            ATQrCode.AppendFormat(CultureInfo.InvariantCulture, "*{0}5:{1:F2}*{0}6:{2:F2}", letter, index.TaxBase, index.TaxAmount);
                         else if (string.Equals(index.VatCode, "RED", StringComparison.OrdinalIgnoreCase))
-                            ATQrCode.AppendFormat(CultureInfo.InvariantCulture, "*{0}3:{1:N2}*{0}4:{2:N2}", letter, index.TaxBase, index.TaxAmount);
+                            ATQrCode.AppendFormat(CultureInfo.InvariantCulture, "*{0}3:{1:F2}*{0}4:{2:F2}", letter, index.TaxBase, index.TaxAmount);
                     }
                 }
             }
@@ -654,14 +654,14 @@ namespace EvneZo.Models
             }
 
             //Valores do Iva
-            ATQrCode.AppendFormat(CultureInfo.InvariantCulture, "*N:{0:N2}", VATValue);
+            ATQrCode.AppendFormat(CultureInfo.InvariantCulture, "*N:{0:F2}", VATValue);
 
             //Valor Total
-            ATQrCode.AppendFormat(CultureInfo.InvariantCulture, "*O:{0:N2}", Total);
+            ATQrCode.AppendFormat(CultureInfo.InvariantCulture, "*O:{0:F2}", Total);
 
             //Retenção
             if (retentionSummary != null && retentionSummary.Length > 0)
-                ATQrCode.AppendFormat(CultureInfo.InvariantCulture, "*P:{0:N2}", retentionSummary.Sum(r => r.RetentionAmount));
+                ATQrCode.AppendFormat(CultureInfo.InvariantCulture, "*P:{0:F2}", retentionSummary.Sum(r => r.RetentionAmount));
 
             //Hash
             ATQrCode.AppendFormat(CultureInfo.InvariantCulture, "*Q:{0}", GetHashStringCode());
