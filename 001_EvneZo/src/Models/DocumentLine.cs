@@ -489,11 +489,11 @@ namespace EvneZo.Models
 		/// </summary>
 		public decimal GetDiscountAmountNoTax(bool isTaxIncluded)
 		{
-			// Discount and Discount2 are multiplied as factors, and a null Discount2 counts as
-			// 100%. Example: 100 with 10% and null Discount2 gives 10.00.
+			// Discount and Discount2 compound, and a null Discount2 counts as 0%.
+			// Example: 100 with 10% and null Discount2 gives 10.00.
 			return AccountRounding.Round(isTaxIncluded == true ?
-				(this.UnitPrice * this.Quantity / (1 + this.VATPercentage / 100)) * this.Discount * 0.01m * this.Discount2.GetValueOrDefault(100) * 0.01m :
-				(this.UnitPrice * this.Quantity) * this.Discount * 0.01m * this.Discount2.GetValueOrDefault(100) * 0.01m, 2);
+				(this.UnitPrice * this.Quantity / (1 + this.VATPercentage / 100)) * (1 - (1 - (this.Discount * 0.01m)) * (1 - (this.Discount2.GetValueOrDefault() * 0.01m))) :
+				(this.UnitPrice * this.Quantity) * (1 - (1 - (this.Discount * 0.01m)) * (1 - (this.Discount2.GetValueOrDefault() * 0.01m))), 2);
 		}
 
 		/// <summary>
@@ -613,7 +613,8 @@ namespace EvneZo.Models
 		public static void GetProductVatInfo(ref DocumentLine line, Customer customer, Product product, IEnumerable<Vat> vats, IEnumerable<TaxExemption> taxExemptions, ProductTempVat productTempVat, DocumentType documentType)
 		{
 			// Later steps override earlier ones: GC/FC or the customer's exemption first, then the
-			// product's exemption, then ProductTempVat. A period is current when its EndDate is
+			// product's exemption, then ProductTempVat, which outside GC/FC replaces an exemption
+			// only with its own. A period is current when its EndDate is
 			// null or not yet past.
 			VatHistory vatHistory = null;
 			Vat currentVat = null;
@@ -660,7 +661,7 @@ namespace EvneZo.Models
 				currentVat = vats.FirstOrDefault(c => c.Id == product.VatId);
 			}
 
-			if (productTempVat != null)
+			if (productTempVat != null && documentType != DocumentType.GC && documentType != DocumentType.FC && (vatHistory == null || productTempVat.TaxExemptionId.GetValueOrDefault(0) > 0))
 			{
 				currentVat = vats.FirstOrDefault(c => c.Id == productTempVat.VatId);
 				if (productTempVat.TaxExemptionId.GetValueOrDefault(0) > 0)
