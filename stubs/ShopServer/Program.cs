@@ -97,7 +97,7 @@ app.MapGet("/api/{resource}", (string resource, HttpRequest request) =>
     lock (store)
     {
         var selected = items.Where(i => filters.All(f => Matches(i.Element(f.Field)?.Value ?? string.Empty, f.Value)));
-        return Xml(new XElement("prestashop", selected.Select(i => new XElement(i))));
+        return Xml(new XElement("prestashop", new XElement(resource, selected.Select(i => Rename(i, resources[resource].Single)))));
     }
 });
 

@@ -9,21 +9,29 @@ namespace EvneZo.Models.Ecommerce
     [XmlRoot("prestashop")]
     public sealed class PrestaShopMainContainer
     {
-        [XmlElement(ElementName = "addresses")]
+        [XmlArray(ElementName = "addresses")]
+        [XmlArrayItem(ElementName = "address")]
         public Address[] Addresses { get; set; }
-        [XmlElement(ElementName = "categories")]
+        [XmlArray(ElementName = "categories")]
+        [XmlArrayItem(ElementName = "category")]
         public Categories[] Categories { get; set; }
-        [XmlElement(ElementName = "combinations")]
+        [XmlArray(ElementName = "combinations")]
+        [XmlArrayItem(ElementName = "combination")]
         public Combinations[] Combinations { get; set; }
-        [XmlElement(ElementName = "customers")]
+        [XmlArray(ElementName = "customers")]
+        [XmlArrayItem(ElementName = "customer")]
         public Customer[] Customers { get; set; }
-        [XmlElement(ElementName = "employees")]
+        [XmlArray(ElementName = "employees")]
+        [XmlArrayItem(ElementName = "employee")]
         public Employee[] Employees { get; set; }
-        [XmlElement(ElementName = "orders")]
+        [XmlArray(ElementName = "orders")]
+        [XmlArrayItem(ElementName = "order")]
         public Order[] Orders { get; set; }
-        [XmlElement(ElementName = "order_details")]
+        [XmlArray(ElementName = "order_details")]
+        [XmlArrayItem(ElementName = "order_detail")]
         public OrderDetail[] OrderDetails { get; set; }
-        [XmlElement(ElementName = "order_states")]
+        [XmlArray(ElementName = "order_states")]
+        [XmlArrayItem(ElementName = "order_state")]
         public OrderState[] OrderStates { get; set; }
         /// <summary>
         /// The singular product and stock_available elements come from single-item requests, and
@@ -31,9 +39,11 @@ namespace EvneZo.Models.Ecommerce
         /// </summary>
         [XmlElement(ElementName = "product")]
         public Product Product { get; set; }
-        [XmlElement(ElementName = "products")]
+        [XmlArray(ElementName = "products")]
+        [XmlArrayItem(ElementName = "product")]
         public Product[] Products { get; set; }
-        [XmlElement(ElementName = "product_option_values")]
+        [XmlArray(ElementName = "product_option_values")]
+        [XmlArrayItem(ElementName = "product_option_value")]
         public ProductOptionValues[] ProductOptionValues { get; set; }
         /// <summary>
         /// Images carries no members, so this array holds only empty objects.
@@ -42,7 +52,8 @@ namespace EvneZo.Models.Ecommerce
         public Images[] Images { get; set; }
         [XmlElement(ElementName = "stock_available")]
         public StockAvailable StockAvailable { get; set; }
-        [XmlElement(ElementName = "stock_availables")]
+        [XmlArray(ElementName = "stock_availables")]
+        [XmlArrayItem(ElementName = "stock_available")]
         public StockAvailable[] StockAvailables { get; set; }
     }
 }
