@@ -30,7 +30,7 @@ namespace EvneZo.Models
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            unchecked { return (Id * 397) ^ DeviceId; }
         }
 
     }
