@@ -357,7 +357,7 @@ ORDER BY dl.DocumentDeviceId, dl.DocumentId, dl.Id;'),
 
 -- Document totals: the stored header values (VATValue, AffectedValue, Total), joined to documents by DocumentId/DocumentDeviceId
 -- (working documents: DocumentId only).
-('SQLite.SaftWorkingDocumentTotalsV4', 'SELECT dh.Id AS DocumentId, ROUND_ACCOUNTING(dh.VATValue, 2) AS TaxPayable, ROUND_ACCOUNTING(dh.AffectedValue, 2) AS NetTotal, ROUND_ACCOUNTING(dh.Total, 2) AS GrossTotal
+('SQLite.SaftWorkingDocumentTotalsV4', 'SELECT dh.Id AS DocumentId, dh.DeviceId AS DocumentDeviceId, ROUND_ACCOUNTING(dh.VATValue, 2) AS TaxPayable, ROUND_ACCOUNTING(dh.AffectedValue, 2) AS NetTotal, ROUND_ACCOUNTING(dh.Total, 2) AS GrossTotal
 FROM DocumentHeader dh
 WHERE dh.TypeId = @documentType
 AND date(dh.DocumentDate) BETWEEN date(@start) AND date(@end) AND (@deviceId IS NULL OR dh.DeviceId = @deviceId);'),

@@ -1807,10 +1807,10 @@ namespace EvneZo.Models.SaftV4
                     break;
                 }
 
-                // Working documents are matched on Id alone, unlike the other document types; ids
-                // that repeat across devices would mix lines from different documents.
-                document.Line = workingLines.Where(l => l.DocumentId == document.Id).ToArray();
-                document.DocumentTotals = workingTotals.Where(t => t.DocumentId == document.Id).FirstOrDefault();
+                // Working documents are matched on the pair (Id, DeviceId), like the other document
+                // types.
+                document.Line = workingLines.Where(l => l.DocumentId == document.Id && l.DocumentDeviceId == document.DeviceId).ToArray();
+                document.DocumentTotals = workingTotals.Where(t => t.DocumentId == document.Id && t.DocumentDeviceId == document.DeviceId).FirstOrDefault();
 
                 int lineNumberIndex = 1;
 

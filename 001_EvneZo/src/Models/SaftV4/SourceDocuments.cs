@@ -542,6 +542,9 @@ namespace EvneZo.Models.SaftV4
 
         [XmlIgnore]
         public int DocumentId { get; set; }
+
+        [XmlIgnore]
+        public int DocumentDeviceId { get; set; }
     }
 
     #endregion
