@@ -26,7 +26,7 @@ namespace EvneZo.Models
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return Name?.GetHashCode() ?? 0;
         }
     }
 }
