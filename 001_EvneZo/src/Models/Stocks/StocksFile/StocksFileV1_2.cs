@@ -118,9 +118,8 @@ namespace EvneZo.Models.Stocks.StocksFile
                 sb.AppendLine("ProductCategory;ProductCode;ProductDescription;ProductNumberCode;ClosingStockQuantity;UnitOfMeasure");
                 foreach (Stock stock in stockFile.Stock)
                 {
-                    // Code, description and barcode are quoted without escaping, so a semicolon or
-                    // quote inside them breaks the columns when read back.
-                    sb.AppendLine($"{stock.ProductCategoryString};\"{stock.ProductCode}\";\"{stock.ProductDescription}\";\"{stock.ProductNumberCode}\";{stock.ClosingStockQuantity};{stock.UnitOfMeasure}");
+                    // Code, description and barcode are quoted, with inner quotes doubled.
+                    sb.AppendLine($"{stock.ProductCategoryString};{QuoteCsv(stock.ProductCode)};{QuoteCsv(stock.ProductDescription)};{QuoteCsv(stock.ProductNumberCode)};{stock.ClosingStockQuantity};{stock.UnitOfMeasure}");
                 }
                 try
                 {
@@ -152,14 +151,14 @@ namespace EvneZo.Models.Stocks.StocksFile
                 List<Product> products = new List<Product>();
                 for (int i = 1; i < csvFile.Length; i++)
                 {
-                    string[] cells = csvFile[i].Split(separators, StringSplitOptions.None);
-                    // SafeSubstring strips the first and last character, which are the quotes
-                    // added on export.
-                    Product product = new Product() { Code = cells[1].SafeSubstring(1, cells[1].Length - 2), Name = cells[2].SafeSubstring(1, cells[2].Length - 2), 
-                        MainBarCode = cells[3].SafeSubstring(1, cells[3].Length - 2) };
-                    // Quantities are parsed with the invariant culture; unparsable values leave
-                    // the quantity at zero while the product is still added.
-                    if (decimal.TryParse(cells[4], NumberStyles.Number, cultureInfo, out decimal quantity))
+                    string[] cells = SplitCsvLine(csvFile[i]);
+                    // The splitter removes the quotes added on export and undoubles inner quotes.
+                    Product product = new Product() { Code = cells[1], Name = cells[2], 
+                        MainBarCode = cells[3] };
+                    // Quantities are written in the current culture, so a decimal comma is read as
+                    // a point; unparsable values leave the quantity at zero while the product is
+                    // still added.
+                    if (decimal.TryParse(cells[4].Replace(',', '.'), NumberStyles.Number, cultureInfo, out decimal quantity))
                     {
                         product.StockQuantity = quantity;
                     }
@@ -256,6 +255,53 @@ namespace EvneZo.Models.Stocks.StocksFile
                 FiscalYear = endDate.Year.ToString(),
                 TaxRegistrationNumber = org.TaxID
             };
+        }
+
+        private static string QuoteCsv(string value)
+        {
+            return "\"" + (value ?? string.Empty).Replace("\"", "\"\"") + "\"";
+        }
+
+        private static string[] SplitCsvLine(string line)
+        {
+            List<string> cells = new List<string>();
+            StringBuilder cell = new StringBuilder();
+            bool quoted = false;
+            for (int i = 0; i < line.Length; i++)
+            {
+                char c = line[i];
+                if (quoted)
+                {
+                    if (c == '"' && i + 1 < line.Length && line[i + 1] == '"')
+                    {
+                        cell.Append('"');
+                        i++;
+                    }
+                    else if (c == '"')
+                    {
+                        quoted = false;
+                    }
+                    else
+                    {
+                        cell.Append(c);
+                    }
+                }
+                else if (c == '"')
+                {
+                    quoted = true;
+                }
+                else if (c == ';')
+                {
+                    cells.Add(cell.ToString());
+                    cell.Clear();
+                }
+                else
+                {
+                    cell.Append(c);
+                }
+            }
+            cells.Add(cell.ToString());
+            return cells.ToArray();
         }
     }
 }
