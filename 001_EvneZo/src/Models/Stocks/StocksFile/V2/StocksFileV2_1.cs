@@ -115,9 +115,9 @@ namespace EvneZo.Models.Stocks.StocksFile.V2
                     content.AppendLine("ProductCategory;ProductCode;ProductDescription;ProductNumberCode;ClosingStockQuantity;UnitOfMeasure;ClosingStockValue");
                     foreach (var stock in xmlStockFile.Stock)
                     {
-                        // Code, description and barcode are quoted so ReadStockFileCsv can strip
-                        // the quotes back off.
-                        content.AppendLine($"{stock.ProductCategoryString};\"{stock.ProductCode}\";\"{stock.ProductDescription}\";\"{stock.ProductNumberCode}\";{stock.ClosingStockQuantity};{stock.UnitOfMeasure};{stock.ClosingStockValue}");
+                        // Code, description and barcode are quoted, with inner quotes doubled, so
+                        // ReadStockFileCsv can strip the quotes back off.
+                        content.AppendLine($"{stock.ProductCategoryString};\"{stock.ProductCode?.Replace("\"", "\"\"")}\";\"{stock.ProductDescription?.Replace("\"", "\"\"")}\";\"{stock.ProductNumberCode?.Replace("\"", "\"\"")}\";{stock.ClosingStockQuantity};{stock.UnitOfMeasure};{stock.ClosingStockValue}");
 
                     }
 
@@ -146,8 +146,8 @@ namespace EvneZo.Models.Stocks.StocksFile.V2
 
             var lines = File.ReadAllLines(filename, Encoding.UTF8);
             var separator = new[] { ";" };
-            // Numbers are parsed with the invariant culture, so a decimal point is expected; a
-            // comma-decimal value fails TryParse and leaves the quantity unset.
+            // Numbers are written in the current culture, so a decimal comma is read as a point
+            // with the invariant culture.
             var provider = new CultureInfo(CultureInfo.InvariantCulture.Name);
 
             var products = new List<Product>();
@@ -155,27 +155,48 @@ namespace EvneZo.Models.Stocks.StocksFile.V2
             // 1. A line with fewer than five fields throws on the index lookups.
             for (int i = 1; i < lines.Length; i++)
             {
-                var values = lines[i].Split(separator, StringSplitOptions.None);
+                var values = SplitCsvLine(lines[i]);
                 var product = new Product
                 {
-                    Code = values[1].SafeSubstring(1, values[1].Length - 2),
-                    Name = values[2].SafeSubstring(1, values[2].Length - 2),
-                    MainBarCode = values[3].SafeSubstring(1, values[3].Length - 2)
+                    Code = values[1].SafeSubstring(1, values[1].Length - 2)?.Replace("\"\"", "\""),
+                    Name = values[2].SafeSubstring(1, values[2].Length - 2)?.Replace("\"\"", "\""),
+                    MainBarCode = values[3].SafeSubstring(1, values[3].Length - 2)?.Replace("\"\"", "\"")
                 };
 
                 decimal qty;
-                if (decimal.TryParse(values[4], NumberStyles.Number, provider, out qty))
+                if (decimal.TryParse(values[4].Replace(',', '.'), NumberStyles.Number, provider, out qty))
                     product.StockQuantity = qty;
                 decimal sellingPrice;
                 // Column 6 holds ClosingStockValue and is read back into PurchasePrice; a row
                 // without it keeps the product's default price.
-                if (values.Length > 6 && decimal.TryParse(values[6], NumberStyles.Number, provider, out sellingPrice))
+                if (values.Length > 6 && decimal.TryParse(values[6].Replace(',', '.'), NumberStyles.Number, provider, out sellingPrice))
                     product.PurchasePrice = sellingPrice;
                 products.Add(product);
 
             }
             return products;
 
+        }
+
+        private static string[] SplitCsvLine(string line)
+        {
+            var fields = new List<string>();
+            var current = new StringBuilder();
+            bool inQuotes = false;
+            foreach (var ch in line)
+            {
+                if (ch == '"')
+                    inQuotes = !inQuotes;
+                if (ch == ';' && !inQuotes)
+                {
+                    fields.Add(current.ToString());
+                    current.Clear();
+                }
+                else
+                    current.Append(ch);
+            }
+            fields.Add(current.ToString());
+            return fields.ToArray();
         }
 
         public IEnumerable<Product> ReadStockFileXml(string filename, IFileService fileService)
