@@ -80,14 +80,15 @@ namespace EvneZo.Services.CoinerMachine
 
             workingSocket.Send(Encoding.Default.GetBytes(message));
 
-            // This waits, polling every millisecond, until the device starts replying or the
-            // connection drops.
-            while (workingSocket.Connected && workingSocket.Available == 0)
+            // This waits, polling every millisecond, until the device starts replying, the
+            // connection drops or the call's timeout cancels it.
+            var token = cancellationTokenSource.Token;
+            while (workingSocket.Connected && workingSocket.Available == 0 && !token.IsCancellationRequested)
             {
                 Thread.Sleep(1);
             }
 
-            if (workingSocket == null || !workingSocket.Connected)
+            if (workingSocket == null || !workingSocket.Connected || workingSocket.Available == 0)
             {
                 return string.Empty;
             }
@@ -104,18 +105,20 @@ namespace EvneZo.Services.CoinerMachine
         /// Runs the blocking exchange on a worker thread, and creates a new token source for each
         /// call.
         /// </summary>
-        private Task<string> SendMessage(string message)
+        private async Task<string> SendMessage(string message, bool untilReply = false)
         {
             cancellationTokenSource = new CancellationTokenSource();
-            cancellationTokenSource.CancelAfter(this.CancelTaskAfter);
+            // A charge waits for the machine's own reply (paid, or WARNING once it gives up), as
+            // the customer is still inserting cash; only the other commands stop after the timeout.
+            cancellationTokenSource.CancelAfter(untilReply ? Timeout.Infinite : this.CancelTaskAfter);
 
             try
             {
-                return Task.Run(() => this.SendMessageToDevice(message), cancellationTokenSource.Token);
+                return await Task.Run(() => this.SendMessageToDevice(message), cancellationTokenSource.Token).ConfigureAwait(false);
             }
             catch (OperationCanceledException)
             {
-                return Task.FromResult(string.Empty);
+                return string.Empty;
             }
             finally
             {
@@ -192,7 +195,7 @@ namespace EvneZo.Services.CoinerMachine
             // The fields after the amount are fixed values the charging command expects. Change
             // them only together with the device protocol.
             var message = CHARGING + "#1#1#" + cents + "#0#0#0#0#0#1#0#0#";
-            var result = await SendMessage(message).ConfigureAwait(false);
+            var result = await SendMessage(message, untilReply: true).ConfigureAwait(false);
 
             if (result.StartsWith(ERROR, StringComparison.OrdinalIgnoreCase))
             {
