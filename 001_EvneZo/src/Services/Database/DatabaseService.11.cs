@@ -97,22 +97,22 @@ namespace EvneZo.Services.Database
         public async Task<int> GetBillingDocumentLinesToCorrectFilteredCountAsync(string filter)
         {
             using var connection = InitConnection(false);
-            const string sql = "SELECT COUNT(dh.Id) " +
+            const string sql = "SELECT COUNT(1) FROM (SELECT dh.Id, dh.DeviceId " +
                 "FROM DocumentHeader dh " +
                 "INNER JOIN DocumentLine dl ON dl.DocumentId = dh.Id AND dl.DocumentDeviceId = dh.DeviceId " +
-                "WHERE dh.TypeId <= 3 AND dh.Total > dh.CorrectiveTotal AND dl.Quantity > 0 AND dl.ProductCode LIKE @filter\r\n UNION " +
-                "SELECT COUNT(dh.Id) " +
+                "WHERE dh.TypeId <= 3 AND dh.Total > dh.CorrectiveTotal AND dl.ProductCode LIKE @filter\r\n UNION " +
+                "SELECT dh.Id, dh.DeviceId " +
                 "FROM DocumentHeader dh " +
                 "INNER JOIN DocumentLine dl ON dl.DocumentId = dh.Id AND dl.DocumentDeviceId = dh.DeviceId " +
-                "WHERE dh.TypeId <= 3 AND dh.Total > dh.CorrectiveTotal AND dl.Quantity > 0 AND dl.ProductName LIKE @filter \r\n UNION " +
-                "SELECT COUNT(dh.Id) " +
+                "WHERE dh.TypeId <= 3 AND dh.Total > dh.CorrectiveTotal AND dl.ProductName LIKE @filter \r\n UNION " +
+                "SELECT dh.Id, dh.DeviceId " +
                 "FROM DocumentHeader dh " +
                 "INNER JOIN DocumentLine dl ON dl.DocumentId = dh.Id AND dl.DocumentDeviceId = dh.DeviceId " +
                 "INNER JOIN Product p ON p.Id = dl.ProductId AND p.DeviceId = dl.ProductDeviceId " +
-                "WHERE dh.TypeId <= 3 AND dh.Total > dh.CorrectiveTotal AND dl.Quantity > 0 AND p.MainBarCode LIKE @filter;";
-            // The three counts are joined with UNION, not UNION ALL, so equal counts collapse into
-            // one row; ExecuteScalar then returns only the first row's value, not a sum of the
-            // three matches.
+                "WHERE dh.TypeId <= 3 AND dh.Total > dh.CorrectiveTotal AND p.MainBarCode LIKE @filter);";
+            // The three selections are joined with UNION, so a document matching on code, name
+            // and barcode, or through several lines, is counted once, as in the paged range
+            // query.
             return await connection.ExecuteScalarAsync<int>(sql, new { filter = "%" + filter + "%" }).ConfigureAwait(false);
         }
         public Task<IList<DocumentHeader>> GetBillingDocumentLinesToCorrectFilteredRangeAsync(int skip, int take, string filter)
