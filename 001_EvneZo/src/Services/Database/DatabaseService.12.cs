@@ -608,10 +608,10 @@ GROUP BY dh.PaymentMechanismCustomerId; ", new { wCD.Id, wCD.DeviceId, now = Dat
                 // The range is always the current calendar year, from StartOfYear to EndOfYear of
                 // now.
                 DateTime start = DateTime.Now.StartOfYear(), end = DateTime.Now.EndOfYear();
-                // Lines of TypeId 5 subtract only the unit price, not price times quantity with
-                // discounts, so a credit line of 3 units at 10 lowers the category by 10, not 30.
+                // Lines of TypeId 5 subtract the discounted line amount, price times quantity with
+                // discounts, so a credit line of 3 units at 10 lowers the category by 30.
                 string sql = @"SELECT pc.Description Name, 
-sum(CASE WHEN dh.TypeId =5 THEN -dl.UnitPrice ELSE Round(dl.UnitPrice*dl.Quantity*(1-dl.Discount*0.01)*(1 - COALESCE(dl.Discount2, 0)*0.01), dh.DecimalPlaces) END) Total 
+sum(CASE WHEN dh.TypeId =5 THEN -Round(dl.UnitPrice*dl.Quantity*(1-dl.Discount*0.01)*(1 - COALESCE(dl.Discount2, 0)*0.01), dh.DecimalPlaces) ELSE Round(dl.UnitPrice*dl.Quantity*(1-dl.Discount*0.01)*(1 - COALESCE(dl.Discount2, 0)*0.01), dh.DecimalPlaces) END) Total 
 FROM DocumentHeader dh 
 INNER JOIN DocumentLine dl ON dl.DocumentId = dh.Id AND dl.DocumentDeviceId = dh.DeviceId 
 INNER JOIN Product p ON p.Id = dl.ProductId AND p.DeviceId = dl.ProductDeviceId 
@@ -621,11 +621,10 @@ WHERE dh.Status = 1 AND dh.TypeId <= 5 AND date(dh.DocumentDate) >= @start AND d
                 if (!string.IsNullOrWhiteSpace(userId)) sql += "AND dh.IssuerUserId=@userId ";
                 if (deviceId != null) sql += "AND dh.DeviceId=@deviceId ";
 
-                // The ordering uses the header total summed once per joined line, not the category
-                // total in the select list, so the top categories follow that sum and a document
-                // with more lines weighs more.
+                // The ordering uses the category total in the select list, so the top categories
+                // follow the sum of their line amounts.
                 sql += @"GROUP BY pc.Description 
-ORDER BY sum(CASE WHEN dh.TypeId = 5 THEN - dh.Total ELSE dh.Total END) DESC 
+ORDER BY sum(CASE WHEN dh.TypeId =5 THEN -Round(dl.UnitPrice*dl.Quantity*(1-dl.Discount*0.01)*(1 - COALESCE(dl.Discount2, 0)*0.01), dh.DecimalPlaces) ELSE Round(dl.UnitPrice*dl.Quantity*(1-dl.Discount*0.01)*(1 - COALESCE(dl.Discount2, 0)*0.01), dh.DecimalPlaces) END) DESC 
 LIMIT @max";
 
                 return connection.Query<ChartDataTopCategories>(sql, new { start, end, userId, deviceId, max });
