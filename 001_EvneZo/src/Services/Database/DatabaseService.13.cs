@@ -408,7 +408,7 @@ LEFT OUTER JOIN Contact ct ON ct.Id = c.ContactId AND ct.DeviceId = c.ContactDev
                     switch (filterDataGrid.EmailFilter)
                     {
                         case FilterTypeString.StartWidth:
-                            cmd += @"AND Email LIKE @Email '%' ";
+                            cmd += @"AND Email LIKE CONCAT(@Email, '%') ";
                             break;
                         case FilterTypeString.EndWidth:
                             cmd += @"AND Email LIKE CONCAT('%', @Email) ";
@@ -527,7 +527,7 @@ LEFT OUTER JOIN Contact ct ON ct.Id = c.ContactId AND ct.DeviceId = c.ContactDev
             {
                 // Casting to INT sorts numeric customer numbers by value, so that 9 comes before
                 // 10 instead of after it as in a text sort.
-                if (filterDataGrid.OrderNumberAsInt && sortColumn.Equals("Number", StringComparison.OrdinalIgnoreCase))
+                if (filterDataGrid?.OrderNumberAsInt == true && sortColumn.Equals("Number", StringComparison.OrdinalIgnoreCase))
                     cmd += "ORDER BY CAST(Number AS INT) ";
                 else cmd += $"ORDER BY {sortColumn} ";
 
@@ -537,7 +537,7 @@ LEFT OUTER JOIN Contact ct ON ct.Id = c.ContactId AND ct.DeviceId = c.ContactDev
             else
             {
                 // The default order puts favourites first, then sorts by number and then by name.
-                if (filterDataGrid.OrderNumberAsInt)
+                if (filterDataGrid?.OrderNumberAsInt == true)
                     cmd += "ORDER BY IsFavorite DESC, CAST(Number AS INT),Name ";
                 else cmd += "ORDER BY IsFavorite DESC,Number,Name ";
             }
@@ -554,16 +554,16 @@ LEFT OUTER JOIN Contact ct ON ct.Id = c.ContactId AND ct.DeviceId = c.ContactDev
             {
                 filter,
                 filterLike = $"%{filter}%",
-                filterDataGrid.IsActive,
-                filterDataGrid.IsFavorite,
-                filterDataGrid.Name,
-                filterDataGrid.TaxRegistrationNumber,
-                filterDataGrid.Number,
-                filterDataGrid.MaxCurrentAccount,
-                filterDataGrid.DiscountPercent,
-                filterDataGrid.Email,
-                filterDataGrid.MobilePhone,
-                filterDataGrid.Telephone,
+                IsActive = filterDataGrid?.IsActive,
+                IsFavorite = filterDataGrid?.IsFavorite,
+                Name = filterDataGrid?.Name,
+                TaxRegistrationNumber = filterDataGrid?.TaxRegistrationNumber,
+                Number = filterDataGrid?.Number,
+                MaxCurrentAccount = filterDataGrid?.MaxCurrentAccount,
+                DiscountPercent = filterDataGrid?.DiscountPercent,
+                Email = filterDataGrid?.Email,
+                MobilePhone = filterDataGrid?.MobilePhone,
+                Telephone = filterDataGrid?.Telephone,
                 skip,
                 take
             }).ConfigureAwait(false)).AsList();
