@@ -71,8 +71,10 @@ VALUES
                     cacheService.LocalDevice = connection.QueryFirstOrDefault<LocalDevice>("SELECT * FROM LocalDevice;");
                     UpdateLocalDevice(cacheService.LocalDevice);
                 }
-
-                cacheService.LocalDevice = JsonConverter.Deserialize<LocalDevice>(settingsJson);
+                else
+                {
+                    cacheService.LocalDevice = JsonConverter.Deserialize<LocalDevice>(settingsJson);
+                }
             }
             catch (Exception e)
             {
