@@ -39,7 +39,7 @@ namespace EvneZo.Services.Database
             // match, so the same header id coming from two devices is stored as two separate
             // records.
             string query = "SELECT COUNT(1) FROM ETaxFree WHERE DocumentHeaderId=@DocumentHeaderId AND DocumentHeaderDeviceId=@DocumentHeaderDeviceId;";
-            if (connection.ExecuteScalar<int>(query, eTaxFree) > 0)
+            if (connection.ExecuteScalar<int>(query, eTaxFree, transaction) > 0)
             {
                 // The update rewrites the header fields only. RegistryDate keeps its first value,
                 // and ETaxFreeLine rows are not touched, so lines written at insert time stay as
