@@ -30,6 +30,7 @@ namespace EvneZo.Services.Database
         public async Task<string> AddBillingDocumentAsync(DocumentHeader document, string? sellerId = null)
         {
             int deviceId = 0;
+            bool saved = false;
             try
             {
                 if (document.DocumentLines is null || !document.DocumentLines.Any()) return AppResources.EmptyDocument;
@@ -282,6 +283,7 @@ namespace EvneZo.Services.Database
                                         {
                                             var lineUpdate = associatedDocDocLines.FirstOrDefault(l => l.Id == docLine.AssociatedDocLineId &&
                                                       l.DeviceId == docLine.AssociatedDocLineDeviceId);
+                                            if (lineUpdate is null) continue;
                                             // The quantity on this invoice line is added to the
                                             // billed quantity already on the source line. A source
                                             // line billed at 2 that is invoiced for 3 more ends at
@@ -486,7 +488,7 @@ WHERE Id=@Id AND DeviceId=@DeviceId;",
                                     {
                                         // The e-commerce order is linked by its own Id alone, with
                                         // no device id.
-                                        cnn.Execute("UPDATE Ecommerce_Orders SET DocId=@Id, DocDeviceId=@DeviceId WHERE Id=@OrderId;", new { document.Id, DeviceId = document.DeviceId, OrderId = document.Order.Id });
+                                        cnn.Execute("UPDATE Ecommerce_Orders SET DocId=@Id, DocDeviceId=@DeviceId WHERE Id=@OrderId;", new { document.Id, DeviceId = document.DeviceId, OrderId = document.Order.Id }, transaction: trans);
                                     }
 
                                     if (document.DocumentLines is null || !document.DocumentLines.Any())
@@ -516,6 +518,7 @@ WHERE Id=@Id AND DeviceId=@DeviceId;",
                 {
                     return ret;
                 }
+                saved = true;
 
                 // The caller's document was encrypted in place for the insert; it goes back
                 // readable, since the caller prints it next.
@@ -537,6 +540,7 @@ WHERE Id=@Id AND DeviceId=@DeviceId;",
             {
                 // Exceptions are logged here and not passed to the caller.
                 log.LogException(ex);
+                if (!saved) return AppResources.ErrorSavingDocument;
             }
             return string.Empty;
         }
