@@ -133,7 +133,7 @@ WHERE dl.DocumentId=@documentId AND dl.DocumentDeviceId=@documentDeviceId;";
                 var regexCodigoPostal = new Regex(@"\d\d\d\d-\d\d\d", RegexOptions.IgnoreCase, TimeSpan.FromSeconds(5));
 
                 // Codigo Postal para organização.
-                if (string.IsNullOrWhiteSpace(movement.CompanyAddress.PostalCode) || string.Equals(movement.CompanyAddress.PostalCode, "0000-000", StringComparison.OrdinalIgnoreCase))
+                if (movement.CompanyAddress != null && (string.IsNullOrWhiteSpace(movement.CompanyAddress.PostalCode) || string.Equals(movement.CompanyAddress.PostalCode, "0000-000", StringComparison.OrdinalIgnoreCase)))
                 {
                     Match matchCodigoPostal = regexCodigoPostal.Match(movement.CompanyAddress.AddressDetail);
                     if (matchCodigoPostal.Success && !string.IsNullOrWhiteSpace(matchCodigoPostal.Value))
@@ -143,7 +143,7 @@ WHERE dl.DocumentId=@documentId AND dl.DocumentDeviceId=@documentDeviceId;";
                 }
 
                 // Codigo Postal para Origem
-                if (string.IsNullOrWhiteSpace(movement.AddressFrom.PostalCode) || string.Equals(movement.AddressFrom.PostalCode, "0000-000", StringComparison.OrdinalIgnoreCase))
+                if (movement.AddressFrom != null && (string.IsNullOrWhiteSpace(movement.AddressFrom.PostalCode) || string.Equals(movement.AddressFrom.PostalCode, "0000-000", StringComparison.OrdinalIgnoreCase)))
                 {
                     Match matchCodigoPostal = regexCodigoPostal.Match(movement.AddressFrom.AddressDetail);
                     if (matchCodigoPostal.Success && !string.IsNullOrWhiteSpace(matchCodigoPostal.Value))
