@@ -418,18 +418,18 @@ namespace EvneZo.Services.Database
                     return null;
 
                 // Totals are summed per payment mechanism for documents issued by the shift's user
-                // since the shift started, up to now. The filters keep types up to 6, status 1 and
+                // since the shift started, up to its end date, or now while it is open. The filters keep types up to 6, status 1 and
                 // a positive number. The condition on dh in WHERE drops shifts that have no
                 // documents. Documents without a mechanism are grouped as "Indefinido".
                 string query = "SELECT COALESCE(CONCAT(pm.Code, ' - ', pm.Description), 'Indefinido') AS Name, pm.Id, SUM(dh.Total) AS GrossTotal \r\n" +
                     "FROM WorkingCashDesk wcd \r\nLEFT OUTER JOIN DocumentHeader dh ON dh.IssuerUserId = wcd.UserId \r\n" +
                     "LEFT OUTER JOIN PaymentMechanism pm ON pm.Id = dh.PaymentMechanismCustomerId \r\nWHERE wcd.Id = @id AND wcd.DeviceId = @deviceid \r\n" +
-                    "AND dh.SystemEntryDate BETWEEN wcd.StartDate AND @now \r\n" +
+                    "AND dh.SystemEntryDate BETWEEN wcd.StartDate AND COALESCE(wcd.EndDate, @now) \r\n" +
                     "AND dh.TypeId <= 6 \r\n" +
                     "AND dh.Status = 1 AND dh.Number > 0 \r\n" +
                     "GROUP BY COALESCE(CONCAT(pm.Code, ' - ', pm.Description), 'Indefinido'), pm.Id; ";
 
-                // The upper bound is local DateTime.Now, so it has to be in the same clock as
+                // For an open shift the upper bound is local DateTime.Now, so it has to be in the same clock as
                 // SystemEntryDate. NetTotal and TaxTotal are not selected, so they stay zero in
                 // every row.
                 var dbMovements = conn.Query<TotalsByDoc>(query, new { id = workingCashDeskId, deviceid = workingCashDeskDeviceId, now = DateTime.Now });
