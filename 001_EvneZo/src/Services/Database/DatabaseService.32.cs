@@ -115,7 +115,7 @@ WHERE Id=@AssociatedDocId AND DeviceId=@AssociatedDocDeviceId;", new { d.Associa
                             connection.Execute(@"UPDATE DocumentHeader SET 
     CreditUsedValue = ROUND(COALESCE(CreditUsedValue, 0) - @Total, 2)
     , CorrectiveTotal = ROUND(COALESCE(CorrectiveTotal, 0) - @Total, 2) 
-    , ExtraProperties = json_set(ExtraProperties, '$.Currency.TotalCredit', json_extract(ExtraProperties, '$.Currency.TotalCredit') - @Total * json_extract(ExtraProperties, '$.Currency.ExchangeRate')) 
+    , ExtraProperties = json_set(ExtraProperties, '$.Currency.TotalCredit', json_extract(ExtraProperties, '$.Currency.TotalCredit') - @Total * COALESCE(json_extract(ExtraProperties, '$.Currency.ExchangeRate'), 1)) 
 WHERE Id=@AssociatedDocId AND DeviceId=@AssociatedDocDeviceId;", parameters, transaction);
                             // Runs once per line of the credit note. Each line takes its own unit
                             // price and quantity back from the original line it points at.
@@ -402,7 +402,10 @@ VALUES(@CategoryDeviceId,@CategoryId,@CategoryCode,@Code,@DeviceId,@Id,@AverageP
 
                     //sets the products initial stock as a movement
                     if (!stockMovements)
+                    {
+                        ResetCache();//reset the cache connection database
                         return;
+                    }
                     // Product ids were already handed out above and are reused here, so each
                     // movement points at its product.
                     id = GetNextTableId(connection, deviceid, nameof(ProductStockMovement));
