@@ -32,6 +32,8 @@ namespace EvneZo.Services.Database
                 {
                     connection.Open();
                     var transaction = connection.BeginTransaction();
+                    var isNewDoc = doc.Id == 0;
+                    var linesToInsert = new List<SupplierDocLine>();
 
                     try
                     {
@@ -69,7 +71,6 @@ WHERE Id=@Id AND DeviceId=@DeviceId;", doc, transaction);
                         // new lines get consecutive ids within this transaction.
                         nextId = GetNextTableId(connection, deviceId, nameof(SupplierDocLine), transaction);
 
-                        var linesToInsert = new List<SupplierDocLine>();
                         var linesToUpdate = new List<SupplierDocLine>();
 
                         foreach (var line in lines)
@@ -130,6 +131,15 @@ WHERE Id=@Id AND DeviceId=@DeviceId;",
                     {
                         log.LogException(e);
                         transaction.Rollback();
+                        if (isNewDoc)
+                        {
+                            doc.Id = 0;
+                        }
+
+                        foreach (var line in linesToInsert)
+                        {
+                            line.Id = 0;
+                        }
                     }
                 }
 
@@ -472,6 +482,7 @@ VALUES
                                                     ? StockMovementType.In
                                                     : StockMovementType.Out
                                             });
+                                            stockMovement.StockQuantity = stock;
                                         }
                                     }
 
