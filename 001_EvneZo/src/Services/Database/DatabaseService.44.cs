@@ -403,9 +403,9 @@ namespace EvneZo.Services.Database
                 {
                     LocalSettings localSettings = GetLocalSettings();
 
-                    // Contacts are grouped by ContactId and then loaded with the group key as
-                    // DeviceId, so the query filter is exactly what the key holds.
-                    foreach (var grp in erg.GroupBy(it => it.ContactId))
+                    // Contacts are keyed by Id and DeviceId, so they are grouped by the
+                    // suppliers' ContactDeviceId and loaded in one query per device.
+                    foreach (var grp in erg.GroupBy(it => it.ContactDeviceId))
                     {
                         // Suppliers with ContactId zero or below have no contact and are left with
                         // Contact unset.
@@ -416,7 +416,7 @@ namespace EvneZo.Services.Database
                             {
                                 // Several suppliers may share one contact, so each matching
                                 // supplier receives the decrypted copy.
-                                foreach (var sup in erg.Where(it => it.ContactId == contact.Id))
+                                foreach (var sup in grp.Where(it => it.ContactId == contact.Id))
                                 {
                                     sup.Contact = DecryptContact(contact, localSettings);
                                 }
