@@ -203,7 +203,7 @@ namespace EvneZo.Services.Database
         // while one short by 0.10 is left alone. The result is the sum of rows changed by both
         // statements.
         return connection.Execute($"UPDATE DocumentHeader SET ReceiptTotal = Total, MarkToUpdate=1 WHERE TypeId=1 AND IsTaxIncluded=1 AND Abs(round(Total - ReceiptTotal, 2)) > 0 AND Abs(round(Total - ReceiptTotal, 2)) <= {maxDec};") +
-               connection.Execute($"UPDATE DocumentHeader SET ReceiptTotal = AffectedValue, MarkToUpdate=1 WHERE TypeId=1 AND IsTaxIncluded=0 AND Abs(round(Total - ReceiptTotal, 2)) > 0 AND Abs(round(AffectedValue - ReceiptTotal, 2)) <= {maxDec};");
+               connection.Execute($"UPDATE DocumentHeader SET ReceiptTotal = AffectedValue, MarkToUpdate=1 WHERE TypeId=1 AND IsTaxIncluded=0 AND Abs(round(AffectedValue - ReceiptTotal, 2)) > 0 AND Abs(round(AffectedValue - ReceiptTotal, 2)) <= {maxDec};");
       }
       else
       {
@@ -234,7 +234,8 @@ namespace EvneZo.Services.Database
            "    INNER JOIN InternalDocumentHeader h ON h.Id = l.DocumentId AND h.DeviceId = l.DocumentDeviceId \r\n" +
            "    WHERE h.TypeId = 5 AND h.Status = 1 \r\n" +
            "    GROUP BY AssociatedSupplierDocId, AssociatedSupplierDocDeviceId \r\n" +
-           ") nc ON nc.AssociatedSupplierDocId = s.Id AND nc.AssociatedSupplierDocDeviceId = s.DeviceId ;";
+           ") nc ON nc.AssociatedSupplierDocId = s.Id AND nc.AssociatedSupplierDocDeviceId = s.DeviceId \r\n" +
+           "WHERE s.SupplierId = @SupplierId AND s.SupplierDeviceId = @SupplierdeviceId ;";
       return await connection.QueryAsync<SupplierDocument>(t1, new { SupplierId = supplierId, SupplierdeviceId = supplierDeviceId }).ConfigureAwait(false);
 
     }
