@@ -55,8 +55,7 @@ LEFT OUTER JOIN Vat v ON v.Id = p.VatId
 LEFT OUTER JOIN( 
 SELECT psm.Stock, psm.ProductId, psm.ProductDeviceId 
 FROM ProductStockMovement psm 
-WHERE psm.Date <= @date 
-ORDER BY psm.Date DESC LIMIT 1 
+WHERE psm.rowid = (SELECT x.rowid FROM ProductStockMovement x WHERE x.ProductId = psm.ProductId AND x.ProductDeviceId = psm.ProductDeviceId AND x.Date <= @date ORDER BY x.Date DESC, x.rowid DESC LIMIT 1) 
 ) sm ON sm.ProductId = p.Id AND sm.ProductDeviceId = p.DeviceId 
 WHERE p.CategoryId = @categoryId AND p.CategoryDeviceId = @categoryDeviceId 
 AND COALESCE(sm.Stock, p.StockQuantity) > 0 
@@ -78,8 +77,7 @@ LEFT OUTER JOIN Vat v ON v.Id = p.VatId
 LEFT OUTER JOIN( 
 SELECT psm.Stock, psm.ProductId, psm.ProductDeviceId 
 FROM ProductStockMovement psm 
-WHERE psm.Date <= @date 
-ORDER BY psm.Date DESC LIMIT 1 
+WHERE psm.rowid = (SELECT x.rowid FROM ProductStockMovement x WHERE x.ProductId = psm.ProductId AND x.ProductDeviceId = psm.ProductDeviceId AND x.Date <= @date ORDER BY x.Date DESC, x.rowid DESC LIMIT 1) 
 ) sm ON sm.ProductId = p.Id AND sm.ProductDeviceId = p.DeviceId 
 WHERE p.CategoryId = @categoryId AND p.CategoryDeviceId = @categoryDeviceId 
 AND COALESCE(sm.Stock, p.StockQuantity) < 0 
@@ -101,8 +99,7 @@ LEFT OUTER JOIN Vat v ON v.Id = p.VatId
 LEFT OUTER JOIN(
 SELECT psm.Stock, psm.ProductId, psm.ProductDeviceId 
 FROM ProductStockMovement psm 
-WHERE psm.Date <= @date 
-ORDER BY psm.Date DESC LIMIT 1 
+WHERE psm.rowid = (SELECT x.rowid FROM ProductStockMovement x WHERE x.ProductId = psm.ProductId AND x.ProductDeviceId = psm.ProductDeviceId AND x.Date <= @date ORDER BY x.Date DESC, x.rowid DESC LIMIT 1) 
 ) sm ON sm.ProductId = p.Id AND sm.ProductDeviceId = p.DeviceId 
 WHERE p.CategoryId = @categoryId AND p.CategoryDeviceId = @categoryDeviceId 
 AND COALESCE(sm.Stock, p.StockQuantity) = 0 
@@ -124,8 +121,7 @@ LEFT OUTER JOIN Vat v ON v.Id = p.VatId
 LEFT OUTER JOIN(
 SELECT psm.Stock, psm.ProductId, psm.ProductDeviceId 
 FROM ProductStockMovement psm 
-WHERE psm.Date <= @date 
-ORDER BY psm.Date DESC LIMIT 1 
+WHERE psm.rowid = (SELECT x.rowid FROM ProductStockMovement x WHERE x.ProductId = psm.ProductId AND x.ProductDeviceId = psm.ProductDeviceId AND x.Date <= @date ORDER BY x.Date DESC, x.rowid DESC LIMIT 1) 
 ) sm ON sm.ProductId = p.Id AND sm.ProductDeviceId = p.DeviceId 
 WHERE p.CategoryId = @categoryId AND p.CategoryDeviceId = @categoryDeviceId 
 AND p.MinStockQuantity > 0 
@@ -157,8 +153,7 @@ LEFT OUTER JOIN Vat v ON v.Id = p.VatId
 LEFT OUTER JOIN( 
 SELECT psm.Stock, psm.ProductId, psm.ProductDeviceId 
 FROM ProductStockMovement psm 
-WHERE psm.Date <= @date 
-ORDER BY psm.Date DESC LIMIT 1 
+WHERE psm.rowid = (SELECT x.rowid FROM ProductStockMovement x WHERE x.ProductId = psm.ProductId AND x.ProductDeviceId = psm.ProductDeviceId AND x.Date <= @date ORDER BY x.Date DESC, x.rowid DESC LIMIT 1) 
 ) sm ON sm.ProductId = p.Id AND sm.ProductDeviceId = p.DeviceId 
 WHERE COALESCE(sm.Stock, p.StockQuantity) > 0 
 AND COALESCE(p.ChangeStock, c.ChangeStock, 0) = 1 
@@ -178,8 +173,7 @@ LEFT OUTER JOIN Vat v ON v.Id = p.VatId
 LEFT OUTER JOIN( 
 SELECT psm.Stock, psm.ProductId, psm.ProductDeviceId 
 FROM ProductStockMovement psm 
-WHERE psm.Date <= @date 
-ORDER BY psm.Date DESC LIMIT 1 
+WHERE psm.rowid = (SELECT x.rowid FROM ProductStockMovement x WHERE x.ProductId = psm.ProductId AND x.ProductDeviceId = psm.ProductDeviceId AND x.Date <= @date ORDER BY x.Date DESC, x.rowid DESC LIMIT 1) 
 ) sm ON sm.ProductId = p.Id AND sm.ProductDeviceId = p.DeviceId 
 WHERE COALESCE(sm.Stock, p.StockQuantity) < 0 
 AND COALESCE(p.ChangeStock, c.ChangeStock, 0) = 1 
@@ -199,8 +193,7 @@ LEFT OUTER JOIN Vat v ON v.Id = p.VatId
 LEFT OUTER JOIN( 
 SELECT psm.Stock, psm.ProductId, psm.ProductDeviceId 
 FROM ProductStockMovement psm 
-WHERE psm.Date <= @date 
-ORDER BY psm.Date DESC LIMIT 1 
+WHERE psm.rowid = (SELECT x.rowid FROM ProductStockMovement x WHERE x.ProductId = psm.ProductId AND x.ProductDeviceId = psm.ProductDeviceId AND x.Date <= @date ORDER BY x.Date DESC, x.rowid DESC LIMIT 1) 
 ) sm ON sm.ProductId = p.Id AND sm.ProductDeviceId = p.DeviceId 
 WHERE COALESCE(sm.Stock, p.StockQuantity) = 0 
 AND COALESCE(p.ChangeStock, c.ChangeStock, 0) = 1 
@@ -220,8 +213,7 @@ LEFT OUTER JOIN Vat v ON v.Id = p.VatId
 LEFT OUTER JOIN( 
 SELECT psm.Stock, psm.ProductId, psm.ProductDeviceId 
 FROM ProductStockMovement psm 
-WHERE psm.Date <= @date 
-ORDER BY psm.Date DESC LIMIT 1 
+WHERE psm.rowid = (SELECT x.rowid FROM ProductStockMovement x WHERE x.ProductId = psm.ProductId AND x.ProductDeviceId = psm.ProductDeviceId AND x.Date <= @date ORDER BY x.Date DESC, x.rowid DESC LIMIT 1) 
 ) sm ON sm.ProductId = p.Id AND sm.ProductDeviceId = p.DeviceId 
 WHERE p.MinStockQuantity > 0 
 AND COALESCE(sm.Stock, p.StockQuantity) <= p.MinStockQuantity 
