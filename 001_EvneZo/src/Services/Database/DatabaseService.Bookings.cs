@@ -235,7 +235,7 @@ WHERE RoomId=@RoomId AND RoomDeviceId=@RoomDeviceId AND COALESCE(MarkAsClosed, 0
             using var connection = InitConnection(false);
             return await connection.QueryFirstOrDefaultAsync<BookingAdmission>(
                 @"    SELECT * FROM BookingAdmission 
-    WHERE CloseDate IS NULL 
+    WHERE CloseDate IS NULL AND Deleted IS NULL 
     AND RoomId=@id AND RoomDeviceId=@deviceId 
     AND @Now BETWEEN Start AND End 
     LIMIT 1;",
