@@ -49,8 +49,9 @@ namespace EvneZo.Services.Database
                 foreach (var item in result)
                 {
                     // Each name is decrypted with the key of the device that issued the document.
-                    // A DeviceId missing from Devices throws here.
-                    item.Name = CryptoString.Decrypt(item.Name, settings.Devices[item.DeviceId]);
+                    // A DeviceId missing from Devices leaves the name as stored.
+                    if (settings.Devices.TryGetValue(item.DeviceId, out var key))
+                        item.Name = CryptoString.Decrypt(item.Name, key);
                 }
             }
 
@@ -64,9 +65,9 @@ namespace EvneZo.Services.Database
             var dateEnd = DateTime.Now.EndOfYear();
             // Sales lines are net of both line discounts and rounded to the document's decimal
             // places. For example, 10 × 2 with 10% and 5% discounts gives 20 × 0.9 × 0.95 = 17.1.
-            // For TypeId 5 only the UnitPrice is subtracted, not the quantity-based value.
+            // For TypeId 5 the same line value is subtracted.
             var sql = "SELECT p.Name, " +
-                "\r\nsum(CASE WHEN dh.TypeId =5 THEN -dl.UnitPrice ELSE round(dl.UnitPrice*dl.Quantity*(1-dl.Discount*0.01)*(1 - COALESCE(dl.Discount2, 0)*0.01), dh.DecimalPlaces) END) Total " +
+                "\r\nsum(CASE WHEN dh.TypeId =5 THEN -1 ELSE 1 END * round(dl.UnitPrice*dl.Quantity*(1-dl.Discount*0.01)*(1 - COALESCE(dl.Discount2, 0)*0.01), dh.DecimalPlaces)) Total " +
                 "\r\nFROM DocumentHeader dh " +
                 "\r\nINNER JOIN DocumentLine dl ON dl.DocumentId = dh.Id AND dl.DocumentDeviceId = dh.DeviceId " +
                 "\r\nINNER JOIN Product p ON p.Id = dl.ProductId AND p.DeviceId = dl.ProductDeviceId " +
@@ -76,9 +77,9 @@ namespace EvneZo.Services.Database
             if (deviceId.HasValue) sql += "AND dh.DeviceId=@deviceId ";
 
             // Grouping is by product name, so distinct products sharing a name are summed
-            // together. The ORDER BY ranks by header totals, not by the line-based Total above.
+            // together. The ORDER BY ranks by the line-based Total above.
             sql += "GROUP BY p.Name " +
-                "\r\nORDER BY sum(CASE WHEN dh.TypeId = 5 THEN - dh.Total ELSE dh.Total END) DESC " +
+                "\r\nORDER BY sum(CASE WHEN dh.TypeId =5 THEN -1 ELSE 1 END * round(dl.UnitPrice*dl.Quantity*(1-dl.Discount*0.01)*(1 - COALESCE(dl.Discount2, 0)*0.01), dh.DecimalPlaces)) DESC " +
                 "\r\nLIMIT @max;";
 
             var result = Dapper.SqlMapper.Query<ChartDataTopProducts>(connection, sql, new { start = dateStart, end = dateEnd, userId, deviceId, max });
@@ -284,14 +285,14 @@ WHERE c.Id=@customerId AND c.DeviceId=@deviceId;";
             if (!GetLocalSettings().Devices.TryGetValue(result.DeviceId, out var key))
                 return result;
 
-            // The three branches are exclusive. If DetailAddress is decrypted, ZipCode is not
-            // loaded at all. Otherwise the zip id is taken from the encrypted field when present,
+            // DetailAddress is decrypted when needed, and ZipCode is always loaded. The zip id is
+            // taken from the encrypted field when present,
             // or else from the plain ZipCodeId.
             if (!string.IsNullOrWhiteSpace(result.DetailAddress) && result.DetailAddressEcp)
             {
                 result.DetailAddress = CryptoString.Decrypt(result.DetailAddress, key);
             }
-            else if (!string.IsNullOrWhiteSpace(result.ZipCodeIdEcp))
+            if (!string.IsNullOrWhiteSpace(result.ZipCodeIdEcp))
             {
                 result.ZipCode = Dapper.SqlMapper.QueryFirstOrDefault<ZipCode>(connection, "SELECT * FROM ZipCode WHERE Id=@Id;", new { Id = CryptoString.Decrypt(result.ZipCodeIdEcp, key) });
             }
