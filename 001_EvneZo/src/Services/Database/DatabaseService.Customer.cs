@@ -21,11 +21,13 @@ namespace EvneZo.Services.Database
             if (customerSettlements == null) { return; }
 
             using var connection = InitConnection();
+            connection.Open();
+            using var transaction = connection.BeginTransaction();
 
             //DELETE
             await connection.ExecuteAsync(
                     "DELETE FROM CustomerBillingSettlements WHERE CustomerId=@customerId AND CustomerDeviceId=@deviceId;"
-                    , new { customerId, deviceId }
+                    , new { customerId, deviceId }, transaction
                 ).ConfigureAwait(false);
 
             //INSERT
@@ -33,7 +35,7 @@ namespace EvneZo.Services.Database
             {
                 // Ids are taken per device from the table counter and then pre-incremented. A
                 // returned 7 with two settlements gives ids 8 and 9.
-                int lastId = await GetNextTableIdAsync(connection, deviceId, "CustomerBillingSettlements").ConfigureAwait(false);
+                int lastId = await GetNextTableIdAsync(connection, deviceId, "CustomerBillingSettlements", transaction).ConfigureAwait(false);
                 
                 var entities = new List<CustomerBillingSettlements>();
                 foreach (var settlements in customerSettlements)
@@ -55,9 +57,11 @@ namespace EvneZo.Services.Database
                 await connection.ExecuteAsync(
                         @"INSERT INTO CustomerBillingSettlements (Id,DeviceId,CustomerId,CustomerDeviceId,BillingSettlementId,BillingSettlementDeviceId) 
 VALUES(@Id,@DeviceId,@CustomerId,@CustomerDeviceId,@BillingSettlementId,@BillingSettlementDeviceId);"
-                        , entities
+                        , entities, transaction
                     ).ConfigureAwait(false);
             }
+
+            transaction.Commit();
         }
     }
 }
