@@ -419,7 +419,7 @@ VALUES
             {
                 //only slim the lines to just the ones that must be printed,
                 //without the surcharge products and without the ones already printed.
-                openTable.PrintLog = JsonSerializer.Serialize(lines.Where(l=>l.Quantity>0 && string.IsNullOrWhiteSpace(l.PrintStatus) && (!l.IsSurcharge??false)).Select(l => new DocumentLine
+                openTable.PrintLog = JsonSerializer.Serialize(lines.Where(l=>l.Quantity>0 && string.IsNullOrWhiteSpace(l.PrintStatus) && !(l.IsSurcharge??false)).Select(l => new DocumentLine
                 {
                     Quantity = l.Quantity,
                     ProductId = l.ProductId,
