@@ -181,12 +181,13 @@ namespace EvneZo.Services.Database
                 }
                 catch (Exception e)
                 {
-                    // The exception is logged and not rethrown, so the returned task completes
-                    // normally whether or not the import was committed.
+                    // The exception is logged and rethrown, so the returned task faults when the
+                    // import was not committed.
                     log.LogException(e);
                     // The rollback undoes all earlier batches, including customers written before
                     // an address or contact failure.
                     transaction.Rollback();
+                    throw;
                 }
             });
         }
