@@ -12,8 +12,8 @@ namespace EvneZo.Services.Database
         
         /// <summary>
         /// Works out the cash the user's till should hold. It adds the cash documents issued since
-        /// the start of the open session (or else the last closed one) to a session balance. It
-        /// returns 0 when the user has no session row at all.
+        /// the start of the open session (or else the end of the last closed one) to a session
+        /// balance. It returns 0 when the user has no session row at all.
         /// </summary>
         public async Task<decimal> GetCashInBox(string userId)
         {
@@ -21,7 +21,7 @@ namespace EvneZo.Services.Database
             var dp = new DynamicParameters();
             dp.Add("@userId", userId);
 
-            // This is the most recently closed session. Its StartDate and ClosingBalance are only
+            // This is the most recently closed session. Its EndDate and ClosingBalance are only
             // used when no session is open.
             WorkingCashDesk lastWorkingCashDesk = await connection.QueryFirstOrDefaultAsync<WorkingCashDesk>("SELECT * FROM WorkingCashDesk WHERE UserId=@userId AND EndDate IS NOT NULL ORDER BY EndDate DESC LIMIT 1;", dp).ConfigureAwait(false);
             // This is the open session, the one with no EndDate. When it exists, its StartDate and
@@ -34,9 +34,10 @@ namespace EvneZo.Services.Database
             }
             else
             {
-                // The open session's start wins over the last closed one. DateTime.Now is only
-                // reached when both are null, and that case has already returned.
-                DateTime startDate = workingCashDesk?.StartDate ?? lastWorkingCashDesk?.StartDate ?? DateTime.Now;
+                // The open session's start wins over the last closed one's end, since its closing
+                // balance already holds the cash taken during it. DateTime.Now is only reached when
+                // both are null, and that case has already returned.
+                DateTime startDate = workingCashDesk?.StartDate ?? lastWorkingCashDesk?.EndDate ?? DateTime.Now;
 
                 // A document counts as cash only if it has type 3 or lower, status 1, and payment
                 // code 'NU' or no payment mechanism at all. The left join keeps the rows that have
@@ -49,7 +50,7 @@ namespace EvneZo.Services.Database
 
                 decimal totalCashIn = await connection.ExecuteScalarAsync<decimal>(query, new { startDate, now = DateTime.Now, userId }).ConfigureAwait(false);
 
-                return totalCashIn + workingCashDesk?.OpeningBalance ?? lastWorkingCashDesk?.ClosingBalance ?? 0;
+                return totalCashIn + (workingCashDesk?.OpeningBalance ?? lastWorkingCashDesk?.ClosingBalance ?? 0);
             }
         }
     }
