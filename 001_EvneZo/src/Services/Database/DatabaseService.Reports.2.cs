@@ -30,10 +30,9 @@ namespace EvneZo.Services.Database
                                   "INNER JOIN Customer c ON c.Id=h.CustomerId AND c.DeviceId=h.CustomerDeviceId \r\n" +
                                   "WHERE h.Status = 1 AND h.TypeId IN (1, 2, 3, 5) AND h.DocumentDate BETWEEN @start AND @end ";
 
-                // Lines are grouped by customer and product but not by document type, so a
-                // product's quantity and value add sales and credit notes together, unlike the
-                // header rows.
-                string sql_lines = "SELECT h.CustomerId AS 'Id', h.CustomerDeviceId AS 'DeviceId', l.ProductCode AS 'Code', l.ProductName AS 'Name', \r\n" +
+                // Lines are grouped by customer, product and document type, so a product's
+                // quantity and value are kept per document type, like the header rows.
+                string sql_lines = "SELECT h.CustomerId AS 'Id', h.CustomerDeviceId AS 'DeviceId', l.ProductCode AS 'Code', l.ProductName AS 'Name', h.TypeId AS 'DocumentType', \r\n" +
                                    "SUM(l.Quantity) AS 'QuantityValue', SUM(l.Quantity * l.UnitPrice * (1 - l.Discount * 0.01)*(1 - COALESCE(l.Discount2, 0)*0.01)) AS 'UnitPriceValue' \r\n" +
                                    "FROM DocumentLine l \r\n" +
                                    "INNER JOIN DocumentHeader h ON h.Id = l.DocumentId AND h.DeviceId = l.DocumentDeviceId \r\n" +
@@ -48,7 +47,7 @@ namespace EvneZo.Services.Database
                 }
 
                 sql_head += "GROUP BY c.Id, c.DeviceId, c.TaxRegistrationNumber, c.Name, h.TypeId;";
-                sql_lines += "GROUP BY h.CustomerId, h.CustomerDeviceId, l.ProductCode, l.ProductName;";
+                sql_lines += "GROUP BY h.CustomerId, h.CustomerDeviceId, l.ProductCode, l.ProductName, h.TypeId;";
 
                 // The header query groups by document type as well as customer, so a customer with
                 // both sales and credit notes comes back as two rows, one for each list built at
@@ -122,24 +121,25 @@ namespace EvneZo.Services.Database
                         l.UnitPrice = l.UnitPriceValue.ToString("N2", CultureInfo.CurrentCulture);
                     }
 
-                    // Products are matched on both Id and DeviceId because a customer is
-                    // identified by the pair. If orderBy matches none of the three keys, Products
+                    // Products are matched on Id and DeviceId because a customer is identified by
+                    // the pair, and on document type because header rows are split by type. If
+                    // orderBy matches none of the three keys, Products
                     // is never assigned.
                     foreach (var customer in customers)
                     {
                         if (string.Equals(orderBy, "Name", StringComparison.OrdinalIgnoreCase))
                         {
-                            customer.Products = [.. lines.Where(c => c.Id == customer.Id && c.DeviceId == customer.DeviceId).OrderBy(c => c.Name, StringComparer.OrdinalIgnoreCase)];
+                            customer.Products = [.. lines.Where(c => c.Id == customer.Id && c.DeviceId == customer.DeviceId && c.DocumentType == customer.DocumentType).OrderBy(c => c.Name, StringComparer.OrdinalIgnoreCase)];
                         }
 
                         if (string.Equals(orderBy, "Qt", StringComparison.OrdinalIgnoreCase))
                         {
-                            customer.Products = [.. lines.Where(c => c.Id == customer.Id && c.DeviceId == customer.DeviceId).OrderByDescending(c => c.QuantityValue)];
+                            customer.Products = [.. lines.Where(c => c.Id == customer.Id && c.DeviceId == customer.DeviceId && c.DocumentType == customer.DocumentType).OrderByDescending(c => c.QuantityValue)];
                         }
 
                         if (string.Equals(orderBy, "Value", StringComparison.OrdinalIgnoreCase))
                         {
-                            customer.Products = [.. lines.Where(c => c.Id == customer.Id && c.DeviceId == customer.DeviceId).OrderByDescending(c => c.UnitPriceValue)];
+                            customer.Products = [.. lines.Where(c => c.Id == customer.Id && c.DeviceId == customer.DeviceId && c.DocumentType == customer.DocumentType).OrderByDescending(c => c.UnitPriceValue)];
                         }
                     }
                 }
@@ -196,14 +196,13 @@ namespace EvneZo.Services.Database
                 }
                 if (string.Equals(orderBy, "Qt", StringComparison.OrdinalIgnoreCase))
                 {
-                    // ORDER BY uses unaggregated line columns on grouped rows, so SQLite sorts by
-                    // the values of whichever line each group yields rather than by the totals.
+                    // ORDER BY uses the aggregated totals, so groups sort by the values shown.
                     // The checks are separate ifs, so only one matching value adds an ORDER BY.
-                    sql += "ORDER BY l.Quantity DESC ";
+                    sql += "ORDER BY SUM(l.Quantity) DESC ";
                 }
                 if (string.Equals(orderBy, "Value", StringComparison.OrdinalIgnoreCase))
                 {
-                    sql += "ORDER BY l.UnitPrice * l.Quantity * (1 - l.Discount * 0.01) * (1 - COALESCE(l.Discount2, 0) * 0.01) DESC ";
+                    sql += "ORDER BY SUM(l.UnitPrice * l.Quantity * (1 - l.Discount * 0.01) * (1 - COALESCE(l.Discount2, 0) * 0.01)) DESC ";
                 }
 
                 var products = await connection.QueryAsync<Reports.Entities.ProductsSellProducts>(sql, new { start, end, deviceId }).ConfigureAwait(false);
