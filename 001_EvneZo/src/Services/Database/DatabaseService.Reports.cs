@@ -79,7 +79,7 @@ namespace EvneZo.Services.Database
                     ProductSerialNumber = l.ProductSerialNumber,
                     Description = l.Description,
                     AssociatedDocument = l.AssociatedDocName,
-                }),
+                }).ToList(),
             };
 
             // Tax totals are built only for types 1 and 5. Dapper takes @Id and @DeviceId from the
