@@ -52,7 +52,7 @@ namespace EvneZo.Services.Database
             {
                 // The sort column is placed inside backticks with any backtick doubled. The
                 // direction is written from the enum's name.
-                sql += $"ORDER BY `{sortColumn.Replace("`", "``")}` {sortDirection}";
+                sql += $"ORDER BY `{sortColumn.Replace("`", "``")}` {sortDirection} ";
             }
             else
             {
