@@ -437,15 +437,16 @@ namespace EvneZo.Services
             {
                 string atRegionCode = DocumentHeader.GetTaxCountryRegion(line.VatRegionId);
                 decimal amount = line.GetAmount(document.IsTaxIncluded);
-                // Receipts group by tax code, region and exemption code only, not by associated
-                // document. Two lines for different invoices with the same tax therefore share one
-                // summary, and that summary keeps only the first line's SourceDocumentID and
-                // discount.
-                PaymentDataTypeLineSummary atLine = atPayments.Find(l => string.Equals(l.Tax.TaxCode, line.VatCode, StringComparison.OrdinalIgnoreCase) && string.Equals(l.Tax.TaxCountryRegion, atRegionCode, StringComparison.OrdinalIgnoreCase) && string.Equals(l.TaxExemptionCode, line.VatExceptionCode, StringComparison.OrdinalIgnoreCase));
+                // Receipts group by tax code, region, exemption code and associated document.
+                // Lines for different invoices therefore get separate summaries, and merged lines
+                // add up their amounts and discounts.
+                PaymentDataTypeLineSummary atLine = atPayments.Find(l => string.Equals(l.Tax.TaxCode, line.VatCode, StringComparison.OrdinalIgnoreCase) && string.Equals(l.Tax.TaxCountryRegion, atRegionCode, StringComparison.OrdinalIgnoreCase) && string.Equals(l.TaxExemptionCode, line.VatExceptionCode, StringComparison.OrdinalIgnoreCase) && string.Equals(l.SourceDocumentID[0].OriginatingON, line.AssociatedDocName, StringComparison.OrdinalIgnoreCase));
 
                 if (atLine != null)
                 {
                     atLine.Item += amount;
+                    atLine.SettlementAmount += line.Discount;
+                    atLine.SettlementAmountSpecified = atLine.SettlementAmount > 0;
                 }
                 else
                 {
