@@ -79,7 +79,7 @@ namespace EvneZo.Services
                         sequenceError = false;
                     }
 
-                    if (sequenceError && HashExists(document.Hash, document.InvoiceNo))
+                    if (HashExists(document.Hash, document.InvoiceNo) && (sequenceError || Convert.ToInt32(document.InvoiceNo.Split('/')[1]) == 1))
                     {
                         BuildHash(toHash, document.InvoiceDate, document.SystemEntryDate, document.InvoiceNo, document.DocumentTotals.GrossTotal, sequenceError ? documents.SalesInvoices.Invoice[i - 1].Hash : string.Empty);
 
@@ -104,7 +104,7 @@ namespace EvneZo.Services
                         sequenceError = false;
                     }
 
-                    if (sequenceError && HashExists(document.Hash, document.DocumentNo))
+                    if (HashExists(document.Hash, document.DocumentNo) && (sequenceError || Convert.ToInt32(document.DocumentNo.Split('/')[1]) == 1))
                     {
                         BuildHash(toHash, document.DocumentDate, document.SystemEntryDate, document.DocumentNo, document.DocumentTotals.GrossTotal, sequenceError ? documents.MovementOfGoods.StockMovement[i - 1].Hash : string.Empty);
 
@@ -129,7 +129,7 @@ namespace EvneZo.Services
                         sequenceError = false;
                     }
 
-                    if (sequenceError && HashExists(document.Hash, document.DocumentNumber))
+                    if (HashExists(document.Hash, document.DocumentNumber) && (sequenceError || Convert.ToInt32(document.DocumentNumber.Split('/')[1]) == 1))
                     {
                         BuildHash(toHash, document.WorkDate, document.SystemEntryDate, document.DocumentNumber, document.DocumentTotals.GrossTotal, sequenceError ? documents.WorkingDocuments.WorkDocument[i - 1].Hash : string.Empty);
 
