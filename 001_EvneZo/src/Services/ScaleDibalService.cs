@@ -111,10 +111,9 @@ namespace EvneZo.Services
         }
 
         /// <summary>
-        /// Blocking request/response. It sends one message, then polls every 1 ms until some bytes
-        /// are available, and returns only what has arrived at that moment. A reply split across
-        /// TCP segments can be cut short. Returns empty when the socket is not connected or the
-        /// scale is closed.
+        /// Blocking request/response. It sends one message, then polls every 1 ms and keeps reading
+        /// until the reply ends with '#' or CancelTaskAfter elapses. Returns empty when the socket
+        /// is not connected, the scale is closed or nothing arrives in time.
         /// </summary>
         private string SendMessageToScale(string message)
         {
@@ -128,25 +127,36 @@ namespace EvneZo.Services
 
             _ = workingSocket.Send(Encoding.Default.GetBytes(message));
 
-            // This loop has no time limit of its own. It ends only when data arrives, the
-            // connection drops or IsScaleOpen becomes false, so CloseScale from another thread is
-            // what ends a stuck wait.
-            while (IsScaleOpen && workingSocket.Connected && workingSocket.Available == 0)
+            var received = new MemoryStream();
+            var stopwatch = Stopwatch.StartNew();
+            do
             {
-                Thread.Sleep(1);
+                // This loop ends when data arrives, the connection drops, IsScaleOpen becomes
+                // false or CancelTaskAfter elapses.
+                while (IsScaleOpen && workingSocket.Connected && workingSocket.Available == 0 && stopwatch.ElapsedMilliseconds < CancelTaskAfter)
+                {
+                    Thread.Sleep(1);
+                }
+
+                if (workingSocket == null || !workingSocket.Connected || !IsScaleOpen)
+                {
+                    return string.Empty;
+                }
+
+                if (workingSocket.Available == 0)
+                {
+                    break;
+                }
+
+                // The buffer is sized to the bytes available now, so a single Receive drains exactly
+                // what was counted.
+                byte[] buffer = new byte[workingSocket.Available];
+                int read = workingSocket.Receive(buffer);
+                received.Write(buffer, 0, read);
             }
+            while (received.Length == 0 || received.GetBuffer()[received.Length - 1] != (byte)'#');
 
-            if (workingSocket == null || !workingSocket.Connected || !IsScaleOpen)
-            {
-                return string.Empty;
-            }
-
-            // The buffer is sized to the bytes available now, so a single Receive drains exactly
-            // what was counted.
-            byte[] buffer = new byte[workingSocket.Available];
-            _ = workingSocket.Receive(buffer);
-
-            return Encoding.Default.GetString(buffer);
+            return Encoding.Default.GetString(received.ToArray());
         }
 
         /// <summary>
@@ -478,9 +488,8 @@ namespace EvneZo.Services
         public async Task SendItem(decimal price, int tare, ScaleFlagPrice flagPrice, string name)
         {
             var s = SEND_ITEM.Replace("#ITEM_TYPE#", "#W#");
-            // No format or culture is given here, so the decimal keeps its scale digits, e.g.
-            // 12.50 * 1000 -> "12500.00", unlike SendPrice.
-            s = s.Replace("#PRICE#", $"#{(price * new decimal(1000))}#");
+            // Formatted like SendPrice, as an integer in thousandths, e.g. 12.50 * 1000 -> "12500".
+            s = s.Replace("#PRICE#", $"#{(price * new decimal(1000)).ToString("0", CultureInfo.InvariantCulture)}#");
             s = s.Replace("#TARE_QUANTITY#", $"#{tare}#");
             // Sends the enum member name, not its numeric value.
             s = s.Replace("#HUNDRED_GR_IND#", $"#{flagPrice.ToString()}#");
