@@ -214,7 +214,7 @@ namespace EvneZo.ViewDialogModels
 
         async Task<string> GetBalanceAsync()
         {
-            var balance = await DatabaseRepository.GetCustomerCurrentAccountBalanceAsync(Customer.Id, Customer.DeviceId, Start).ConfigureAwait(false);
+            var balance = await DatabaseRepository.GetCustomerCurrentAccountBalanceAsync(Customer.Id, Customer.DeviceId, Start);
             // initialBalance keeps the balance before Start, which printing passes on as the
             // opening balance; the running total gives the closing balance that Balance shows.
             initialBalance = balance;
@@ -252,10 +252,9 @@ namespace EvneZo.ViewDialogModels
 
         async Task InitCustomerCurrentAccount()
         {
-            var data = await DatabaseRepository.GetCustomerCurrentAccountAsync(Customer.Id, Customer.DeviceId, Start, End).ConfigureAwait(false);
+            var data = await DatabaseRepository.GetCustomerCurrentAccountAsync(Customer.Id, Customer.DeviceId, Start, End);
             // The list is cleared and refilled rather than replaced, so bindings on the same
-            // collection instance keep working. After ConfigureAwait(false) this may not run on
-            // the UI thread.
+            // collection instance keep working. This resumes on the calling (UI) thread.
             AccountData.Clear();
             AccountData.AddRange(data);
 
