@@ -159,11 +159,16 @@ namespace EvneZo.ViewDialogModels
 
         public AsyncRelayCommand CancelCommand { get; private set; }
         /// <summary>
-        /// No Validate call and no SelectedRecord check here: cancelling needs only the fiscal
+        /// No Validate call here: cancelling needs only a selected record, the fiscal
         /// settings and the selected record's TaxFreeCommCode.
         /// </summary>
         private async Task OnCancel()
         {
+            if (SelectedRecord == null)
+            {
+                return;
+            }
+
             var fiscalComunication = await DatabaseRepository.GetFiscalComunicationAsync();
             if (!ValidateFiscalComunication(fiscalComunication))
             {
