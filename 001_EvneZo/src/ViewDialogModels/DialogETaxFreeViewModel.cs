@@ -279,9 +279,15 @@ namespace EvneZo.ViewDialogModels
         public RelayCommand ClearAllFieldsCommand { get; private set; }
         private void OnClearAllFields()
         {
-            // The new form has no lines and a default birthdate, so closing straight after a clear
-            // fails validation.
+            // The new form keeps the document lines and refund but has a default birthdate, so
+            // closing straight after a clear fails validation.
+            var previous = EtaxFree;
             EtaxFree = new ETaxFree();
+            if (previous != null)
+            {
+                EtaxFree.Lines = previous.Lines;
+                EtaxFree.Refund = previous.Refund;
+            }
             SelectedRecord = null;
             SelectedResidenceCountry = null;
             SelectedCardCountry = null;
