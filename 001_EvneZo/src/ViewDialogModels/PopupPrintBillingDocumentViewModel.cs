@@ -526,7 +526,7 @@ namespace EvneZo.ViewDialogModels
             // on this device and allowed to open the drawer.
             if ((bool)CacheService.OpenCashDrawerOnDocumentSave)
             {
-                if (string.Equals(Document.PaymentMechanismCustomer.Code, "NU", StringComparison.OrdinalIgnoreCase))
+                if (string.Equals(Document.PaymentMechanismCustomer?.Code, "NU", StringComparison.OrdinalIgnoreCase))
                 {
                     if (CacheService.RollPrinter != null)
                     {
@@ -855,7 +855,7 @@ namespace EvneZo.ViewDialogModels
             }
 
             // The change popup is shown before the save so the customer sees the change at once;
-            // it is closed again only if the repository returns an error.
+            // it is closed again only if the document is not added.
             ShowChangePopup();
 
             Document.PaymentMechanismCustomerId = PaymentMechanism?.Id;
@@ -887,6 +887,8 @@ namespace EvneZo.ViewDialogModels
 
             Document.EACCode = EACCode;
 
+            bool documentAdded = false;
+
             try
             {
                 // Credit amounts are assigned before the document is added, so
@@ -906,6 +908,8 @@ namespace EvneZo.ViewDialogModels
 
                     return false;
                 }
+
+                documentAdded = true;
 
                 // Only documents with MarkToUpdate set were changed by UpdateCorrectionDocuments.
                 await DatabaseRepository.UpdateBillingCorrectiveValuesAsync(SelectedCorrectiveDocuments);
@@ -972,7 +976,12 @@ namespace EvneZo.ViewDialogModels
             catch (Exception ex)
             {
                 LoggerService.LogException(ex);
-                return false;
+                if (!documentAdded)
+                {
+                    CloseChangePopup();
+                }
+
+                return documentAdded;
             }
 
             return true;
