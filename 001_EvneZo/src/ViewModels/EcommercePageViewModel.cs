@@ -72,13 +72,19 @@ public sealed class EcommercePageViewModel : BaseViewModelPaggedMaster<Product>
         if (EcommerceService.CanUseService())
         {
             IsLoading = true;
-            // Products come from the shop first, are written to the database off the UI thread,
-            // and only then is the pager rebuilt so counts and pages reflect the sync.
-            var products = await EcommerceService.GetProductList();
-            await Task.Run(() => { DatabaseRepository.UpdateEcommerceProducts(products); });
-            await InitPaggerAsync();
-            // Not reset if a step throws, so a failed sync leaves the loading state on.
-            IsLoading = false;
+            try
+            {
+                // Products come from the shop first, are written to the database off the UI thread,
+                // and only then is the pager rebuilt so counts and pages reflect the sync.
+                var products = await EcommerceService.GetProductList();
+                await Task.Run(() => { DatabaseRepository.UpdateEcommerceProducts(products); });
+                await InitPaggerAsync();
+            }
+            finally
+            {
+                // Reset even if a step throws, so a failed sync does not leave the loading state on.
+                IsLoading = false;
+            }
         }
     }
 
