@@ -508,13 +508,12 @@ namespace EvneZo.ViewModels {
 
       if(SelectedProduct != null)
       {
-        // When SelectedProduct came from an earlier selection and the argument is null, product is
-        // null here and the right-hand checks dereference it.
-        if(SelectedCategory == null || SelectedCategory!.Id != product!.CategoryId || SelectedCategory!.DeviceId != product.CategoryDeviceId)
+        // When the argument is null, the earlier SelectedProduct is used for the category checks.
+        if(SelectedCategory == null || SelectedCategory!.Id != SelectedProduct.CategoryId || SelectedCategory!.DeviceId != SelectedProduct.CategoryDeviceId)
         {
           // The category is switched to the product's own so that UpdateProductStockInfo reads the
           // right ChangeStock flag and the new line records that category.
-          SelectedCategory = categories!.FirstOrDefault(c => c.Id == product!.CategoryId && c.DeviceId == product!.CategoryDeviceId);
+          SelectedCategory = categories!.FirstOrDefault(c => c.Id == SelectedProduct!.CategoryId && c.DeviceId == SelectedProduct!.CategoryDeviceId);
         }
 
         var docLines = DocumentLines!.Where(l => l.ProductId == SelectedProduct!.Id && l.ProductDeviceId == SelectedProduct!.DeviceId);
@@ -618,6 +617,7 @@ namespace EvneZo.ViewModels {
 
     private async Task FilterProducts(string filter, ProductFilter filterType)
     {
+      SelectedSubCategory = null;
       productFilter = filter;
       skip = 0;
       this.filterType = filterType;
@@ -652,6 +652,7 @@ namespace EvneZo.ViewModels {
 
     private async Task FilterProductsBySubCategory(SubCategories subCategory)
     {
+      SelectedSubCategory = subCategory;
       skip = 0;
 
       numberOfProducts = await GetProductsBySubCategoryCountAsync(subCategory);
@@ -663,6 +664,12 @@ namespace EvneZo.ViewModels {
 
     private async Task GetProductsPageAsync()
     {
+      if(SelectedSubCategory != null)
+      {
+        await GetProductsBySubCategoryPageAsync(SelectedSubCategory);
+        return;
+      }
+
       int categId, devId;
 
       // Barcode, All and ProductBarcode searches run across every category. Passing zero ids tells
@@ -684,10 +691,11 @@ namespace EvneZo.ViewModels {
 
       numberOfProducts = pData!.NumberOfRows;
 
-      // With no rows, Products keeps the previous page, so the grid goes on showing the old
-      // results after an empty search.
+      // With no rows, the list is cleared, so an empty search shows no products.
       if(pData.NumberOfRows > 0)
         ProcessProductsFound(pData.Data);
+      else
+        Products = Enumerable.Empty<Product>();
     }
 
     private async Task GetProductsBySubCategoryPageAsync(SubCategories subCategory)
