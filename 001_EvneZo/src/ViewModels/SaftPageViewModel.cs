@@ -430,6 +430,7 @@ namespace EvneZo.ViewModels
             // is sent, no AT submission runs and auditFile is not refreshed.
             if (!string.IsNullOrWhiteSpace(saftFile.ValidationsErrors.ToString()))
             {
+                ShowLoading = false;
                 _ = MainWindow.ShowMessageBox(AppResources.Validate, saftFile.ValidationsErrors.ToString(), false, 20d, PackIconMaterialKind.InformationOutline, AlertType.Info);
                 return;
             }
@@ -438,6 +439,7 @@ namespace EvneZo.ViewModels
             // saved and nothing else happens.
             if (!File.Exists(saftFileName))
             {
+                ShowLoading = false;
                 _ = MainWindow.ShowMessageBox(AppResources.Info, AppResources.CannotSaveDocument, false, 20d, PackIconMaterialKind.InformationOutline, AlertType.Info);
                 return;
             }
