@@ -199,6 +199,10 @@ namespace EvneZo.ViewModels
 					for (int i = 1; i < lines.Length; i++)
 					{
 						string[] values = lines[i].Split(';');
+						if (values.Length < 5)
+						{
+							continue;
+						}
 						string code = values[1];
 						if (code.StartsWith("\"") && code.EndsWith("\""))
 						{
@@ -207,7 +211,7 @@ namespace EvneZo.ViewModels
 						StockFileCountingProducts countingProduct = Products.FirstOrDefault(p => p.Code.Equals(code, StringComparison.OrdinalIgnoreCase));
 						if (countingProduct != null)
 						{
-							if (decimal.TryParse(values[4], NumberStyles.Number, CultureInfo.InvariantCulture, out decimal qt))
+							if (decimal.TryParse(values[4].Replace(',', '.'), NumberStyles.Number, CultureInfo.InvariantCulture, out decimal qt))
 							{
 								countingProduct.CountingQuantity = qt;
 							}
