@@ -106,6 +106,11 @@ public sealed partial class TableDivideDocumentPageViewModel : BasePageViewModel
         // so the divisor is at least 1 and never zero.
         var numberPersons = (int)dialog.Value;
 
+        foreach (var newLine in NewDocumentLines!)
+            DocumentLines!.Add(newLine);
+        NewDocumentLines.Clear();
+        UpdateDocuments();
+
         // Each quantity is divided in place and rounded to three decimals, for example 2 / 3 =
         // 0.667; the last bill takes what is left (0.666), so the split bills add up to the original.
         var rest = DocumentLines.ToDictionary(l => l, l => l.Quantity - Math.Round(l.Quantity / numberPersons, 3) * (numberPersons - 1));
@@ -271,7 +276,7 @@ public sealed partial class TableDivideDocumentPageViewModel : BasePageViewModel
 
         // Only lines outside a menu are merged into an existing target line; menu lines are
         // matched by MenuId in the branch below, so every component of a menu moves together.
-        var existingLine = target.FirstOrDefault(l => l.MenuId == Guid.Empty &&
+        var existingLine = target.FirstOrDefault(l => selectedLine.MenuId == Guid.Empty && l.MenuId == Guid.Empty &&
                                          l.ProductId == selectedLine.ProductId &&
                                          l.ProductDeviceId == selectedLine.ProductDeviceId);
 
@@ -396,9 +401,9 @@ public sealed partial class TableDivideDocumentPageViewModel : BasePageViewModel
 
     private void LoadTableInfo()
     {
-        // A document with no table (TableId of 0 or less) leaves table unset, and the later
+        // A document with no table (empty TableId, or 0 or less) leaves table unset, and the later
         // navigation passes table with the null-forgiving operator.
-        if (Document!.TableId <= 0)
+        if (Document!.TableId is null || Document.TableId <= 0)
             return;
 
         table = DatabaseRepository.TableGet(Document.TableId!.Value, Document.TableDeviceId!.Value);
