@@ -180,6 +180,9 @@ public class SaftTests
         var shell = App.Instance.Shell;
         int calls = shell.Calls.Count;
         var (page, folder) = OpenPage();
+        // Each series' first document is checked against the product's public key, which the throwaway key
+        // doesn't match (see the end of this test), so the page's own validation is off here.
+        page.ValidateFile = false;
 
         await page.GenerateSaftCommand.ExecuteAsync(null);
 
@@ -246,14 +249,15 @@ public class SaftTests
         var saftCustomer = ValidatedFile(folder).Descendants(Saft + "Customer").Single(c => c.Element(Saft + "CustomerID")!.Value == $"{customer.DeviceId}{customer.Id}");
         Assert.Equal(("Ana Costa", "Rua das Flores 12"), (saftCustomer.Element(Saft + "CompanyName")!.Value, saftCustomer.Element(Saft + "BillingAddress")!.Element(Saft + "AddressDetail")!.Value));
 
-        // With validation on, the second invoice's signature is checked against the product's public key, which
-        // the throwaway key doesn't match: the page shows the error and writes no file.
+        // With validation on, both invoices' signatures are checked against the product's public key, the first
+        // one's without a previous hash; the throwaway key doesn't match it: the page shows the errors and writes no file.
         calls = shell.Calls.Count;
         (page, folder) = OpenPage();
         (page.StartDate, page.EndDate) = (new DateTime(2001, 3, 1), new DateTime(2001, 3, 31));
         Assert.True(page.ValidateFile);
         await page.GenerateSaftCommand.ExecuteAsync(null);
-        Assert.Contains(shell.Calls.Skip(calls), c => c.Method == "ShowMessageBox" && ((string)c.Args[1]).Contains("A assinatura do documento FT FTCLI/2 é inválida"));
+        Assert.Contains(shell.Calls.Skip(calls), c => c.Method == "ShowMessageBox" && ((string)c.Args[1]).Contains("A assinatura do documento FT FTCLI/1 é inválida")
+            && ((string)c.Args[1]).Contains("A assinatura do documento FT FTCLI/2 é inválida"));
         Assert.Empty(Directory.GetFiles(folder));
     }
 
@@ -266,6 +270,7 @@ public class SaftTests
         var (page, folder) = OpenPage(new SaftViewPayload { SelfBilling = true });
         // The user picks the supplier from the page's list of self-billing suppliers.
         page.Supplier = page.Suppliers.Single(s => s.Id == supplier.Id && s.DeviceId == supplier.DeviceId);
+        page.ValidateFile = false;
 
         await page.GenerateSaftCommand.ExecuteAsync(null);
 
