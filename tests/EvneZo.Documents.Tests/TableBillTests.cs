@@ -53,6 +53,9 @@ public class TableBillTests
         till.Shell.Answers["ShowDialog"] = a => { ((DialogKeypadPageViewModel)a[0]).Value = 3; ((DialogKeypadPageViewModel)a[0]).DialogCanceled = false; return true; };
         var vm = new TableDivideDocumentPageViewModel();
         vm.OnInit(bill);
+        // A line moved to the new bill first is divided with the rest, not lost.
+        vm.SelectedDocumentLine = vm.DocumentLines!.Single(l => l.ProductId == shared.Id);
+        vm.AddToNewDocumentCommand.Execute(null);
 
         await vm.DivideNumberPersonsCommand.ExecuteAsync(null);
 
