@@ -309,6 +309,7 @@ namespace EvneZo.Services.Database
                                             var lineUpdate = assocDocLines.FirstOrDefault(l =>
                                                                                l.Id == docLine.AssociatedDocLineId &&
                                                                                l.DeviceId == docLine.AssociatedDocLineDeviceId);
+                                            if (lineUpdate is null) continue;
                                             // A credit note adds to the corrective value and
                                             // corrective quantity of each line it credits, so
                                             // several credit notes add up on the same source line.
