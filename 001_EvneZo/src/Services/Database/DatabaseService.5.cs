@@ -352,6 +352,8 @@ WHERE COALESCE(p.ChangeStock, c.ChangeStock) = 1 AND p.Code IN @codes;",
 							UserId = documentLine.IssuerUserId,
 							MovementType = factorMov < 0 ? StockMovementType.Out : StockMovementType.In
 						});
+						// Later lines of the same product start from this line's result.
+						foreach (var same in documentLines.Where(l => l.ProductId == documentLine.ProductId && l.ProductDeviceId == documentLine.ProductDeviceId)) same.StockQuantity = calcAuxStock;
 					}
 					SaveStockMovements(stockMovements, organization, connection, transaction);
 					transaction.Commit();

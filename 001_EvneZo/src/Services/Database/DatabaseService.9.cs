@@ -532,6 +532,8 @@ AND COALESCE(p.ChangeStock, pc.ChangeStock) = 1;"
                         UserId = header.CreatorUserId,
                         MovementType = StockMovementType.Out
                     });
+                    // Later lines of the same product start from this line's result.
+                    foreach (var same in data.Where(l => l.ProductId == d.ProductId && l.ProductDeviceId == d.ProductDeviceId)) same.StockQuantity -= d.Quantity;
                 }
 
                 // The earlier queries may have let Dapper open and close the connection, so it is
