@@ -262,7 +262,7 @@ namespace EvneZo.Models.Stocks.StocksFile
             return "\"" + (value ?? string.Empty).Replace("\"", "\"\"") + "\"";
         }
 
-        private static string[] SplitCsvLine(string line)
+        internal static string[] SplitCsvLine(string line)
         {
             List<string> cells = new List<string>();
             StringBuilder cell = new StringBuilder();
