@@ -74,6 +74,22 @@ public class PosSaleTests
         Assert.Contains(second.GetHashStringCode() + "-Processado por programa certificado", receipt);
         Assert.DoesNotContain(second.HashString, receipt);
         Assert.Contains("1P0" + second.ATQrCode + "\x1d(k\x03\u00001Q0", printed);
+
+        // A sale of 1000 or more, on an FR, writes its QR amounts without a thousands separator.
+        App.Instance.Shell.Answers["ShowDialog"] = a =>
+        {
+            var dialog = (DialogBillingNumbersViewModel)a[0];
+            dialog.SelectedBillingNumber = dialog.BillingNumbers.First(b => b.DocTypeId == DocumentType.FR);
+            Task.Run(() => dialog.SaveDialogCommand.ExecuteAsync(null)).Wait();
+            return true;
+        };
+        pos.ChangeBillingNumberCommand.Execute(null);
+        await Till.AddAsync(pos, "VES02");
+        pos.SelectedDocumentLine.Quantity = 40;
+        pos.SelectedDocumentLine.EndEdit();
+        var third = await PayCashAsync(pos, 1000m);
+        Assert.Equal((DocumentType.FR, 1000m), (third.TypeId, third.Total));
+        Assert.Contains("*I7:813.01*I8:186.99*N:186.99*O:1000.00*", third.ATQrCode);
     }
 
     /// <summary>
