@@ -103,7 +103,8 @@ public class StockTests
         Counts(("VES03", 5));
         string v2 = Made(dir => { var f = new StocksFileV2_1(); f.Init(true, dir, new DateTime(2025, 12, 31), org, products, units, categories, null); Assert.NotNull(f.GenerateStockFileXml()); return f; });
         string csv = Path.Combine(Directory.CreateTempSubdirectory("stock").FullName, "contagem.csv");
-        File.WriteAllLines(csv, new[] { "ProductCategory;ProductCode;ProductDescription;ProductNumberCode;ClosingStockQuantity;UnitOfMeasure", "M;\"CAL01\";\"Sapatilhas\";\"\";7.5;UN", "M;\"NOPE\";\"\";\"\";1;UN" });
+        File.WriteAllLines(csv, new[] { "ProductCategory;ProductCode;ProductDescription;ProductNumberCode;ClosingStockQuantity;UnitOfMeasure", "M;\"CAL01\";\"Sapatilhas\";\"\";7.5;UN", "M;\"NOPE\";\"\";\"\";1;UN",
+            "M;\"ACE03\";\"Meias; par\";\"\";2,5;UN", "" });
 
         foreach (var file in new[] { v1, v2, csv })
         {
@@ -111,7 +112,7 @@ public class StockTests
             vm.OpenStockFileCommand.Execute(null);
         }
         decimal Counted(string code) => vm.Products.Single(p => p.Code == code).CountingQuantity;
-        Assert.Equal(new[] { 3m, 4m, 5m, 7.5m }, new[] { Counted("VES01"), Counted("VES02"), Counted("VES03"), Counted("CAL01") });
+        Assert.Equal(new[] { 3m, 4m, 5m, 7.5m, 2.5m }, new[] { Counted("VES01"), Counted("VES02"), Counted("VES03"), Counted("CAL01"), Counted("ACE03") });
         Assert.Contains(Shell.Calls, c => c.Method == "ShowError" && ((string)c.Args[0]).Contains("NOPE"));
 
         await vm.SaveProductsCommand.ExecuteAsync(null);
