@@ -336,6 +336,8 @@ public class BackOfficeTests
         Assert.Equal((vm.Customer.Id, vm.Customer.DeviceId, "Audi"), (saved.CustomerId, saved.CustomerDeviceId, saved.Brand));
         Assert.Equal(1, Db.GetVehiclesCount(null, vm.Customer.Id, vm.Customer.DeviceId));
         Assert.Equal("AA-00-BB", Assert.Single(Db.GetVehiclesRange(0, 10, null, vm.Customer.Id, vm.Customer.DeviceId, null, SortDirection.NONE)).Registration);
+        // The list sorted by a column pages the same vehicle.
+        Assert.Equal("AA-00-BB", Assert.Single(Db.GetVehiclesRange(0, 10, null, vm.Customer.Id, vm.Customer.DeviceId, "Registration", SortDirection.DESC)).Registration);
 
         vm.DeleteCommand.Execute(null);
         Assert.Null(Db.GetVehicle("AA-00-BB"));
