@@ -40,17 +40,33 @@ public class PrintingTests
         var pos = await Till.OpenAsync();
         await Till.AddAsync(pos, "VES03");
         await PosSaleTests.PayCashAsync(pos, 35m);
+        // CAL02 sold three times, one at a time; CAL01 twice, on a single line.
+        await Till.AddAsync(pos, "CAL01");
+        await Till.AddAsync(pos, "CAL01");
+        await PosSaleTests.PayCashAsync(pos, 90m);
+        for (int i = 0; i < 3; i++)
+        {
+            await Till.AddAsync(pos, "CAL02");
+            await PosSaleTests.PayCashAsync(pos, 25m);
+        }
 
         var page = new ViewModels.ReportsPageViewModel();
         await page.OnInitAsync(null);
         page.Report = nameof(Interfaces.IPrintingService.PrintProductsSell);
+        page.OrderBy = "Qt";
         // A period of one day, today, as the date pickers give it.
         (page.StartDate, page.EndDate) = (DateTime.Today, DateTime.Today);
         await page.PrintReportCommand.ExecuteAsync(null);
 
         string pdf = Till.PrinterJobs(jobs, printer.Port, "Resumo faturação - Produtos");
         Assert.Contains("Resumo faturação - Produtos", pdf);
+        // Ordered by the quantity sold in the period (other tests' sales of today are listed too).
         Assert.Matches(@"ProductsSell\[\d+\]\.Code: VES03", pdf);
+        Assert.Matches(@"ProductsSell\[\d+\]\.Code: CAL02", pdf);
+        var quantities = System.Text.RegularExpressions.Regex.Matches(pdf, @"ProductsSell\[\d+\]\.QuantityValue: ([\d.]+)")
+            .Select(m => decimal.Parse(m.Groups[1].Value, System.Globalization.CultureInfo.InvariantCulture)).ToList();
+        Assert.True(quantities.Count > 1);
+        Assert.Equal(quantities.OrderByDescending(q => q), quantities);
     }
 
     /// <summary>
