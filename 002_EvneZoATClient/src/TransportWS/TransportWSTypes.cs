@@ -55,7 +55,7 @@ namespace EvneZo.AT.Client.TransportWS {
         [XmlElementAttribute(Form=XmlSchemaForm.Unqualified)] public decimal UnitPrice { get; set; }
     }
     
-    // Named by 001 (an alias in DatabaseService.35.cs); no member of it is used.
+    // Named by 001 (an alias in DatabaseService.ATCommunication.cs); no member of it is used.
     [System.CodeDom.Compiler.GeneratedCodeAttribute("dotnet-svcutil", "1.0.0.0")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [XmlTypeAttribute(Namespace="https://servicos.portaldasfinancas.gov.pt/sgdtws/documentosTransporte/")]

@@ -8,8 +8,8 @@ using System.Text;
 namespace EvneZo.Services.Database
 {
     /// <summary>
-    /// Private SQL helpers called by DatabaseService.9.cs (paged current-account payments and
-    /// internal documents), DatabaseService.21.cs (supplier paging) and DatabaseService.44.cs.
+    /// Private SQL helpers called by DatabaseService.InternalDocuments.cs (paged current-account payments and
+    /// internal documents), DatabaseService.Suppliers.cs (supplier paging) and DatabaseService.DemoDb.cs.
     /// </summary>
     public sealed partial class DatabaseService : DataBaseMain, IDatabaseRepository, ISaftRepository
     {

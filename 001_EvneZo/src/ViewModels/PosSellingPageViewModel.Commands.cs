@@ -15,7 +15,7 @@ using EvneZo.ViewDialogModels;
 namespace EvneZo.ViewModels;
 
 /// <summary>
-/// The state, commands and page events of the till. The other half holds the document and product
+/// The state, commands and page events of the till. PosSellingPageViewModel.cs holds the document and product
 /// helpers and InitPosActions, which binds the action buttons to the commands declared here.
 /// </summary>
 public sealed partial class PosSellingPageViewModel
@@ -669,7 +669,7 @@ public sealed partial class PosSellingPageViewModel
 
     #endregion
 
-    #region Helpers used by the other half
+    #region Helpers used by PosSellingPageViewModel.cs
 
     /// <summary>
     /// A line edited in the lines grid (quantity, discount) ends its edit on the selected line:
