@@ -54,7 +54,7 @@ namespace EvneZo.Services.Database
             return mergeList.ToArray();
         }
 
-        private void dfr()
+        private void VacuumDatabase()
         {
             using var conn = InitConnection(false, false);
             // VACUUM rebuilds the whole database file and cannot run inside a transaction.
