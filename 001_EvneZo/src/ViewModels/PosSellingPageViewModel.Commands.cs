@@ -805,7 +805,7 @@ public sealed partial class PosSellingPageViewModel
         }
 
         // WeekDay is read as ISO (Monday 1 to Sunday 7); 0 means every day.
-        var today = (int)DateTime.Now.DayOfWeek == 0 ? 7 : (int)DateTime.Now.DayOfWeek;
+        var today = DateTime.Now.DayOfWeek == DayOfWeek.Sunday ? 7 : (int)DateTime.Now.DayOfWeek;
         foreach (var priceDiscount in priceDiscounts.Where(p => p.WeekDay <= 0 || p.WeekDay == today))
         {
             foreach (var line in DocumentLines.Where(l => l.Product != null && l.Discount == 0))
