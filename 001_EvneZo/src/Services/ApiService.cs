@@ -2861,8 +2861,7 @@ public sealed class ApiService : IApiService
         for (var i = 0; i < numberOfRecords; i += pagger.Take)
         {
             log.LogInfo(string.Format("Sync products: page {0}", i));
-            // Skip is cast so the progress text is formatted as a whole number.
-            message.SetStatusMessage(string.Format(CultureInfo.CurrentCulture, AppResources.GettingProducts, (int)pagger.Skip, numberOfRecords));
+            message.SetStatusMessage(string.Format(CultureInfo.CurrentCulture, AppResources.GettingProducts, pagger.Skip, numberOfRecords));
             response = await client.PostAsync("billing/GetProductsRange", GetStringContent(pagger)).ConfigureAwait(false);
             if (response.IsSuccessStatusCode)
             {
@@ -2992,7 +2991,7 @@ public sealed class ApiService : IApiService
 
             for (var i = 0; i < numberOfRecords; i += pagger.Take)
             {
-                message.SetStatusMessage(string.Format(CultureInfo.CurrentCulture, AppResources.UpdatingBillingDocuments, (int)pagger.Skip, numberOfRecords));
+                message.SetStatusMessage(string.Format(CultureInfo.CurrentCulture, AppResources.UpdatingBillingDocuments, pagger.Skip, numberOfRecords));
                 response = await client.PostAsync("billing/GetDocumentsRange", GetStringContent(pagger)).ConfigureAwait(false);
                 if (response.IsSuccessStatusCode)
                 {
