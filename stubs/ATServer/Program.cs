@@ -1,6 +1,6 @@
 // ATServer: a stand-in for the web services of the Portuguese tax authority (Autoridade
 // Tributária, AT), which can't be reached from here. It serves over plain HTTP the SOAP 1.1
-// operations that EvneZo's AT client (002_EvneZoATClient) calls, with the proxies' own element
+// operations that EvneZo's AT client (EvneZo.AT.Client) calls, with the proxies' own element
 // names and namespaces:
 //   /SeriesWSService               registarSerie, finalizarSerie, anularSerie, consultarSeries
 //   /fews/faturas                  Register/Delete/Change…Status of Invoice, Payment and Work

@@ -7,7 +7,7 @@ using Xunit;
 namespace EvneZo.Schema.Tests
 {
     /// <summary>
-    /// Builds a database from 003_UpgradeEngine/Scripts/evnezo.txt through the upgrade engine, as the
+    /// Builds a database from EvneZo.Erp.Mobile.DatabaseUpdate/Scripts/evnezo.txt through the upgrade engine, as the
     /// update tool does. (EvneZo.Sql.Commands run against it with their model classes in
     /// tests/EvneZo.Data.Tests/CommandsTests.cs.)
     /// </summary>
@@ -26,10 +26,10 @@ namespace EvneZo.Schema.Tests
         private static string SchemaText()
         {
             var dir = new DirectoryInfo(AppContext.BaseDirectory);
-            while (dir != null && !File.Exists(Path.Combine(dir.FullName, "003_UpgradeEngine", "Scripts", "evnezo.txt")))
+            while (dir != null && !File.Exists(Path.Combine(dir.FullName, "EvneZo.Erp.Mobile.DatabaseUpdate", "Scripts", "evnezo.txt")))
                 dir = dir.Parent;
             Assert.NotNull(dir);
-            return File.ReadAllText(Path.Combine(dir.FullName, "003_UpgradeEngine", "Scripts", "evnezo.txt"));
+            return File.ReadAllText(Path.Combine(dir.FullName, "EvneZo.Erp.Mobile.DatabaseUpdate", "Scripts", "evnezo.txt"));
         }
 
         private string CreateDatabase()
