@@ -198,7 +198,7 @@ namespace EvneZo.ViewModels
 					string[] lines = File.ReadAllLines(file);
 					for (int i = 1; i < lines.Length; i++)
 					{
-						string[] values = StocksFileV1_2.SplitCsvLine(lines[i]);
+						string[] values = StocksFileBase.SplitCsvLine(lines[i]);
 						if (values.Length < 5)
 						{
 							continue;

@@ -146,7 +146,6 @@ namespace EvneZo.Models.Stocks.StocksFile
             if (File.Exists(filename))
             {
                 string[] csvFile = File.ReadAllLines(filename, Encoding.UTF8);
-                string[] separators = { ";" };
                 CultureInfo cultureInfo = new CultureInfo(CultureInfo.InvariantCulture.Name);
                 List<Product> products = new List<Product>();
                 for (int i = 1; i < csvFile.Length; i++)
@@ -255,53 +254,6 @@ namespace EvneZo.Models.Stocks.StocksFile
                 FiscalYear = endDate.Year.ToString(),
                 TaxRegistrationNumber = org.TaxID
             };
-        }
-
-        private static string QuoteCsv(string value)
-        {
-            return "\"" + (value ?? string.Empty).Replace("\"", "\"\"") + "\"";
-        }
-
-        internal static string[] SplitCsvLine(string line)
-        {
-            List<string> cells = new List<string>();
-            StringBuilder cell = new StringBuilder();
-            bool quoted = false;
-            for (int i = 0; i < line.Length; i++)
-            {
-                char c = line[i];
-                if (quoted)
-                {
-                    if (c == '"' && i + 1 < line.Length && line[i + 1] == '"')
-                    {
-                        cell.Append('"');
-                        i++;
-                    }
-                    else if (c == '"')
-                    {
-                        quoted = false;
-                    }
-                    else
-                    {
-                        cell.Append(c);
-                    }
-                }
-                else if (c == '"')
-                {
-                    quoted = true;
-                }
-                else if (c == ';')
-                {
-                    cells.Add(cell.ToString());
-                    cell.Clear();
-                }
-                else
-                {
-                    cell.Append(c);
-                }
-            }
-            cells.Add(cell.ToString());
-            return cells.ToArray();
         }
     }
 }

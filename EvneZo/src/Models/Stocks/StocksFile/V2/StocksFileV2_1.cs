@@ -117,7 +117,7 @@ namespace EvneZo.Models.Stocks.StocksFile.V2
                     {
                         // Code, description and barcode are quoted, with inner quotes doubled, so
                         // ReadStockFileCsv can strip the quotes back off.
-                        content.AppendLine($"{stock.ProductCategoryString};\"{stock.ProductCode?.Replace("\"", "\"\"")}\";\"{stock.ProductDescription?.Replace("\"", "\"\"")}\";\"{stock.ProductNumberCode?.Replace("\"", "\"\"")}\";{stock.ClosingStockQuantity};{stock.UnitOfMeasure};{stock.ClosingStockValue}");
+                        content.AppendLine($"{stock.ProductCategoryString};{QuoteCsv(stock.ProductCode)};{QuoteCsv(stock.ProductDescription)};{QuoteCsv(stock.ProductNumberCode)};{stock.ClosingStockQuantity};{stock.UnitOfMeasure};{stock.ClosingStockValue}");
 
                     }
 
@@ -145,7 +145,6 @@ namespace EvneZo.Models.Stocks.StocksFile.V2
                 return null;
 
             var lines = File.ReadAllLines(filename, Encoding.UTF8);
-            var separator = new[] { ";" };
             // Numbers are written in the current culture, so a decimal comma is read as a point
             // with the invariant culture.
             var provider = new CultureInfo(CultureInfo.InvariantCulture.Name);
@@ -158,9 +157,9 @@ namespace EvneZo.Models.Stocks.StocksFile.V2
                 var values = SplitCsvLine(lines[i]);
                 var product = new Product
                 {
-                    Code = values[1].SafeSubstring(1, values[1].Length - 2)?.Replace("\"\"", "\""),
-                    Name = values[2].SafeSubstring(1, values[2].Length - 2)?.Replace("\"\"", "\""),
-                    MainBarCode = values[3].SafeSubstring(1, values[3].Length - 2)?.Replace("\"\"", "\"")
+                    Code = values[1],
+                    Name = values[2],
+                    MainBarCode = values[3]
                 };
 
                 decimal qty;
@@ -176,27 +175,6 @@ namespace EvneZo.Models.Stocks.StocksFile.V2
             }
             return products;
 
-        }
-
-        private static string[] SplitCsvLine(string line)
-        {
-            var fields = new List<string>();
-            var current = new StringBuilder();
-            bool inQuotes = false;
-            foreach (var ch in line)
-            {
-                if (ch == '"')
-                    inQuotes = !inQuotes;
-                if (ch == ';' && !inQuotes)
-                {
-                    fields.Add(current.ToString());
-                    current.Clear();
-                }
-                else
-                    current.Append(ch);
-            }
-            fields.Add(current.ToString());
-            return fields.ToArray();
         }
 
         public IEnumerable<Product> ReadStockFileXml(string filename, IFileService fileService)
