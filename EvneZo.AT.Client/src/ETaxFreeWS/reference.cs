@@ -58,6 +58,9 @@ namespace EvneZo.AT.Client.ETaxFreeWS {
         FATURA_CERTIFICADA,
         
         /// <remarks/>
+        FATURA_DECIDIDA,
+        
+        /// <remarks/>
         FATURA_INVALIDADA,
         
         /// <remarks/>

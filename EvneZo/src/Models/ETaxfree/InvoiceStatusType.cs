@@ -21,6 +21,9 @@ namespace EvneZo.Models.ETaxfree {
         FATURA_CERTIFICADA,
         
         /// <remarks/>
+        FATURA_DECIDIDA,
+        
+        /// <remarks/>
         FATURA_INVALIDADA,
         
         /// <remarks/>
