@@ -145,7 +145,7 @@ public class BackOfficeTests
             File.WriteAllText(old, "x");
             File.SetLastWriteTime(old, DateTime.Now.AddDays(-40 - i));
         }
-        vm.OnInit(null);
+        vm.ChooseFolderForBackupsCommand.Execute(null);
         await vm.CleanBackupFolderCommand.ExecuteAsync(null);
         Assert.Equal(2, Directory.GetFiles(backups, "*.zip").Length);
         Assert.True(File.Exists(backup));

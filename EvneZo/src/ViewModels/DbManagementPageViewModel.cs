@@ -76,6 +76,7 @@ public sealed partial class DbManagementPageViewModel : BasePageViewModel
         // saveAllSettings, so cancelling does not undo it.
         localSettings.DatabaseBackupFolder = result;
         LocalSettingsManager.SaveLocalSettings(localSettings);
+        CheckBackupFolder();
     }
 
     [RelayCommand]
@@ -97,7 +98,7 @@ public sealed partial class DbManagementPageViewModel : BasePageViewModel
     [RelayCommand(CanExecute = nameof(CanCleanBackupFolder))]
     private async Task OnCleanBackupFolder()
     {
-        // The deletion and the rescan both run off the UI thread. CheckBackupFolder rebuilds
+        // The deletion runs off the UI thread and the rescan back on it. CheckBackupFolder rebuilds
         // olderFiles afterwards, so the command becomes disabled once nothing is left to delete.
         await Task.Run(() =>
         {
@@ -105,8 +106,8 @@ public sealed partial class DbManagementPageViewModel : BasePageViewModel
             {
                 System.IO.File.Delete(file.FullName);
             }
-            CheckBackupFolder();
         });
+        CheckBackupFolder();
     }
 
     [RelayCommand]
