@@ -47,7 +47,7 @@ public sealed partial class DatabaseService : DataBaseMain, IDatabaseRepository,
     }
 
     /// <summary>
-    /// Preenche as propriedades AssociatedReceipts de um documento.
+    /// Preenche as propriedades AssociatedTransports de um documento.
     /// </summary>
     /// <param name="document">Entidade do tipo <see cref="DocumentHeader"/> já preenchida.</param>
     /// <param name="loadProperties">Define se deve preencher todas as propriedades.</param>
@@ -55,8 +55,7 @@ public sealed partial class DatabaseService : DataBaseMain, IDatabaseRepository,
     /// <param name="transaction">Transação de um repositório de dados.</param>
         void FillDocumentAssociatedTransports(DocumentHeader document, bool loadProperties, DbConnection connection, DbTransaction transaction = null)
     {
-        // Types 7 to 11 pick transport documents. The result is still stored in
-        // AssociatedReceipts, the same property the receipt loader writes.
+        // Types 7 to 11 pick transport documents.
         const string sqlDocuments =
             "SELECT DISTINCT dh.* \r\nFROM DocumentHeader dh \r\nINNER JOIN DocumentLine dl ON dl.DocumentId=dh.Id AND dl.DocumentDeviceId=dh.DeviceId \r\nWHERE dl.AssociatedDocId=@Id AND dl.AssociatedDocDeviceId=@DeviceId AND dh.TypeId IN (7,8,9,10,11);";
         DynamicParameters param = new DynamicParameters();
@@ -64,7 +63,7 @@ public sealed partial class DatabaseService : DataBaseMain, IDatabaseRepository,
         param.Add("@DeviceId", document.DeviceId);
         IEnumerable<DocumentHeader> docs = connection.Query<DocumentHeader>(sqlDocuments, param, transaction, true);
         if (docs == null || !docs.Any()) return;
-        document.AssociatedReceipts = DecryptDocuments(docs.ToArray(), false);
+        document.AssociatedTransports = DecryptDocuments(docs.ToArray(), false);
         if (!loadProperties) return;
         const string sqlLines =
             "SELECT DISTINCT dl.* \r\nFROM DocumentHeader dh \r\nINNER JOIN DocumentLine dl ON dl.DocumentId=dh.Id AND dl.DocumentDeviceId=dh.DeviceId \r\nWHERE dl.AssociatedDocId=@Id AND dl.AssociatedDocDeviceId=@DeviceId AND dh.TypeId IN (7,8,9,10,11);";
