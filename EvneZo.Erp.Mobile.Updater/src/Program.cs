@@ -33,6 +33,7 @@ namespace EvneZo.Erp.Mobile.Updater
                             if (!baseDirectory.EndsWith(Path.DirectorySeparatorChar.ToString(), StringComparison.Ordinal))
                                 baseDirectory += Path.DirectorySeparatorChar;
 
+                            bool entryFailed = false;
                             using (ZipArchive archive = ZipFile.Open(argumentsASstring, ZipArchiveMode.Read))
                             {
                                 foreach (ZipArchiveEntry entry in archive.Entries)
@@ -55,16 +56,17 @@ namespace EvneZo.Erp.Mobile.Updater
                                             Directory.CreateDirectory(targetPath);
 
                                     }
-                                    catch (Exception)
+                                    catch (Exception ex)
                                     {
-
-                                        Console.WriteLine("Error creating entry");
+                                        entryFailed = true;
+                                        Console.WriteLine("Error creating entry: {0}", ex.Message);
                                     }
                                 }
                             }
 
-                            // The archive is deleted even when some entries failed.
-                            File.Delete(argumentsASstring);
+                            // The archive is kept when an entry failed, so the update can be run again.
+                            if (!entryFailed)
+                                File.Delete(argumentsASstring);
                         }
                         else if (info.Extension == ".exe")
                         {

@@ -37,7 +37,9 @@ public class UpdaterTests
         Assert.Equal("new version", File.ReadAllText(Path.Combine(app, "readme.txt")));
         Assert.Equal("data", File.ReadAllText(Path.Combine(app, "lib", "data.txt")));
         Assert.False(File.Exists(Path.Combine(root, "outside.txt")));
-        Assert.False(File.Exists(zip));
+        // The skipped entry is reported, and the archive is kept for another run.
+        Assert.Contains("Error creating entry: Entry is outside the target directory: ../outside.txt", output);
+        Assert.True(File.Exists(zip));
     }
 
     private static void Write(ZipArchive archive, string name, string text)
