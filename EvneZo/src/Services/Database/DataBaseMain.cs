@@ -532,17 +532,19 @@ namespace EvneZo.Services.Database
                 return;
             }
             DocumentHeader document = e.Argument as DocumentHeader;
-
-            await InitRelicationDataBaseAsync().ConfigureAwait(false);
-
-            using var connection = new SqliteConnection($"Data Source={replicationDbPath}");
-
-            await connection.OpenAsync().ConfigureAwait(false);
-
-            using var transaction = connection.BeginTransaction();
+            SqliteConnection connection = null;
+            SqliteTransaction transaction = null;
 
             try
             {
+                await InitRelicationDataBaseAsync().ConfigureAwait(false);
+
+                connection = new SqliteConnection($"Data Source={replicationDbPath}");
+
+                await connection.OpenAsync().ConfigureAwait(false);
+
+                transaction = connection.BeginTransaction();
+
                 const string q = "INSERT INTO RepDocument (Json)VALUES(@json);";
 
                 // The whole document is stored as JSON. Reference loops are ignored so that a back
@@ -557,9 +559,14 @@ namespace EvneZo.Services.Database
             catch (Exception ex)
             {
                 // Attempt to roll back the transaction.
-                transaction.Rollback();
+                transaction?.Rollback();
                 log.LogException(ex);
                 return;
+            }
+            finally
+            {
+                transaction?.Dispose();
+                connection?.Dispose();
             }
         }
 
