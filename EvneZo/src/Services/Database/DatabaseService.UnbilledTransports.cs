@@ -161,7 +161,7 @@ namespace EvneZo.Services.Database
 
         /// <summary>
         /// Returns the lines of one transport document with each Quantity reduced by what invoices
-        /// of types 1, 2 and 3 already took for the same product. Lines reduced to zero or below
+        /// of types 1, 2 and 3 already took from that line. Lines reduced to zero or below
         /// are dropped. When no such invoice exists, every line comes back with its full quantity,
         /// including zero-quantity lines.
         /// </summary>
@@ -180,21 +180,20 @@ namespace EvneZo.Services.Database
                 if (documentLines == null || !documentLines.Any())
                     return Array.Empty<DocumentLine>();
 
-                // Invoiced quantities are summed per product, not per line. If a product appears
-                // on two lines of the transport document, each of those lines has the full summed
-                // amount subtracted.
-                query = "SELECT dl.ProductId, dl.ProductDeviceId, SUM(dl.Quantity) AS 'Quantity' " +
+                // Invoiced quantities are summed per transport line they reference, so a product
+                // on two lines of the transport document is reduced on each line by its own part.
+                query = "SELECT dl.AssociatedDocLineId, dl.AssociatedDocLineDeviceId, SUM(dl.Quantity) AS 'Quantity' " +
                     "FROM DocumentLine dl " +
                     "INNER JOIN DocumentHeader dh ON dh.Id = dl.DocumentId AND dh.DeviceId = dl.DocumentDeviceId " +
                     "WHERE dh.Status = 1 " +
                     "AND dh.TypeId IN (1, 2, 3) " +
                     "AND dl.AssociatedDocId = @docId AND dl.AssociatedDocDeviceId = @docDeviceId " +
-                    "GROUP BY dl.ProductId, dl.ProductDeviceId;";
+                    "GROUP BY dl.AssociatedDocLineId, dl.AssociatedDocLineDeviceId;";
                 var linesDocRefs = cn.Query<DocumentLine>(query, dParam);
                 if (linesDocRefs != null && linesDocRefs.Any())
                 {
                     foreach (var line in documentLines)
-                        line.Quantity -= linesDocRefs.Where(l => l.ProductId == line.ProductId && l.ProductDeviceId == line.ProductDeviceId).Sum(l => l.Quantity);
+                        line.Quantity -= linesDocRefs.Where(l => l.AssociatedDocLineId == line.Id && l.AssociatedDocLineDeviceId == line.DeviceId).Sum(l => l.Quantity);
 
                     return documentLines.Where(l => l.Quantity > 0).ToList();
                 }
@@ -269,7 +268,7 @@ namespace EvneZo.Services.Database
 
                     if (linesDocs != null && linesDocs.Any())
                     {
-                        query = "SELECT dl.DocumentId, dl.DocumentDeviceId, dl.AssociatedDocLineId, dl.AssociatedDocLineDeviceId, " +
+                        query = "SELECT DISTINCT dl.Id, dl.DeviceId, dl.DocumentId, dl.DocumentDeviceId, dl.AssociatedDocLineId, dl.AssociatedDocLineDeviceId, " +
                             "dl.Discount,dl.Discount2,dl.Quantity,dl.UnitPrice,dl.VATPercentage " +
                             "FROM DocumentHeader dh " +
                             "INNER JOIN DocumentLine dl ON dl.DocumentId=dh.Id AND dl.DocumentDeviceId=dh.DeviceId " +
@@ -312,15 +311,13 @@ namespace EvneZo.Services.Database
         }
 
         /// <summary>
-        /// Counts distinct CustomerId values. Two customers with the same Id on different devices
-        /// are counted once, whereas the range query keeps them apart and also splits rows by
-        /// TypeId.
+        /// Counts the rows the range query returns: one per customer, customer device and TypeId.
         /// </summary>
         public int GetTransportsToBillCount(int customerId, int customerDeviceId, DateTime start, DateTime end)
         {
             using (var cn = InitConnection())
             {
-                var query = "SELECT COUNT(DISTINCT dh.CustomerId) " +
+                var query = "SELECT COUNT(DISTINCT dh.CustomerId || '-' || dh.CustomerDeviceId || '-' || dh.TypeId) " +
                     "FROM DocumentHeader dh " +
                     "WHERE dh.Status = 1 " +
                     "AND dh.TypeId >= 7 AND dh.TypeId <= 8 " +
