@@ -83,5 +83,20 @@ CREATE TABLE Document (Id INTEGER PRIMARY KEY, Total NUMERIC);");
             Assert.Equal(new object[] { "Customer" }, ex.Arguments);
             Assert.Equal(3, DbSchema.Load(DbPath).Tables["Customer"].Columns.Count);
         }
+
+        [Fact]
+        public void UpgradeDB_TableWithNoSharedColumn_IsReplacedEmptyWithItsIndexes()
+        {
+            var target = DbSchema.ParseSql(VersionTable + @"
+CREATE TABLE Customer (Id INTEGER NOT NULL, DeviceId INTEGER NOT NULL, Name TEXT, PRIMARY KEY (Id, DeviceId));
+CREATE TABLE Document (Code TEXT NOT NULL, Amount NUMERIC);
+CREATE INDEX IX_Document_Code ON Document (Code);");
+
+            new UpgradeMgr().UpgradeDB(DbPath, UpdatePath, target);
+
+            Assert.Equal(target, DbSchema.Load(DbPath));
+            using var conn = new SqliteConnection($"Data Source={DbPath}");
+            Assert.Equal(0, conn.ExecuteScalar<int>("SELECT COUNT(*) FROM Document"));
+        }
     }
 }

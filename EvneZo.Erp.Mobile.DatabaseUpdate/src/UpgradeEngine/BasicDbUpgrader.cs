@@ -371,14 +371,15 @@ namespace UpgradeEngine
                             {
                                 // The rebuild copies only the shared columns. An added NOT NULL
                                 // column without a default would make that copy fail for existing
-                                // rows, so it is rejected before anything runs.
-                                if (!IsDiffColumnsHaveDefaultValues(_fromSchema.Tables[table.TableName], _toSchema.Tables[table.TableName]))
+                                // rows, so it is rejected before anything runs. A replaced table
+                                // starts empty, so nothing is copied into it.
+                                if (!replaceTable && !IsDiffColumnsHaveDefaultValues(_fromSchema.Tables[table.TableName], _toSchema.Tables[table.TableName]))
                                     throw DbUpgradeException.CantAutoUpgradeATableWhenNotAllNewColumnsHaveDefaultValue(table.TableName);
 
                                 NotifyProgress(DbUpgradeProgressEventArgs.DoingComplexTableUpgrade(GetProgress(), table.TableName));
                                 command.ExecuteNonQuery();
-                                // Marked as created because the rebuild already recreated this
-                                // table's indexes, so the index pass skips them.
+                                // Marked as created because the rebuild or replacement already
+                                // recreated this table's indexes, so the index pass skips them.
                                 _createdTables.Add(table.TableName);
                             }
 
@@ -526,7 +527,7 @@ namespace UpgradeEngine
                 {
                     replaceTable = true;
                     // Existing rows are discarded, since no column can be carried over.
-                    return new SqliteCommand(string.Format(@"DROP TABLE [{0}];{1}{2}{3}", to.TableName, Environment.NewLine, to, Environment.NewLine), conn);
+                    return new SqliteCommand(string.Format(@"DROP TABLE [{0}];{1}{2}{3}{4}", to.TableName, Environment.NewLine, to, Environment.NewLine, GetCreateTableIndexes(to.TableName, _toSchema.Indexes)), conn);
                 }
 
                 return null;
