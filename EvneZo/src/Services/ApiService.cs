@@ -2396,10 +2396,11 @@ public sealed class ApiService : IApiService
             try
             {
                 databaseRepository.BookingRoomUpdate(roomsFromServer);
-                await Task.Run(() =>
+                if (roomsFromServer is not null) await Task.Run(() =>
                 {
-                    // The timestamp is local time, written right after rooms are stored. A failure
-                    // while storing skips it, so the next run asks from the older date again.
+                    // The timestamp is local time, written right after rooms are stored. A failed
+                    // request or a failure while storing skips it, so the next run asks from the
+                    // older date again.
                     databaseRepository.UpdatePreferences("BookingRoom.LastUpdate", DateTime.Now);
                 }).ConfigureAwait(false);
             }
