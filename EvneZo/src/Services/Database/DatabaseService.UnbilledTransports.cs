@@ -63,12 +63,12 @@ namespace EvneZo.Services.Database
                 #endregion
 
                 #region Supplier
-                foreach (var group in result.GroupBy(x => x.DeviceId))
+                foreach (var group in result.GroupBy(x => x.SupplierDeviceId))
                 {
                     var supplierGroup = cacheConnection.Query<Supplier>("SELECT * FROM Supplier WHERE DeviceId=@device AND Id IN @ids"
                         , new { device = group.Key, ids = group.Select(x => x.SupplierId).ToArray() });
 
-                    foreach (var doc in result.Where(x => x.DeviceId == group.Key))
+                    foreach (var doc in result.Where(x => x.SupplierDeviceId == group.Key))
                         doc.Supplier = supplierGroup.FirstOrDefault(x => x.Id == doc.SupplierId);
                 }
                 #endregion
